@@ -1,0 +1,9 @@
+using proto.game.family_0010;
+using package_0010_02 = proto.game.family_0010.packet_0010_02;
+
+/// <summary>
+/// The reply needs no client-side handling.
+/// </summary>
+public class BuyResourcesResponse : PrinceProtoBaseResponse<Packet_0010_02> {
+	protected override void handlePacket(Packet_0010_02 packet) {}
+}

@@ -1,0 +1,10 @@
+using proto.game.family_0001;
+using package_0001_02 = proto.game.family_0001.Packet_0001_02_variants;
+
+/// <summary>
+/// Nothing is done with the reply.
+/// </summary>
+public class CheatAddResourceResponse : PrinceProtoBaseResponse<Packet_0001_02> {
+    protected override void handlePacket(Packet_0001_02 packet) {
+    }
+}

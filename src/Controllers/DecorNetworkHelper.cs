@@ -1,0 +1,42 @@
+using proto.game.family_0010;
+using proto.game.family_0010.packet_0010_01;
+using proto.model;
+using UnityEngine;
+using Models;
+
+namespace Controllers
+{
+	/// <summary>
+	/// Decor can be sold as well as bought and moved. The sell action carries only the object id.
+	/// </summary>
+	public class DecorNetworkHelper : PurchasableObjectNetworkHelper<DecorModel>, ISellableObjectNetworkHelper
+	{
+		protected override System.Object BuyPacketValue {
+			get {
+				return PNewDecor.Create (Model.Kind, Model.Position.ToPPos);
+			}
+		}
+
+		protected override uint BuyPacketVariance {
+			get {
+				return 34;
+			}
+		}
+
+		protected override uint ObjKindVariance {
+			get {
+				return 4;
+			}
+		}
+
+		public Packet_0010_01 SellPacket {
+			get {
+				// The sell action variant is fixed by the protocol.
+				uint variance = 37;
+				int objId = Model.Id;
+				return new Packet_0010_01( PAction.Create (variance, objId) );
+			}
+		}
+
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+using Models;
+using Utils;
+using Extensions;
+using Events;
+using Controllers;
+
+namespace Controllers
+{
+	/// <summary>
+	/// Empty MonoBehaviour, used only as a component type.
+	/// </summary>
+	public class PlantController : MonoBehaviour
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using Animations;
+using Controllers;
+using Extensions;
+using Lazy;
+using Models;
+using Events;
+
+
+/// <summary>
+/// Adds nothing to BuildingController. It exists only as its own component type.
+/// </summary>
+public class PlaneController : BuildingController
+{
+}

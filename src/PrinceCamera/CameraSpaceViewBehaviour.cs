@@ -1,0 +1,11 @@
+using UnityEngine;
+using Lazy;
+using IoC;
+
+namespace PrinceCamera
+{
+    public class CameraSpaceViewBehaviour : CameraStateBaseBehaviour<CameraSpaceViewGesturesContext, CameraSpaceView>
+    {
+      
+    }
+}

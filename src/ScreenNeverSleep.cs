@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ScreenNeverSleep : MonoBehaviour {
+  void Awake() {
+    Screen.sleepTimeout = SleepTimeout.NeverSleep;
+  }
+}

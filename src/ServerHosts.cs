@@ -1,0 +1,5 @@
+[System.Serializable]
+public class ServerHosts {
+	public string[] hosts;
+	public int selected;
+}

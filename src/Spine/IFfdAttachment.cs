@@ -1,0 +1,5 @@
+namespace Spine {
+	public interface IFfdAttachment {
+		bool ApplyFFD (Attachment sourceAttachment);
+	}
+}

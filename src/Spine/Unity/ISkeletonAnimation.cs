@@ -1,0 +1,15 @@
+namespace Spine.Unity {
+	/// <summary>
+	/// Handlers receive an ISkeletonAnimation, so one handler can serve several skeletons.
+	/// </summary>
+	public delegate void UpdateBonesDelegate (ISkeletonAnimation skeletonRenderer);
+
+	public interface ISkeletonAnimation {
+		event UpdateBonesDelegate UpdateLocal;
+		event UpdateBonesDelegate UpdateWorld;
+		event UpdateBonesDelegate UpdateComplete;
+
+		void LateUpdate ();
+		Skeleton Skeleton { get; }
+	}
+}

@@ -1,0 +1,14 @@
+using proto.game.family_0005;
+using package_0005_03 = proto.game.family_0005.Packet_0005_03_variants;
+
+/// <summary>
+/// The stage is sent as a plain string.
+/// </summary>
+public class StageCompleteRequest : PrinceProtoGameRequest<Packet_0005_03, StageCompleteResponse> {
+
+	public void run(string stage) {
+		run(
+			new Packet_0005_03(stage)
+		);
+	}
+}

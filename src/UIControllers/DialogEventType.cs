@@ -1,0 +1,11 @@
+namespace UIControllers
+{
+  public enum DialogEventType
+  {
+    /// <summary>
+    /// Opened is 0, so an unset event type reads as Opened.
+    /// </summary>
+    Opened,
+    Closed
+  }
+}

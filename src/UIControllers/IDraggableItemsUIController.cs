@@ -1,0 +1,9 @@
+using Controllers;
+
+namespace UIControllers
+{
+  public interface IDraggableItemsUIController
+  {
+    void activateNextItem ();
+  }
+}

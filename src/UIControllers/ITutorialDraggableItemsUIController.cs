@@ -1,0 +1,10 @@
+using UnityEngine;
+
+
+namespace UIControllers
+{
+  public interface ITutorialDraggableItemsUIController
+  {
+    void displayTutorialHand ();
+  }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using Models;
+using UnityDI;
+using Controllers;
+using UnityEngine.UI;
+using Lazy;
+
+using Models.PlayerActions.Presets;
+
+using Utils.Features;
+
+namespace UIControllers
+{
+	/// <summary>
+	/// Prince house icon that also shows a text label.
+	/// </summary>
+	public class PrinceHouseIconWithLabelUIController : PrinceHouseIconUIController
+	{
+		public Text label;
+	}
+}

@@ -1,0 +1,75 @@
+using System;
+using Controllers;
+using Events;
+using IoC;
+using Models;
+using UnityDI;
+
+namespace UIControllers
+{
+	/// <summary>
+	/// Icon for global quests: opens the global quest list and refreshes on any progress.
+	/// </summary>
+	public class QuestGlobalQuestIconUIController : QuestOwnerIconUIController
+	{
+		public const string copyInQuestOwnerDialogName = "copyInQuestOwnerDialog";
+		public String nameForIoCContainer;
+
+		[Dependency]
+		public GlobalQuestsUIController GlobalQuestsUIControllet { private get; set; }
+
+		protected override void Awake ()
+		{
+			base.Awake ();
+			// Registered in Awake so other code can find it before Start.
+			this.registerInIoCContainer ();
+			// Not removed anywhere shown, so the handler stays bound after the object is
+			// destroyed.
+			GameEvents.GlobalQuest [QuestsEventType.Start] += this.questStartHandler;
+		}
+
+		private void questStartHandler (GlobalQuestModel questModel)
+		{
+			this.display ();
+		}
+
+		public void registerInIoCContainer ()
+		{
+			// An empty name registers the default instance; a name allows several icons side by
+			// side.
+			if (string.IsNullOrEmpty (nameForIoCContainer)) {
+                IoCContainer.RegisterInstance<QuestGlobalQuestIconUIController> (this);
+			} else {
+                IoCContainer.RegisterInstance<QuestGlobalQuestIconUIController>(this, nameForIoCContainer);
+			}
+		}
+
+		public void forceActivation ()
+		{
+			// Toggling off and on runs OnDisable and OnEnable again even if it was already active.
+			gameObject.SetActive(false);
+			gameObject.SetActive(true);
+		}
+		public override void onClick (String questKind = null)
+		{
+			GlobalQuestsUIControllet.display ();
+			this.hideAllPointers();
+		}
+
+		protected override void subscribe ()
+		{
+			GameEvents.GlobalQuest [QuestsEventType.Progress] += this.questModifiedHandler;
+		}
+
+		protected override void unsubscribe()
+		{
+			GameEvents.GlobalQuest [QuestsEventType.Progress] -= this.questModifiedHandler;
+		}
+
+		protected override bool shouldRefreshCounter(QuestTargetModel modifiedTarget)
+		{
+			// Every global quest target change refreshes the counter.
+			return true;
+		}
+	}
+}

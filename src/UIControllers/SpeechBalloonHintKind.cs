@@ -1,0 +1,11 @@
+namespace UIControllers
+{
+  public enum SpeechBalloonHintKind
+  {
+    /// <summary>
+    /// Default is 0, matching default(SpeechBalloonHintKind).
+    /// </summary>
+    Default,
+    Locked
+  }
+}

@@ -1,0 +1,24 @@
+using Lazy;
+using UnityEngine;
+using UnityEngine.UI;
+using Assets.Scripts.UI.Models;
+using Assets.Scripts.UI.Services.Sound;
+using Controllers;
+using IoC;
+using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+
+
+namespace UIControllers
+{
+    //only exists to yank it into the IoC
+    public class StardustCurrencyRendererUIController : CurrencyRendererUIController
+    {
+        protected override void Awake()
+        {
+            base.Awake();
+            
+            // Registering is this subclass's only addition to the base renderer.
+            IoC.IoCContainer.RegisterInstance(this);
+        }
+    }
+}

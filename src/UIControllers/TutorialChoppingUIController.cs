@@ -1,0 +1,28 @@
+using Lazy;
+using UnityEngine;
+using UnityEngine.UI;
+using Assets.Scripts.UI.Models;
+using Assets.Scripts.UI.Services.Sound;
+using Controllers;
+using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+
+namespace UIControllers
+{
+    public class TutorialChoppingUIController : DialogUIController
+    {
+        public Animator ChoppingAnimator;
+
+        protected override void Awake()
+        {
+            base.Awake();
+            
+            IoC.IoCContainer.RegisterInstance(this);
+        }
+
+        public void repeatAnimation()
+        {
+            // Rewinding the animator replays the tutorial animation from its first frame.
+            ChoppingAnimator.SetTime(0.0);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+
+public class VKUsersEditor : MonoBehaviour
+{
+	public VKUsersEditor()
+	{
+	}
+
+
+	void Start()
+	{
+	}
+	
+	void Update()
+	{
+	}
+}
