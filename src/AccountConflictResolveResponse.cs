@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto.game.family_0020;
-using package_0020_06 = proto.game.family_0020.Packet_0020_06_variants;
 using Lazy;
 using proto.model;
 

@@ -5,7 +5,6 @@ using Lazy;
 using Models;
 using proto;
 using Controllers;
-using proto.network;
 
 /// <summary>
 /// Summary of the other account in a conflict. Levels are 1-based.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto.game.family_0020;
-using package_0020_02 = proto.game.family_0020.Packet_0020_02_variants;
 using Lazy;
 
 public class AuthorizationResponse : PrinceProtoBaseResponse<Packet_0020_02> {

@@ -62,14 +62,14 @@ public class CameraManager : LoggableBehaviour {
 
     private void OnEnable() {
         GameEvents.Camera[CameraEventType.Moved] += lateSyncArrangementCameraParams;
-        GameEvents.Camera[CameraEventType.PLANET_VIEW_ENTER] += lateSyncArrangementCameraParams;
-        GameEvents.Camera[CameraEventType.SPACE_VIEW_ENTER] += lateSyncArrangementCameraParams;
+        GameEvents.Camera[CameraEventType.PlanetViewEnter] += lateSyncArrangementCameraParams;
+        GameEvents.Camera[CameraEventType.SpaceViewEnter] += lateSyncArrangementCameraParams;
     }
 
     private void OnDisable() {
 		GameEvents.Camera[CameraEventType.Moved] -= lateSyncArrangementCameraParams;
-		GameEvents.Camera[CameraEventType.PLANET_VIEW_ENTER] -= lateSyncArrangementCameraParams;
-		GameEvents.Camera[CameraEventType.SPACE_VIEW_ENTER] -= lateSyncArrangementCameraParams;
+		GameEvents.Camera[CameraEventType.PlanetViewEnter] -= lateSyncArrangementCameraParams;
+		GameEvents.Camera[CameraEventType.SpaceViewEnter] -= lateSyncArrangementCameraParams;
     }
 
     /// <summary>
@@ -78,8 +78,8 @@ public class CameraManager : LoggableBehaviour {
     /// </summary>
     public void initializeCamera()
     {
-        GameEvents.Camera[CameraEventType.SPACE_VIEW_ENTER] += OnCameraSpaceViewEnter;
-        GameEvents.Camera[CameraEventType.PLANET_VIEW_ENTER] += OnCameraPlanetViewEnter;
+        GameEvents.Camera[CameraEventType.SpaceViewEnter] += OnCameraSpaceViewEnter;
+        GameEvents.Camera[CameraEventType.PlanetViewEnter] += OnCameraPlanetViewEnter;
         GameEvents.Camera[CameraEventType.Moved] += OnCameraZoomed;
 
         gesturesContextManager.clearStack();
@@ -91,11 +91,11 @@ public class CameraManager : LoggableBehaviour {
         switch (model.cameraState)
         {
             case SettingsModel.CameraState.Space:
-                GameEvents.Camera[CameraEventType.SPACE_VIEW_ENTER] += onInitTransitionComplete;
+                GameEvents.Camera[CameraEventType.SpaceViewEnter] += onInitTransitionComplete;
                 forceSpaceView();
                 break;
             case SettingsModel.CameraState.Planet:
-                GameEvents.Camera[CameraEventType.PLANET_VIEW_ENTER] += onInitTransitionComplete;
+                GameEvents.Camera[CameraEventType.PlanetViewEnter] += onInitTransitionComplete;
                 forcePlanetView();
                 break;
         }
@@ -105,8 +105,8 @@ public class CameraManager : LoggableBehaviour {
     {
 		// Both are removed because only one of them was added. Pending messages are released once
 		// the first view is reached.
-		GameEvents.Camera[CameraEventType.SPACE_VIEW_ENTER] -= onInitTransitionComplete;
-		GameEvents.Camera[CameraEventType.PLANET_VIEW_ENTER] -= onInitTransitionComplete;
+		GameEvents.Camera[CameraEventType.SpaceViewEnter] -= onInitTransitionComplete;
+		GameEvents.Camera[CameraEventType.PlanetViewEnter] -= onInitTransitionComplete;
 
 		messageUIController.ShouldPendMessages = false;
 

@@ -2,7 +2,6 @@ using Lazy;
 using Controllers;
 using Models;
 using proto.game.family_0010;
-using package_0010_00 = proto.game.family_0010.Packet_0010_00_variants;
 using package_0010_02 = proto.game.family_0010.Packet_0010_02_variants;
 using proto.model;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using CielaSpike;
 
 using Events;
 
@@ -27,7 +26,7 @@ public class CloudsFader : MonoBehaviour
 	
 	void Awake()
 	{
-		GameEvents.Camera[CameraEventType.ZOOM_FINISHED] += onCameraMoved;		
+		GameEvents.Camera[CameraEventType.Zoomed] += onCameraMoved;		
 		
 		particles = GetComponentsInChildren<ParticleSystem>();
 		mainCamera = Camera.main;

@@ -1,4 +1,3 @@
-using constants;
 using Lazy;
 using proto.game.family_0010;
 using package_0010_02 = proto.game.family_0010.Packet_0010_02_variants;

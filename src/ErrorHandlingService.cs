@@ -79,7 +79,7 @@ public class ErrorHandlingService : Controllers.LoggableBehaviour, IProtoErrorHa
 
 	private void loadingScreen_onTapped(Error error){
 		// Unsubscribing first makes each handler fire only once per error.
-		loadingScreenUIController.Events[LoadingScreenEventType.OnOption0Tapped] -= loadingScreenOnTappedHandler;
+		loadingScreenUIController.Events[LoadingScreenEventType.Tapped] -= loadingScreenOnTappedHandler;
 		handleErrorDismiss(error);
 	}
 
@@ -128,8 +128,8 @@ public class ErrorHandlingService : Controllers.LoggableBehaviour, IProtoErrorHa
 			// The lambda is rebuilt for each error, so the -= below only removes this new instance
 			// and does not detach a handler left by an earlier error.
 			loadingScreenOnTappedHandler = ()=>{loadingScreen_onTapped(error);};
-			loadingScreenUIController.Events[LoadingScreenEventType.OnOption0Tapped] -= loadingScreenOnTappedHandler;
-			loadingScreenUIController.Events[LoadingScreenEventType.OnOption0Tapped] += loadingScreenOnTappedHandler;
+			loadingScreenUIController.Events[LoadingScreenEventType.Tapped] -= loadingScreenOnTappedHandler;
+			loadingScreenUIController.Events[LoadingScreenEventType.Tapped] += loadingScreenOnTappedHandler;
 
 			// Store and new-client errors show their message as is; other errors show
 			// "please_click_error", with the raw message appended only in debug builds.

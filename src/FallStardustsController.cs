@@ -70,7 +70,7 @@ public class FallStardustsController : LoggableBehaviour
 	protected override void Awake(){
 		base.Awake();
 		IoCContainer.RegisterInstance<FallStardustsController>(this);
-		GameEvents.Resource[ResourceEventType.OnAmountChanged] += resourceChangedHandler;
+		GameEvents.Resource[ResourceEventType.Changed] += resourceChangedHandler;
 		Loggable = false;
 	}
 

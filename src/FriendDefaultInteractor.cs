@@ -1,7 +1,6 @@
 using UnityEngine;
 using Controllers;
 using Models;
-using Apple;
 
 /// <summary>
 /// Default for friends: taps and focus events have no effect.

@@ -3,7 +3,6 @@ using UnityEngine;
 using Controllers;
 using UIControllers;
 
-using Controllers.General;
 using IoC;
 using Lazy;
 

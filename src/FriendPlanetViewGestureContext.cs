@@ -2,7 +2,6 @@ using System;
 
 using UnityEngine;
 using TouchScript.Gestures;
-using Messages;
 using Lazy;
 using IoC;
 using PrinceCamera;

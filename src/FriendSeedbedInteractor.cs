@@ -2,7 +2,6 @@ using Controllers;
 using UIControllers;
 using Models;
 
-using Controllers.General;
 using Lazy;
 
 /// <summary>

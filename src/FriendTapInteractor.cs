@@ -3,7 +3,6 @@ using UIControllers;
 using Models;
 
 using Lazy;
-using Controllers.General;
 
 /// <summary>
 /// Interactor for objects that act on a single tap; it never takes camera focus.

@@ -252,7 +252,7 @@ public class FriendsController : LoggableBehaviour
 
 		friendsRepository.applyFriendAction(friendAction);
 
-		userController.income(Stardust.create(1),false,false);
+		userController.income(Models.Stardust.create(1),false,false);
 		flyingMessageController.emit(friendStardustIncomePool.get().transform as RectTransform);
 
 		refreshView(friend);

@@ -84,15 +84,15 @@ public class FriendsListView : LoggableBehaviour {
 	public FriendsListViewModel viewModel {
 		set {
 			switch(value.mode) {
-			case FriendsListViewMode.Disconnected:
+			case FriendsListViewMode.MockNetwork:
 				animator.SetTrigger(DisconnectedParam);
 				break;
 
-			case FriendsListViewMode.Home:
+			case FriendsListViewMode.Friends:
 				animator.SetTrigger(HomeParam);
 				break;
 
-			case FriendsListViewMode.Friend:
+			case FriendsListViewMode.CurrentFriend:
 				animator.SetTrigger(FriendParam);
 				break;
 

@@ -1,6 +1,5 @@
 using Controllers;
 
-using Coroutines;
 
 using IoC;
 

@@ -1,5 +1,4 @@
 using proto.game.family_0005;
-using package_0005_01 = proto.game.family_0005.Packet_0005_01_variants;
 
 public class GameDataRequest : PrinceProtoGameRequest<Packet_0005_01, GameDataResponse> {
 

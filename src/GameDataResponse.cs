@@ -1,7 +1,6 @@
 using UnityEngine;
 using Lazy;
 using proto.game.family_0005;
-using package_0005_02 = proto.game.family_0005.Packet_0005_02_variants;
 
 /// <summary>
 /// Passes user, map, directory and server time to the game data controller.

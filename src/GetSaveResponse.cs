@@ -1,5 +1,4 @@
 using proto.game.family_0001;
-using package_0001_02 = proto.game.family_0001.Packet_0001_02_variants;
 using UIControllers;
 using Lazy;
 

@@ -18,8 +18,8 @@ using System;
 public class GiftsController : LoggableBehaviour {
     private GiftsIncomingViewModel? incomingCache;
     private GiftsSendViewModel? sendCache;
-    private GiftsTabsViewModel incomingTabsViewModel = new GiftsTabsViewModel(isSendActive: false, isIncomingActive: true, isIncomingNotify: false);
-    private GiftsTabsViewModel sendTabsViewModel = new GiftsTabsViewModel(isSendActive: true, isIncomingActive: false, isIncomingNotify: false);
+    private GiftsTabsViewModel incomingTabsViewModel = new GiftsTabsViewModel(sendPressed: false, incomingPressed: true, chestsPressed: false);
+    private GiftsTabsViewModel sendTabsViewModel = new GiftsTabsViewModel(sendPressed: true, incomingPressed: false, chestsPressed: false);
     public GiftsView view;
     public GiftsButtonView buttonView;
     public GiftsBuyView buyView;

@@ -4,7 +4,9 @@ using Debug = UnityEngine.Debug;
 
 using proto.model;
 using proto.game.family_0030;
+using packet_0030_01 = proto.game.family_0030.packet_0030_01;
 using proto.game.family_0001;
+using PAction = proto.game.family_0001.PAction;
 
 using Events;
 

@@ -1,5 +1,4 @@
 using proto.game.family_0010;
-using package_0010_05 = proto.game.family_0010.Packet_0010_05_variants;
 using Lazy;
 using Controllers;
 

@@ -15,7 +15,7 @@ public class GrowthGarbageController : DependentBehaviour
 
 	LazyDependency<ITimeProvider> _timeProvider = new LazyDependency<ITimeProvider>();
 	LazyDependency<WorldController> _worldController = new LazyDependency<WorldController>();
-	LazyDependency<UserController> _userController = new LazyDependency<UserController>(forceLoading:true);
+	LazyDependency<UserController> _userController = new LazyDependency<UserController>(canBeNull:true);
 	
 	
 	/// <summary>

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// The default constructor hides the badge; the level constructor shows it with that text.
 /// </summary>
-public class LevelConstraintViewModel {
+public class LevelConstraintViewModel : IConstraintViewModel {
 	public bool isDisplayed;
 	public string level;
 	

@@ -1,5 +1,4 @@
 using proto.game.family_0020;
-using package_0020_03 = proto.game.family_0020.Packet_0020_03_variants;
 using Lazy;
 using Controllers;
 using proto.model;

@@ -25,12 +25,12 @@ public class ObjectArrangementByCameraController : LoggableBehaviour
 
 	void OnEnable()
 	{
-		GameEvents.Camera[CameraEventType.SeenCells] += onCameraMoved;
+		GameEvents.Camera[CameraEventType.Moved] += onCameraMoved;
 	}
 
 	void OnDisable()
 	{
-		GameEvents.Camera[CameraEventType.SeenCells] -= onCameraMoved;
+		GameEvents.Camera[CameraEventType.Moved] -= onCameraMoved;
 	}
 
 	void onCameraMoved()

@@ -1,6 +1,4 @@
-using Animations;
 using Controllers;
-using Extensions;
 using Lazy;
 using Models;
 using Events;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Models;
 using Utils;
-using Extensions;
 using Events;
 using Controllers;
 

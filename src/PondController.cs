@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Animations;
 using Lazy;
 using Models;
 using Utils;
@@ -9,7 +8,6 @@ using Events;
 using Prefabs;
 using UIControllers;
 using UnityEngine;
-using Extensions;
 
 /// <summary>
 /// Pond crafter. When idle, a tap opens the fishing dialog. While crafting, it shows the catch and

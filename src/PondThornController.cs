@@ -3,7 +3,6 @@ using Models;
 using Controllers;
 using Lazy;
 using Events;
-using Animations;
 
 /// <summary>
 /// Thorny pond garbage. Its four views, A to D, follow a stage derived from the remaining resource.

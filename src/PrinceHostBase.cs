@@ -4,6 +4,7 @@ using UnityEngine;
 public class PrinceHostBase : Controllers.LoggableBehaviour {
 	public ServerHosts debugServerHost;
 	public ServerHosts productionServerHost;
+	public int port;
 
 	void OnEnable() {
 		IoCContainer.RegisterInstance<PrinceHostBase>(this);

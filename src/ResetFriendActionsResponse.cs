@@ -1,6 +1,5 @@
 using proto;
 using proto.game.family_0001;
-using proto.game.family_0001.packet_0001_02;
 
 public class ResetFriendActionsResponse : PrinceProtoBaseResponse<Packet_0001_02> {
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using proto.game.family_0001;
-using proto.game.family_0001.packet_0001_02;
 using proto.game.family_0010;
 using proto.game.family_0010.packet_0010_02;
 using proto.model;

@@ -1,5 +1,4 @@
 using proto.game.family_0005;
-using package_0005_03 = proto.game.family_0005.Packet_0005_03_variants;
 
 /// <summary>
 /// The stage is sent as a plain string.

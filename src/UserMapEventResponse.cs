@@ -3,7 +3,6 @@ using proto.game.family_0010;
 using proto.game.family_0010.packet_0010_02;
 using proto.model;
 using Cyrifen;
-using Cyrifen.Prince.Extensions;
 using Utils;
 
 public class UserMapEventResponse : UserActionResponse {

@@ -1,8 +1,8 @@
-using ObjectKindMappers;
 using proto.model;
 using System;
 using UIControllers;
 using UIControllers.FallingResourceHeap;
+using FallingResourceHeapUIController = UIControllers.FallingResourceHeap.FallingResourceHeapUIController;
 using UnityEngine;
 using GameEvents = Events.GameEvents;
 using UIEventBank = Events.UserEventType;

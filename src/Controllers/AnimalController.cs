@@ -5,7 +5,6 @@ using UIControllers;
 using UIControllers.FallingResourceHeap;
 using UnityEngine;
 using IoC;
-using Protocol;
 
 namespace Controllers {
     public class AnimalController : ProducerController<

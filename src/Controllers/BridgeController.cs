@@ -23,11 +23,11 @@ namespace Controllers {
 		/// removal matches.
 		/// </summary>
 		void OnEnable() {
-			GameEvents.User[UserEventType.LEVEL_UP] += new Action(userGameEvents_levelupHandler);
+			GameEvents.User[UserEventType.Levelup] += new Action(userGameEvents_levelupHandler);
 		}
 
 		void OnDisable() {
-			GameEvents.User[UserEventType.LEVEL_UP] -= new Action(userGameEvents_levelupHandler);
+			GameEvents.User[UserEventType.Levelup] -= new Action(userGameEvents_levelupHandler);
 		}
 
 		void userGameEvents_levelupHandler() {

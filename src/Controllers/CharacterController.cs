@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Results;
 using Events;
 using Models;
 using IoC;

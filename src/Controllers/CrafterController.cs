@@ -3,11 +3,8 @@ using UnityEngine;
 using Models;
 using IoC;
 using Lazy;
-using Animation;
 using Utils;
 using UIControllers;
-using Exceptions;
-using Controllers.CommonInterfaces;
 
 namespace Controllers
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using IoC;
 using Lazy;
 using UIControllers;
-using Controllers.CommonInterfaces;
 
 namespace Controllers
 {

@@ -1,4 +1,3 @@
-using Errors;
 using Lazy;
 using Models;
 using System;

@@ -10,6 +10,7 @@ namespace Controllers
     using UIControllers;
     using UnityDI;
     using UnityEngine;
+    using Time = UnityEngine.Time;
 
 
     /// <summary>

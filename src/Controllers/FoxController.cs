@@ -44,9 +44,9 @@ namespace Controllers
 		/// The handlers are added on every enable and never removed.
 		/// </summary>
 		private void OnEnable(){
-			GameEvents.Quests[QuestsEventType.OnQuestStory] += questStoryHandler;
-			GameEvents.Quests[QuestsEventType.OnQuestStart] += questStartHandler;
-			GameEvents.Quests[QuestsEventType.OnQuestFinish] += questFinishHandler;
+			GameEvents.Quests[QuestsEventType.Story] += questStoryHandler;
+			GameEvents.Quests[QuestsEventType.Start] += questStartHandler;
+			GameEvents.Quests[QuestsEventType.Finish] += questFinishHandler;
 		}
 
 		private void questStoryHandler(string questId){

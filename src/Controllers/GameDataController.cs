@@ -1,5 +1,4 @@
 using Events;
-using Errors;
 using Models;
 using System;
 using System.Collections;
@@ -74,10 +73,10 @@ namespace Controllers
 		{
 			// Removing before adding keeps each handler subscribed once even if the movie-loaded
 			// callback fires again.
-			loadingScreenUIController.Events [ LoadingScreenEventType.OnTapped ] -= onLoadingScreenTapped;
+			loadingScreenUIController.Events [ LoadingScreenEventType.Tapped ] -= onLoadingScreenTapped;
 			GameEvents.IntroMovie [ IntroMovieEventType.Finished ] -= introMovieFinishedHandler;
 			
-			loadingScreenUIController.Events [ LoadingScreenEventType.OnTapped ] += onLoadingScreenTapped;
+			loadingScreenUIController.Events [ LoadingScreenEventType.Tapped ] += onLoadingScreenTapped;
 			GameEvents.IntroMovie [ IntroMovieEventType.Finished ] += introMovieFinishedHandler;
 			
 			// The screen must stay up after a tap here, because the tap only starts the movie
@@ -92,7 +91,7 @@ namespace Controllers
 			if (!this.loadingScreenUIController.isLoadedState()) {
 				return;
 			}
-			this.loadingScreenUIController.Events[LoadingScreenEventType.OnTapped] -= this.onLoadingScreenTapped;
+			this.loadingScreenUIController.Events[LoadingScreenEventType.Tapped] -= this.onLoadingScreenTapped;
 			this.introMovieLoader.activateScene();
 		}
 
@@ -101,7 +100,7 @@ namespace Controllers
 			// Both subscriptions are dropped first so a second Finished event cannot rerun the
 			// world start.
 			GameEvents.IntroMovie [ IntroMovieEventType.Finished ] -= introMovieFinishedHandler;
-			loadingScreenUIController.Events [ LoadingScreenEventType.OnTapped ] -= onLoadingScreenTapped;
+			loadingScreenUIController.Events [ LoadingScreenEventType.Tapped ] -= onLoadingScreenTapped;
 			
 			introMovieLoader.unload();
 			
@@ -126,7 +125,7 @@ namespace Controllers
 		
 		private void onAlreadyFinishedIntro_LoadingScreenTapped()
 		{
-			loadingScreenUIController.Events [ LoadingScreenEventType.OnTapped ] -= onAlreadyFinishedIntro_LoadingScreenTapped;
+			loadingScreenUIController.Events [ LoadingScreenEventType.Tapped ] -= onAlreadyFinishedIntro_LoadingScreenTapped;
 		
 			startWorldLogic();
 		}
@@ -301,8 +300,8 @@ namespace Controllers
 					SettingsModel settingsModel = settingsManager.getSettings();
 					if (settingsModel.introFinished)
 					{
-						loadingScreenUIController.Events [ LoadingScreenEventType.OnTapped ] -= onAlreadyFinishedIntro_LoadingScreenTapped;
-						loadingScreenUIController.Events [ LoadingScreenEventType.OnTapped ] += onAlreadyFinishedIntro_LoadingScreenTapped;
+						loadingScreenUIController.Events [ LoadingScreenEventType.Tapped ] -= onAlreadyFinishedIntro_LoadingScreenTapped;
+						loadingScreenUIController.Events [ LoadingScreenEventType.Tapped ] += onAlreadyFinishedIntro_LoadingScreenTapped;
 						
 						loadingScreenUIController.loaded(hideOnTap: true);
 					}

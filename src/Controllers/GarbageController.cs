@@ -1,12 +1,11 @@
 using System;
 using System.Collections;
-using Controllers.CommonInterfaces;
-using Exceptions;
 using IoC;
 using Lazy;
 using Models;
 using UIControllers;
 using UnityEngine;
+using Time = UnityEngine.Time;
 using Utils;
 
 namespace Controllers

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Prefs;
 using UnityEngine;
 using ExternalUtils.JSON;
 

@@ -55,7 +55,7 @@ namespace Controllers
 			initModel();
 
 			cameraTransform = Camera.main.transform;
-			Events.GameEvents.User[Events.UserEventType.LocationUnlockedForLevel] += userEvents_locationUnlocked;
+			Events.GameEvents.User[Events.UserEventType.LocationUnlocked] += userEvents_locationUnlocked;
 			Events.GameEvents.Special[Events.SpecialEventType.Reload] += specialEvents_reload;
 		}
 

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using Prefabs;
 using Controllers;
-using ObjectKindMappers;
 using UIControllers;
-using Logger = Protocol.Logger;
+using Logger = Controllers.Logger;
 
 namespace Controllers {
 	/// <summary>

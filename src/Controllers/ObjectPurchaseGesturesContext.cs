@@ -1,7 +1,5 @@
 using System;
-using Controllers.World;
 using Events;
-using Events.Data;
 using IoC;
 using Lazy;
 using Models;

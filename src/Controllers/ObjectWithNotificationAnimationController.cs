@@ -1,5 +1,4 @@
 using UnityEngine;
-using Stateless;
 
 namespace Controllers {
 	public class ObjectWithNotificationAnimationController : DefaultObjectAnimationController, IObjectAnimationController, IObjectWithNotificationAnimationController {

@@ -1,6 +1,5 @@
 using System;
 using Events;
-using Events.Data;
 using IoC;
 using Lazy;
 using UIControllers;

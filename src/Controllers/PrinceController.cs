@@ -1,10 +1,9 @@
 using System;
 using UnityEngine;
-using UnityEngine.Animations;
+using Time = UnityEngine.Time;
 using System.Collections.Generic;
 using System.Collections;
 using IoC;
-using Syncano;
 using Events;
 using Models;
 
@@ -27,6 +26,8 @@ namespace Controllers
         public static int FlightState = Animator.StringToHash("Flight");
         public static int FallState = Animator.StringToHash("Fall");
         public static int FallAnimSpeedParam = Animator.StringToHash("FallAnimSpeed");
+
+        public enum State { Standing, Moving }
 
         private State state;
 
@@ -200,7 +201,7 @@ namespace Controllers
             if (seedbedController != null)
             {
                 return
-                    seedbedController.Model.State == Models.SeedbedState.Ready ||
+                    seedbedController.Model.State == Models.SeedbedState.Ripe ||
                     seedbedController.Model.State == Models.SeedbedState.Ripe;
             }
 
@@ -215,7 +216,7 @@ namespace Controllers
             if (animalController != null)
             {
                 return
-                    animalController.Model.State == Models.AnimalState.Idle ||
+                    animalController.Model.State == Models.AnimalState.Full ||
                     animalController.Model.State == Models.AnimalState.Full;
             }
 

@@ -40,15 +40,15 @@ namespace Controllers {
 		/// these events until a later refresh.
 		/// </summary>
 		void OnEnable() {
-			GameEvents.Collection[CollectionEventType.ELEMENT_COLLECTED] += OnCollectionElementChanged;
-			GameEvents.Achievements[QuestsEventType.REWARDED] += OnAchievementModified;
-			GameEvents.Achievements[QuestsEventType.FINISHED] += OnAchievementFinished;
+			GameEvents.Collection[CollectionEventType.ElementChanged] += OnCollectionElementChanged;
+			GameEvents.Achievements[QuestsEventType.Modified] += OnAchievementModified;
+			GameEvents.Achievements[QuestsEventType.Finish] += OnAchievementFinished;
 		}
 
 		void OnDisable() {
-			GameEvents.Collection[CollectionEventType.ELEMENT_COLLECTED] -= OnCollectionElementChanged;
-			GameEvents.Achievements[QuestsEventType.REWARDED] -= OnAchievementModified;
-			GameEvents.Achievements[QuestsEventType.FINISHED] -= OnAchievementFinished;
+			GameEvents.Collection[CollectionEventType.ElementChanged] -= OnCollectionElementChanged;
+			GameEvents.Achievements[QuestsEventType.Modified] -= OnAchievementModified;
+			GameEvents.Achievements[QuestsEventType.Finish] -= OnAchievementFinished;
 		}
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
+using Time = UnityEngine.Time;
 using Models;
 using Prefabs;
-using Curtain;
 using Utils;
 using Lazy;
 

@@ -1,7 +1,5 @@
-using Syncano;
 using proto.game.family_0010;
 using proto.model;
-using proto.game.log;
 
 namespace Controllers {
     /// <summary>

@@ -1,6 +1,7 @@
 using proto.game.family_0010;
 using proto.game.family_0010.packet_0010_01;
 using proto.model;
+using PAction = proto.game.family_0010.packet_0010_01.PAction;
 using model = Models;
 
 namespace Controllers

@@ -1,11 +1,11 @@
 using System.Collections;
-using Data;
 using Events;
 using Models;
 using Shop;
 using UIControllers;
 using UnityDI;
 using UnityEngine;
+using Time = UnityEngine.Time;
 using UnityEngine.UI;
 using Utils;
 
@@ -46,7 +46,7 @@ namespace Controllers
 
             // Unsubscribed in special_reload and in BuyCurrencyUIController_Closed, so a reload
             // midway tears down every listener this hint added.
-            GameEvents.Special[SpecialEventType.Reloaded] += special_reload;
+            GameEvents.Special[SpecialEventType.Reload] += special_reload;
          
             step1Begin();
         }
@@ -63,7 +63,7 @@ namespace Controllers
         private void unsubscribeAll()
         {
             //отписка от особых событий игры
-            GameEvents.Special[SpecialEventType.Reloaded] -= special_reload;
+            GameEvents.Special[SpecialEventType.Reload] -= special_reload;
 
             //отписка от остановки движущейся руки
             ForegroundCurrenciesUIView.buyGoldButton.onClick.RemoveListener(step1End);
@@ -198,7 +198,7 @@ namespace Controllers
             UILockerController.Unlock();
             TutorialHandUIController.hide();
 
-            GameEvents.Special[SpecialEventType.Reloaded] -= special_reload;
+            GameEvents.Special[SpecialEventType.Reload] -= special_reload;
         }
     }
 }

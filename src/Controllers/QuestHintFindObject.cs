@@ -80,13 +80,13 @@ namespace Controllers
         protected virtual void handleSuitableCandidate(TController candidate)
         {
             focusingOnCandidate = candidate;
-            GameEvents.Camera[CameraEventType.OnPathDone] += cameraFocusedHandler;
+            GameEvents.Camera[CameraEventType.Focused] += cameraFocusedHandler;
             CameraPlanetView.focusOnObject(candidate);
         }
 
         protected virtual void cameraFocusedHandler()
         {
-            GameEvents.Camera[CameraEventType.OnPathDone] -= cameraFocusedHandler;
+            GameEvents.Camera[CameraEventType.Focused] -= cameraFocusedHandler;
             // The object may have been destroyed during the camera flight; the arrow is only shown
             // for a live one.
             if (!focusingOnCandidate.IsDestroyed)

@@ -20,12 +20,12 @@ namespace Controllers
 
         protected void subscribeCameraMoved()
         {
-            GameEvents.Camera[CameraEventType.OnMoved] += onCameraMoved;
+            GameEvents.Camera[CameraEventType.Moved] += onCameraMoved;
         }
 
         protected void unsubscribeCameraMoved()
         {
-            GameEvents.Camera[CameraEventType.OnMoved] -= onCameraMoved;
+            GameEvents.Camera[CameraEventType.Moved] -= onCameraMoved;
         }
 
         public override void run()

@@ -1,4 +1,3 @@
-using DataAccess;
 using IoC;
 using Lazy;
 using Models;

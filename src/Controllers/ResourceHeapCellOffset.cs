@@ -1,18 +1,14 @@
 using Controllers;
 using Events;
 using Models;
-using Uniject;
 using UnityEngine;
 using UIControllers.FallingResourceHeap;
 using UIControllers;
 using proto.model;
 using Lazy;
-using Protocol;
 using IoC;
 using Grid;
-using ObjectKindMappers;
 using Utils;
-using Logger = Protocol.Logger;
 
 namespace Controllers {
 	/// <summary>

@@ -7,6 +7,7 @@ using Lazy;
 using Models;
 using UIControllers;
 using UnityEngine;
+using Time = UnityEngine.Time;
 
 namespace Controllers
 {

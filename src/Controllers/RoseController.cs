@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Models;
 using Prefabs;
-using Curtain;
 using Utils;
 using UIControllers;
 using Lazy;
@@ -38,11 +37,11 @@ namespace Controllers {
 		}
 
 		void OnEnable() {
-			GameEvents.Quests[QuestsEventType.OWNER_LEVELUP] += gameEvents_questsOwnerLevelupHandler;
+			GameEvents.Quests[QuestsEventType.OwnerLevelup] += gameEvents_questsOwnerLevelupHandler;
 		}
 
 		void OnDisable() {
-			GameEvents.Quests[QuestsEventType.OWNER_LEVELUP] -= gameEvents_questsOwnerLevelupHandler;
+			GameEvents.Quests[QuestsEventType.OwnerLevelup] -= gameEvents_questsOwnerLevelupHandler;
 		}
 
 		private void gameEvents_questsOwnerLevelupHandler(QuestOwnerLevelup questOwnerLevelup) {

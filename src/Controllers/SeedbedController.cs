@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Models;
 using Prefabs;
-using Curtain;
 using Utils;
 using Lazy;
 using UIControllers;
@@ -51,7 +50,7 @@ namespace Controllers {
 			base.Start();
 			// A seedbed in Void state starts with no plant. Any other state rebuilds the plant
 			// prefab on load.
-			Plant = Model.State == SeedbedState.Void ? null : PrefabsFactory.createSeebedPlant(this);
+			Plant = Model.State == SeedbedState.OutOfCrops ? null : PrefabsFactory.createSeebedPlant(this);
 			refreshParticles();
 		}
 
@@ -120,8 +119,8 @@ namespace Controllers {
 		protected override void startProductionUITask() {}
 
 		public void startProduction(PlantGeneralModel plantGeneralInfo, INotEnoughtResourcesContext notEnoughContext = null) {
-			// Only an empty Void seedbed can be planted. Calls in any other state do nothing.
-			if (Model.State == SeedbedState.Void) {
+			// Only an empty seedbed can be planted. Calls in any other state do nothing.
+			if (Model.State == SeedbedState.OutOfCrops) {
 				Model.State = SeedbedState.UnderCrops;
 				Model.Producer = new PlantModel(plantGeneralInfo);
 				requestPrinceIfNeeded();

@@ -1,10 +1,7 @@
-using Account.Storage;
 using Lazy;
-using Prefs;
 using proto.game.family_0010;
 using proto.model;
 using UnityEngine;
-using NetChroniciler = proto.Chronicler;
 
 namespace Controllers
 {

@@ -7,14 +7,13 @@ using Events;
 using Lazy;
 using PrinceCamera;
 using proto.model;
-using proto.request;
 using UnityDI;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 using Utils;
 using IoC;
 using UIControllers;
+using Shop;
 
 namespace Controllers
 {
@@ -127,7 +126,7 @@ namespace Controllers
 		[Dependency]
 		public GesturesBankController GesturesBankController { private get; set; }
 
-		private LazyDependency<TelescopeController> _telescopeController = new LazyDependency<TelescopeController>(required: true);
+		private LazyDependency<TelescopeController> _telescopeController = new LazyDependency<TelescopeController>(canBeNull: true);
 		protected TelescopeController telescopeController { get { return _telescopeController.Force; } }
 
 		private LazyDependency<PrinceController> _princeController = new LazyDependency<PrinceController>();
@@ -273,13 +272,13 @@ namespace Controllers
 		private void focusOnBlRose(Action action)
 		{
 			GesturesContextManager.clearStack();
-			GameEvents.Camera[CameraEventType.Completed] += action;
+			GameEvents.Camera[CameraEventType.Focused] += action;
 			CameraPlanetView.focusOnObject(RoseController.Force);
 		}
 
 		private void tutorialArrowOverBlRose()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= tutorialArrowOverBlRose;
+			GameEvents.Camera[CameraEventType.Focused] -= tutorialArrowOverBlRose;
 			GesturesContextManager.replaceContext(TotorialBlRoseGestureContext);
 			TutorialArrowUIController.Force.display(RoseController.Force);
 		}
@@ -312,7 +311,7 @@ namespace Controllers
 		/// </summary>
 		public void displayBlRoseSpeechBalloon()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= displayBlRoseSpeechBalloon;
+			GameEvents.Camera[CameraEventType.Focused] -= displayBlRoseSpeechBalloon;
 			displaySpeechBalloon(RoseController.Force, "buble_look_wand");
 			TutorialArrowUIController.Force.display(RoseController.Force);
 			GesturesContextManager.replaceContext(TotorialBlRoseGestureContext);
@@ -339,13 +338,13 @@ namespace Controllers
 
 		private void focusOnRaWand()
 		{
-			GameEvents.Camera[CameraEventType.Completed] += cameraFocusedOnRaWand;
+			GameEvents.Camera[CameraEventType.Focused] += cameraFocusedOnRaWand;
 			CameraPlanetView.focusOnObject(RaWandController.Force);
 		}
 
 		private void cameraFocusedOnRaWand()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= cameraFocusedOnRaWand;
+			GameEvents.Camera[CameraEventType.Focused] -= cameraFocusedOnRaWand;
 			TutorialArrowUIController.Force.display(RaWandController.Force);
 			GesturesContextManager.replaceContext(TutorialRaWandGestureContext);
 		}
@@ -362,13 +361,13 @@ namespace Controllers
 		private void focusOnPrinceHouseThorn()
 		{
 			GesturesContextManager.clearStack();
-			GameEvents.Camera[CameraEventType.Completed] += cameraFocusedOnPrinceHouseThorn;
+			GameEvents.Camera[CameraEventType.Focused] += cameraFocusedOnPrinceHouseThorn;
 			CameraPlanetView.focusOnObject(PrinceHouseThornController.Force);
 		}
 
 		private void cameraFocusedOnPrinceHouseThorn()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= cameraFocusedOnPrinceHouseThorn;
+			GameEvents.Camera[CameraEventType.Focused] -= cameraFocusedOnPrinceHouseThorn;
 			displaySpeechBalloon(PrinceController, "buble_wow_wand");
 			lockOnPrinceThouseThorn();
 			TutorialChoppingUIController.Force.display();
@@ -446,14 +445,14 @@ namespace Controllers
 		{
 			princeHouseRuinsFocusedByTap = byTap;
 			GesturesContextManager.clearStack();
-			GameEvents.Camera[CameraEventType.Completed] += princeHouseRuinsFocused;
+			GameEvents.Camera[CameraEventType.Focused] += princeHouseRuinsFocused;
 			CameraPlanetView.focusOnObject(PrinceHouseController.Force);
 			UILockerController.Force.Lock();
 		}
 
 		private void princeHouseRuinsFocused()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= princeHouseRuinsFocused;
+			GameEvents.Camera[CameraEventType.Focused] -= princeHouseRuinsFocused;
 			// A tap opens the producer UI and points at its start button; a resumed stage just
 			// shows the arrow on the house.
 			if (princeHouseRuinsFocusedByTap)
@@ -804,8 +803,8 @@ namespace Controllers
 			UILockerController.Force.Lock();
 			// cameraFocusedOnSeedbed fires on the next completed camera move, which is expected to
 			// come from the plant hint the player requested through the quest target button.
-			GameEvents.Camera[CameraEventType.Completed] += cameraFocusedOnSeedbed;
-			GameEvents.Quests[QuestsEventType.TargetModded] += plantSeedbeds_questModifiedHandler;
+			GameEvents.Camera[CameraEventType.Focused] += cameraFocusedOnSeedbed;
+			GameEvents.Quests[QuestsEventType.Modified] += plantSeedbeds_questModifiedHandler;
 		}
 
 		/// <summary>
@@ -814,7 +813,7 @@ namespace Controllers
 		/// </summary>
 		private void suggestNextSeedbedToPlant()
 		{
-			GameEvents.Quests[QuestsEventType.TargetModded] += plantSeedbeds_questModifiedHandler;
+			GameEvents.Quests[QuestsEventType.Modified] += plantSeedbeds_questModifiedHandler;
 			suggestSeedbedToPlant();
 		}
 
@@ -822,13 +821,13 @@ namespace Controllers
 		{
 			GesturesContextManager.clearStack();
 			displayPlantingTutorialWhenSuggesting = false;
-			GameEvents.Camera[CameraEventType.Completed] += cameraFocusedOnSeedbed;
+			GameEvents.Camera[CameraEventType.Focused] += cameraFocusedOnSeedbed;
 			new QuestHintPlantPlant().run();
 		}
 
 		private void cameraFocusedOnSeedbed()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= cameraFocusedOnSeedbed;
+			GameEvents.Camera[CameraEventType.Focused] -= cameraFocusedOnSeedbed;
 			GesturesContextManager.replaceContext(TutorialSeedbedsGestureContext);
 
 			if (displayPlantingTutorialWhenSuggesting)
@@ -860,7 +859,7 @@ namespace Controllers
 		{
 			if (questTarget.IsComplete)
 			{
-				GameEvents.Quests[QuestsEventType.TargetModded] -= plantSeedbeds_questModifiedHandler;
+				GameEvents.Quests[QuestsEventType.Modified] -= plantSeedbeds_questModifiedHandler;
 				// After planting is done, seedbed planting goes back to the default gesture
 				// context that was swapped out in cameraFocusedOnSeedbed.
 				IoCContainer.RegisterInstance<Controllers.SeedbedPlantingGestureContext>(DefaultSeedbedPlantingGestureContext);
@@ -948,7 +947,7 @@ namespace Controllers
 			{
 				GesturesContextManager.clearStack();
 				GameEvents.Quests[QuestsEventType.Story] -= waitForFirstFoxQuestQuestStoryHandler;
-				GameEvents.Camera[CameraEventType.Completed] += cameraFocusedOnFoxDen;
+				GameEvents.Camera[CameraEventType.Focused] += cameraFocusedOnFoxDen;
 				GesturesContextManager.replaceContext(TutorialFoxGestureContext);
 				CameraPlanetView.focusOnObject(FoxDenController.Force);
 				UILockerController.Force.Lock(LevelupUIController.Force);
@@ -957,7 +956,7 @@ namespace Controllers
 
 		private void cameraFocusedOnFoxDen()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= cameraFocusedOnFoxDen;
+			GameEvents.Camera[CameraEventType.Focused] -= cameraFocusedOnFoxDen;
 			TutorialArrowUIController.Force.display(FoxDenController.Force);
 			displaySpeechBalloon(FoxController, "buble_looking_for_prince");
 		}
@@ -997,14 +996,14 @@ namespace Controllers
 			buildUp.force();
 
 			GesturesContextManager.clearStack();
-			GameEvents.Camera[CameraEventType.Completed] += cameraFocusedOnScope;
+			GameEvents.Camera[CameraEventType.Focused] += cameraFocusedOnScope;
 			CameraPlanetView.focusOnObject(telescopeController);
 			UILockerController.Force.Lock();
 		}
 
 		private void cameraFocusedOnScope()
 		{
-			GameEvents.Camera[CameraEventType.Completed] -= cameraFocusedOnScope;
+			GameEvents.Camera[CameraEventType.Focused] -= cameraFocusedOnScope;
 			TutorialArrowUIController.Force.display(telescopeController);
 			GesturesContextManager.pushContext(TutorialScopeGestureContext);
 		}
@@ -1026,10 +1025,10 @@ namespace Controllers
 
 		private void initialCameraPlanetViewEnterHandler()
 		{
-			// This handler is subscribed to both Moved and Prince Entered, so it removes itself
+			// This handler is subscribed to both Moved and Prince Arrived, so it removes itself
 			// from both to run only once.
 			GameEvents.Camera[CameraEventType.Moved] -= initialCameraPlanetViewEnterHandler;
-			GameEvents.Prince[PrinceEventType.Entered] -= initialCameraPlanetViewEnterHandler;
+			GameEvents.Prince[PrinceEventType.Arrived] -= initialCameraPlanetViewEnterHandler;
 			GesturesContextManager.clearStack();
 			UserController.Force.stageComplete("a_zoom_done");
 			displayRaRoseSpeech();
@@ -1076,12 +1075,12 @@ namespace Controllers
 
 		public void unsubscribeAllListeners()
 		{
-			GameEvents.Quests[QuestsEventType.TargetModded] -= plantSeedbeds_questModifiedHandler;
+			GameEvents.Quests[QuestsEventType.Modified] -= plantSeedbeds_questModifiedHandler;
 			GameEvents.Quests[QuestsEventType.Story] -= waitForFirstFoxQuestQuestStoryHandler;
 			GameEvents.Quests[QuestsEventType.Story] -= waitForBuyVolcanoFoxQuestStoryHandler;
 			GameEvents.Camera[CameraEventType.Moved] -= prestartPrinceFall;
 			GameEvents.Camera[CameraEventType.Moved] -= startPrinceFall;
-			GameEvents.Prince[PrinceEventType.Entered] -= initialCameraPlanetViewEnterHandler;
+			GameEvents.Prince[PrinceEventType.Arrived] -= initialCameraPlanetViewEnterHandler;
 			StoryUIController.Force.Events[DialogEventType.Opened].cleanAllListeners();
 			StoryUIController.Force.Events[DialogEventType.Closed].cleanAllListeners();
 			QuestOwnerUIController.Force.Events[DialogEventType.Opened].cleanAllListeners();
@@ -1147,8 +1146,8 @@ namespace Controllers
 				GameEvents.Camera[CameraEventType.Moved] += prestartPrinceFall;
 				GameEvents.Camera[CameraEventType.Moved] -= startPrinceFall;
 				GameEvents.Camera[CameraEventType.Moved] += startPrinceFall;
-				GameEvents.Prince[PrinceEventType.Entered] -= initialCameraPlanetViewEnterHandler;
-				GameEvents.Prince[PrinceEventType.Entered] += initialCameraPlanetViewEnterHandler;
+				GameEvents.Prince[PrinceEventType.Arrived] -= initialCameraPlanetViewEnterHandler;
+				GameEvents.Prince[PrinceEventType.Arrived] += initialCameraPlanetViewEnterHandler;
 				princeController.setRenderersEnabled(false);
 				GesturesBankController.disableAllGestures();
 				runActionWithDelay(focusOnRaRose, 0.5f);

@@ -1,7 +1,6 @@
 using System;
 using Shop;
 using UnityEngine;
-using XsdUnityLoader;
 
 namespace Controllers
 {

@@ -1,5 +1,4 @@
 using Events;
-using Events.Data;
 using PrinceCamera;
 using UnityDI;
 using UnityEngine;
@@ -20,13 +19,13 @@ namespace Controllers
         protected override void subscribe()
         {
             base.subscribe();
-            GameEvents.Camera[CameraEventType.FocusAchieved] += HandleCameraFocused;
+            GameEvents.Camera[CameraEventType.Focused] += HandleCameraFocused;
         }
 
         protected override void unsubscribe()
         {
             base.unsubscribe();
-            GameEvents.Camera[CameraEventType.FocusAchieved] -= HandleCameraFocused;
+            GameEvents.Camera[CameraEventType.Focused] -= HandleCameraFocused;
         }
 
         protected virtual void internalHandleController(SeedbedController controller)

@@ -26,7 +26,7 @@ namespace Controllers
 		{		
 			// Only empty seedbeds react here; planted or grown ones are ignored during this
 			// tutorial step.
-			if(controller.Model.State == Models.SeedbedState.EMPTY)
+			if(controller.Model.State == Models.SeedbedState.OutOfCrops)
 				base.internalHandleController(controller);
 		}
 	}

@@ -6,6 +6,7 @@ using UIControllers;
 using Lazy;
 using Events;
 using UnityEngine;
+using Resources = Models.Resources;
 using System.Linq;
 
 

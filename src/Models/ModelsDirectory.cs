@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using proto.model;
 using UnityEngine;
+using Logger = Controllers.Logger;
 using Utils;
 
 namespace Models

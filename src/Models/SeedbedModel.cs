@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using proto.model;
 using UnityEngine;
-using Models.Lazy;
+using proto.tuples;
 using UnityDI;
 
 namespace Models {

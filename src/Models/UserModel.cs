@@ -32,9 +32,9 @@ namespace Models
 
 	    public void initialize(PUser source) {
 		    Resources = new Resources ();
-		    Resources.Add (Coins.create (0));
-		    Resources.Add (Gold.create (0));
-		    Resources.Add (Stardust.create (0));
+		    Resources.Add (Models.Coins.create (0));
+		    Resources.Add (Models.Gold.create (0));
+		    Resources.Add (Models.Stardust.create (0));
 
 		    Orders = new List<OrderModel> ();
 

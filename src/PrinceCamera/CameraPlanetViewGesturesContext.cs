@@ -6,7 +6,6 @@ using TouchScript.Layers;
 
 using Events;
 using Grid;
-using Results;
 using Models;
 using Lazy;
 using IoC;
@@ -104,8 +103,8 @@ namespace PrinceCamera
 		{
 			// Both handlers unsubscribe themselves, so each focus request gets one outcome.
 			// focusOnObject subscribes again only while focus is null.
-			GameEvents.Camera[CameraEventType.FOCUSED] -= HandleCameraFocused;
-			GameEvents.Camera[CameraEventType.FOCUS_CANCELED] -= HandleCameraFocusCanceled;
+			GameEvents.Camera[CameraEventType.Focused] -= HandleCameraFocused;
+			GameEvents.Camera[CameraEventType.FocusCanceled] -= HandleCameraFocusCanceled;
 
 			// Only objects that keep focus switch input to the focus context. Others just receive
 			// OnFocused.
@@ -121,8 +120,8 @@ namespace PrinceCamera
 
 		void HandleCameraFocusCanceled ()
 		{
-			GameEvents.Camera[CameraEventType.FOCUSED] -= HandleCameraFocused;
-			GameEvents.Camera[CameraEventType.FOCUS_CANCELED] -= HandleCameraFocusCanceled;
+			GameEvents.Camera[CameraEventType.Focused] -= HandleCameraFocused;
+			GameEvents.Camera[CameraEventType.FocusCanceled] -= HandleCameraFocusCanceled;
 			
 			focus = null;
 		}
@@ -200,8 +199,8 @@ namespace PrinceCamera
 				// retargets the camera.
 				if(focus == null)
     			{
-	    			GameEvents.Camera[CameraEventType.FOCUSED] += HandleCameraFocused;
-					GameEvents.Camera[CameraEventType.FOCUS_CANCELED] += HandleCameraFocusCanceled;
+	    			GameEvents.Camera[CameraEventType.Focused] += HandleCameraFocused;
+					GameEvents.Camera[CameraEventType.FocusCanceled] += HandleCameraFocusCanceled;
     			}
     			
     			if(focus != objectController)

@@ -1,4 +1,3 @@
-using Common;
 using Lazy;
 using Controllers;
 using TouchScript.Gestures;

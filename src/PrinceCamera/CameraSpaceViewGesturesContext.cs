@@ -1,16 +1,12 @@
 using System;
 
 using TouchScript.Gestures;
-using TouchScript.Hit;
 using TouchScript.Layers;
 using UnityEngine;
-using TouchScript.Pointers;
-using TouchScript.Utils.Geom;
 
 using Grid;
 using Models;
 using IoC;
-using Results;
 using UnityDI;
 
 using Controllers;

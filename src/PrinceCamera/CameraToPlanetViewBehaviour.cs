@@ -1,7 +1,6 @@
 using UnityEngine;
 using Utils;
 using Controllers;
-using Common;
 using Lazy;
 using IoC;
 using UIControllers;

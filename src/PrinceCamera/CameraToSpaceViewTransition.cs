@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common;
 using Utils;
 using Controllers;
 using UIControllers;

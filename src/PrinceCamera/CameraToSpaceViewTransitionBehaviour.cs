@@ -2,7 +2,6 @@ using UnityEngine;
 using Utils;
 using Controllers;
 using System;
-using Common;
 using IoC;
 using Lazy;
 using UIControllers;

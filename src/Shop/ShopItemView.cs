@@ -18,6 +18,8 @@ namespace Shop
         /// Состояние в данный момент
         /// </summary>
         ShopItemState State { get; }
+
+        T getModel<T>() where T : class;
     }
 
     public class ShopItemView : LoggableBehaviour, IShopItem, IPaintableRow

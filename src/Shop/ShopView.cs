@@ -1,13 +1,9 @@
 using System;
-using Ixvetor.Utils;
 using Controllers;
 using IoC;
 using Models;
-using UI;
-using UI.Views;
 using UnityDI;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 

@@ -52,7 +52,7 @@ namespace Shop
 						"kind " + i + " " + k,
 						"title " + i + " " + k,
 						iconNames[k],
-						k % 2 == 0 ? IconBackgroundType.BlueBack : IconBackgroundType.OrangeBack,
+						k % 2 == 0 ? IconBackgroundType.Simple : IconBackgroundType.Gold,
 						"desc " + i + " " + k,
 						null,
 						"amount " + i + " " + k,

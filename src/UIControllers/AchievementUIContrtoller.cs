@@ -177,12 +177,12 @@ namespace UIControllers
 
 		private void OnEnable()
 		{
-			GameEvents.Achievements[QuestsEventType.AchievementFinish] += AchievementFinishHandler;
+			GameEvents.Achievements[QuestsEventType.Finish] += AchievementFinishHandler;
 		}
 
 		private void OnDisable()
 		{
-			GameEvents.Achievements[QuestsEventType.AchievementFinish] -= AchievementFinishHandler;
+			GameEvents.Achievements[QuestsEventType.Finish] -= AchievementFinishHandler;
 		}
 
 		/// <summary>

@@ -6,6 +6,11 @@ namespace UIControllers
     /// Opened is 0, so an unset event type reads as Opened.
     /// </summary>
     Opened,
-    Closed
+    Closed,
+    DidAppear = Opened,
+    OnDisplayDone = Opened,
+    DidDisappear = Closed,
+    OnHideCompete = Closed,
+    OnClosed = Closed
   }
 }

@@ -24,7 +24,7 @@ namespace UIControllers
             base.Awake();
             stack = new System.Collections.Generic.Stack<DialogUIControllerBase>();
             IoCContainer.RegisterInstance<DialogsStack>(this);
-            Events.GameEvents.Special[Events.SpecialEventType.GameDataLoaded] += specialGameEvents_reloadHandler;
+            Events.GameEvents.Special[Events.SpecialEventType.Reload] += specialGameEvents_reloadHandler;
         }
 
         void specialGameEvents_reloadHandler()

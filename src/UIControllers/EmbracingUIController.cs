@@ -70,7 +70,7 @@ namespace UIControllers {
             // The displayed flag keeps the camera handler from being subscribed twice on repeated
             // show.
             if (SelfAlignable && !displayed) {
-                GameEvents.Camera[CameraEventType.CameraMoving] += cameraMovedHandler;
+                GameEvents.Camera[CameraEventType.Moved] += cameraMovedHandler;
             }
             displayed = true;
         }
@@ -80,7 +80,7 @@ namespace UIControllers {
             // Unsubscribe is paired with the flag so a hide without a show does not remove
             // anything.
             if (SelfAlignable && displayed) {
-                GameEvents.Camera[CameraEventType.CameraMoving] -= cameraMovedHandler;
+                GameEvents.Camera[CameraEventType.Moved] -= cameraMovedHandler;
             }
             displayed = false;
             if (toDestroyOnHide != null) {
@@ -93,7 +93,7 @@ namespace UIControllers {
             // Removes the handler on destruction even if hide never ran, so events do not reach a
             // destroyed object.
             if (SelfAlignable) {
-                GameEvents.Camera[CameraEventType.CameraMoving] -= cameraMovedHandler;
+                GameEvents.Camera[CameraEventType.Moved] -= cameraMovedHandler;
             }
         }
 

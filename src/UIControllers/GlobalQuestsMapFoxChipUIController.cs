@@ -10,7 +10,6 @@ namespace UIControllers
 
     using Models;
 
-    using Tutorial;
 
     using UnityDI;
     using UnityEngine;

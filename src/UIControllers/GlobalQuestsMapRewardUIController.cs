@@ -9,6 +9,7 @@ namespace UIControllers
     using Models;
 
     using UnityEngine;
+    using Time = UnityEngine.Time;
     using UnityEngine.UI;
 
 

@@ -109,14 +109,14 @@ namespace UIControllers
             var speed = Random.Range(3f, 5f);
             // Eases towards white and towards 1.5 times the original scale, then eases back. Each
             // phase ends within 0.1 of its target colour.
-            while((star.color - Color.white).magnitude > 0.1f)
+            while(((Vector4)(star.color - Color.white)).magnitude > 0.1f)
             {
                 star.color = Color.Lerp(star.color, Color.white, Time.deltaTime * speed);
                 star.transform.localScale = Vector3.Lerp(star.transform.localScale, starState.Scale * 1.5f, Time.deltaTime * speed);
                 yield return null;
             }
 
-            while((star.color - starState.Color).magnitude > 0.1f)
+            while(((Vector4)(star.color - starState.Color)).magnitude > 0.1f)
             {
                 star.color = Color.Lerp(star.color, starState.Color, Time.deltaTime * speed);
                 star.transform.localScale = Vector3.Lerp(star.transform.localScale, starState.Scale, Time.deltaTime * speed);

@@ -1,5 +1,4 @@
 using Controllers;
-using Constructor;
 
 using UnityEngine;
 

@@ -7,7 +7,6 @@ using Lazy;
 
 using Models.PlayerActions.Presets;
 
-using Utils.Features;
 
 namespace UIControllers
 {

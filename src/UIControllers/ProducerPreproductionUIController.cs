@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityDI;
 using Utils;
-using ICloneableExtension = Utils.ICloneableExtension;
 
 namespace UIControllers
 {

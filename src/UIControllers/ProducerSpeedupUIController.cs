@@ -6,7 +6,6 @@ using UIComponents;
 using UnityEngine;
 using UnityEngine.UI;
 using Utils;
-using ICloneableExtension = Utils.ICloneableExtension;
 
 namespace UIControllers
 {

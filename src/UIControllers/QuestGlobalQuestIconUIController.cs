@@ -58,12 +58,12 @@ namespace UIControllers
 
 		protected override void subscribe ()
 		{
-			GameEvents.GlobalQuest [QuestsEventType.Progress] += this.questModifiedHandler;
+			GameEvents.GlobalQuest [QuestsEventType.Modified] += this.questModifiedHandler;
 		}
 
 		protected override void unsubscribe()
 		{
-			GameEvents.GlobalQuest [QuestsEventType.Progress] -= this.questModifiedHandler;
+			GameEvents.GlobalQuest [QuestsEventType.Modified] -= this.questModifiedHandler;
 		}
 
 		protected override bool shouldRefreshCounter(QuestTargetModel modifiedTarget)

@@ -135,13 +135,13 @@ namespace UIControllers
         }
 
 		protected virtual void subscribe() {
-            GameEvents.Quests[QuestsEventType.QUEST_MODIFIED] += questModifiedHandler;
-            GameEvents.Quests[QuestsEventType.QUEST_FINISHED] += questFinishedHandler;
+            GameEvents.Quests[QuestsEventType.Modified] += questModifiedHandler;
+            GameEvents.Quests[QuestsEventType.Finish] += questFinishedHandler;
         }
 
 		protected virtual void unsubscribe() {
-            GameEvents.Quests[QuestsEventType.QUEST_MODIFIED] -= questModifiedHandler;
-            GameEvents.Quests[QuestsEventType.QUEST_FINISHED] -= questFinishedHandler;
+            GameEvents.Quests[QuestsEventType.Modified] -= questModifiedHandler;
+            GameEvents.Quests[QuestsEventType.Finish] -= questFinishedHandler;
         }
 
         /// <summary>

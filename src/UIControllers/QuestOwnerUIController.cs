@@ -93,9 +93,9 @@ namespace UIControllers
 			this.Quests.removeAllChilds <QuestButtonUIController>();
 
 			foreach (Models.QuestModel testItemQuest in this.questOwner.Quests.Values) {
-				QuestButtonUIController questButton = GameObject.Instantiate <QuestButtonUIController>(this.QuestButtonPrototype);
-				questButton.Quest = testItemQuest;
-				questButton.transform.SetParent(this.Quests, false);
+				QuestButtonUIController newQuestButton = GameObject.Instantiate <QuestButtonUIController>(this.QuestButtonPrototype);
+				newQuestButton.Quest = testItemQuest;
+				newQuestButton.transform.SetParent(this.Quests, false);
 			}
 
 			// An explicit quest kind wins; otherwise the remembered selection is used, and

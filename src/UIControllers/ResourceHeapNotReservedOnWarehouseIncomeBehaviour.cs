@@ -48,7 +48,7 @@ namespace UIControllers
 					base.income(force);
 
 					if (this.subscribedToWarehouseEvent) {
-						GameEvents.Warehouse[WarehouseEventType.EBRA_YATAI_UNLOAD] -= this.warehouseUnloadHandler;
+						GameEvents.Warehouse[WarehouseEventType.Unload] -= this.warehouseUnloadHandler;
 					}
 				} catch (WarehouseStateControllerException error) {
 					this.LogException(error);
@@ -56,7 +56,7 @@ namespace UIControllers
 					// Subscribes only once, so repeated failures do not stack handlers.
 					if (!this.subscribedToWarehouseEvent) {
 						this.subscribedToWarehouseEvent = true;
-						GameEvents.Warehouse[WarehouseEventType.EBRA_YATAI_UNLOAD] += this.warehouseUnloadHandler;
+						GameEvents.Warehouse[WarehouseEventType.Unload] += this.warehouseUnloadHandler;
 					}
 
 					// Retries from the unload event or the lifetime timer pass false, so the

@@ -1,5 +1,4 @@
 using Controllers;
-using Google.ProtocolBuffers;
 using proto.model;
 using UnityDI;
 using UnityEngine;

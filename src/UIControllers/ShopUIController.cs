@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Ext;
 using Lazy;
 using UnityEngine;
 using UnityEngine.Events;
@@ -9,13 +8,9 @@ using UnityEngine.UI;
 using Assets.Scripts.UI.Models;
 using Assets.Scripts.UI.Services.Sound;
 using Models;
-using Pathfinding;
 using Shop;
-using ServiceLocator.Implementation;
 using UnityEngine.EventSystems;
-using UnityEngine.Scripting;
-using UnityEngine.Serialization;
-using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+using Logger = Controllers.Logger;
 
 namespace UIControllers
 {
@@ -31,7 +26,7 @@ namespace UIControllers
         private Lazy.LazyDependency<Controllers.WorldController>              _worldController                   = new Lazy.LazyDependency<Controllers.WorldController>();
         private Lazy.LazyDependency<Controllers.LocalizationController>       _localizationController            = new Lazy.LazyDependency<Controllers.LocalizationController>();
         private Lazy.LazyDependency<TutorialArrowForUIElemsUIController>      _tutorialArrowForUIElemsUIController      = new Lazy.LazyDependency<TutorialArrowForUIElemsUIController>();
-        private Lazy.LazyDependency<Controllers.UserController>               _userController                           = new Lazy.LazyDependency<Controllers.UserController>(isOptionalDependency: true);
+        private Lazy.LazyDependency<Controllers.UserController>               _userController                           = new Lazy.LazyDependency<Controllers.UserController>(canBeNull: true);
 
         private ShopItemsPool itemsPool;
 

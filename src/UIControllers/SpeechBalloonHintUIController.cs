@@ -7,7 +7,6 @@ using UnityDI;
 using UnityEngine;
 using UnityEngine.UI;
 using Utils;
-using View;
 
 namespace UIControllers
 {

@@ -51,12 +51,12 @@ namespace UIControllers
         {
             // Subscribed only while enabled, so the buttons follow stage changes only while the
             // dialog is active.
-            GameEvents.User[Events.UserEventType.STAGE_CHANGED] += stageHandler;
+            GameEvents.User[UserEventType.Stage] += stageHandler;
         }
 
         private void OnDisable()
         {
-            GameEvents.User[Events.UserEventType.STAGE_CHANGED] -= stageHandler;
+            GameEvents.User[UserEventType.Stage] -= stageHandler;
         }
 
 

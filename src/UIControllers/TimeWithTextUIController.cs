@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Models;
 using Controllers;
-using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+using Logger = Controllers.Logger;
 
 namespace UIControllers
 {

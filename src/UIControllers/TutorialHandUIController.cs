@@ -29,11 +29,11 @@ namespace UIControllers
 
 		private void OnEnable()
 		{
-			GameEvents.Camera[CameraEventType.MOVE] += onCameraMoved;
+			GameEvents.Camera[CameraEventType.Moved] += onCameraMoved;
 		}
 		private void OnDisable()
 		{
-			GameEvents.Camera[CameraEventType.MOVE] -= onCameraMoved;
+			GameEvents.Camera[CameraEventType.Moved] -= onCameraMoved;
 		}
 
 		private void onCameraMoved()

@@ -1,10 +1,8 @@
 using Lazy;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts.UI.Models;
-using Assets.Scripts.UI.Services.Sound;
 using Controllers;
-using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+using Logger = Controllers.Logger;
 
 namespace UIControllers
 {

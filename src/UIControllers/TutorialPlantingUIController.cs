@@ -3,7 +3,7 @@ using Models;
 using UnityEngine;
 using UnityEngine.UI;
 using Controllers;
-using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+using Logger = Controllers.Logger;
 
 namespace UIControllers
 {

@@ -1,6 +1,6 @@
 using Lazy;
 using UnityEngine;
-using Logger = Assets.Scripts.UI.Services.Logger.Logger;
+using Logger = Controllers.Logger;
 
 namespace UIControllers
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using UIControllers;
 using Models;
-using Constructor;
 using Controllers;
 
 namespace UIControllers

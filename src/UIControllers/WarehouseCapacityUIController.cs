@@ -43,13 +43,13 @@ namespace UIControllers {
         /// inactive.
         /// </summary>
         void OnEnable() {
-            GameEvents.Resource[ResourceEventType.ResourceChanged] += resourceChanged;
-            GameEvents.Warehouse[WarehouseEventType.WarehouseUnload] += onWarehouseUnload;
+            GameEvents.Resource[ResourceEventType.Changed] += resourceChanged;
+            GameEvents.Warehouse[WarehouseEventType.Unload] += onWarehouseUnload;
         }
 
         void OnDisable() {
-            GameEvents.Resource[ResourceEventType.ResourceChanged] -= resourceChanged;
-            GameEvents.Warehouse[WarehouseEventType.WarehouseUnload] -= onWarehouseUnload;
+            GameEvents.Resource[ResourceEventType.Changed] -= resourceChanged;
+            GameEvents.Warehouse[WarehouseEventType.Unload] -= onWarehouseUnload;
         }
         
         private void refreshCapacity() {

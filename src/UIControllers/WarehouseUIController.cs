@@ -1,4 +1,5 @@
 using UnityEngine;
+using Time = UnityEngine.Time;
 using UnityEngine.UI;
 using System.Collections;
 using IoC;
@@ -36,7 +37,7 @@ namespace UIControllers {
         private LazyDependency<WarehouseExtendCapacityUIController> _warehouseExtendCapacityUIController = new LazyDependency<WarehouseExtendCapacityUIController>();
         protected WarehouseExtendCapacityUIController warehouseExtendCapacityUIController { get { return _warehouseExtendCapacityUIController.Force; } }
 
-        private LazyDependency<UserController> _userController = new LazyDependency<UserController>(isRequired : true);
+        private LazyDependency<UserController> _userController = new LazyDependency<UserController>(canBeNull : true);
         protected UserController userController { get { return _userController.Force; } }
 
         private LazyDependency<WarehouseStateController> _warehouseStateController = new LazyDependency<WarehouseStateController>();
@@ -101,7 +102,7 @@ namespace UIControllers {
             base.display();
             // Subscribed only while the dialog is open; hide() removes the handler, so display and
             // hide calls must come in pairs.
-            global::Events.GameEvents.Resource[global::Events.ResourceEventType.ResourceChanged] += resourceChanged;
+            global::Events.GameEvents.Resource[global::Events.ResourceEventType.Changed] += resourceChanged;
             // Rebuilt from the model on every open; goods with an amount of zero get no cell.
             Items.removeAllChilds();
             var enumerator = userController.Model.WarehouseEnumerator;
@@ -116,7 +117,7 @@ namespace UIControllers {
 
         public override void hide() {
             base.hide();
-            global::Events.GameEvents.Resource[global::Events.ResourceEventType.ResourceChanged] -= resourceChanged;
+            global::Events.GameEvents.Resource[global::Events.ResourceEventType.Changed] -= resourceChanged;
         }
         public void extendCapacity() {
             warehouseExtendCapacityUIController.display();

@@ -47,12 +47,12 @@ namespace Shop.Notifications
         void OnEnable()
         {
             // Subscribed only while enabled; level-ups during disabled periods are not recorded.
-            GameEvents.User[UserEventType.LevelUp] += onLevelUpHandler;
+            GameEvents.User[UserEventType.Levelup] += onLevelUpHandler;
         }
 
         void OnDisable()
         {
-            GameEvents.User[UserEventType.LevelUp] -= onLevelUpHandler;
+            GameEvents.User[UserEventType.Levelup] -= onLevelUpHandler;
         }
 
         void onLevelUpHandler()

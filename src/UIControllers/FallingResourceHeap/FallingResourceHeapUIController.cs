@@ -29,10 +29,10 @@ namespace UIControllers.FallingResourceHeap {
         /// Subscribed only while enabled, so a disabled heap does not react to camera moves.
         /// </summary>
         void OnEnable () {
-            GameEvents.Camera[CameraEventType.CameraMoving] += cameraMovedHandler;
+            GameEvents.Camera[CameraEventType.Moved] += cameraMovedHandler;
         }
         void OnDisable () {
-            GameEvents.Camera[CameraEventType.CameraMoving] -= cameraMovedHandler;
+            GameEvents.Camera[CameraEventType.Moved] -= cameraMovedHandler;
         }
 
         /// <summary>

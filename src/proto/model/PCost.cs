@@ -17,6 +17,7 @@ public class PCost : IRequestPacket
 	/// \~russian
 	/// Монеты (серебро)
 	public const uint COIN = 0;
+	public const uint COINS = COIN;
 
 	/// \~english
 	/// Слитки (золото)
@@ -29,6 +30,7 @@ public class PCost : IRequestPacket
 	/// \~russian
 	/// Пыль созвездий (звездная пыль)
 	public const uint STARDUST = 2;
+	public const uint STR_DUST = STARDUST;
 
 	/// \~english
 	/// Запасы

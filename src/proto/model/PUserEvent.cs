@@ -16,6 +16,10 @@ namespace proto.model
 		/// switches.
 		/// </summary>
 		public const uint GIFT = 21;
+		public const uint COST = ADDED;
+		public const uint BUILD_READY = NEW_OBJ;
+		public const uint PRINCE_HOUSE_REPLACE = NEW_OBJ;
+		public const uint LOCATION = UNLOCK_EXPANSION;
 		public const uint MESSAGE = 20;
 		public const uint STAGE = 19;
 		public const uint BOARD_ORDERS = 18;

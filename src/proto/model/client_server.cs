@@ -560,6 +560,7 @@ namespace proto.model {
     /// </summary>
     public class PResUseFeritilizer : proto.IRequestPacket {
         public const uint GARBAGE_GROW = 0u;
+        public const uint RES_USE_FERTILIZER_GROW = GARBAGE_GROW;
         public const uint RES = 1u;
         public uint variance;
         public object value;
@@ -851,7 +852,7 @@ namespace proto.model {
         public PSpeedUp () {
         }
 
-        public static PSpeedUp Create (uint su_obj_id, PCost su_cost) {
+        public static PSpeedUp Create (uint su_obj_id, PCost su_cost = null) {
             return new PSpeedUp {  su_obj_id = su_obj_id, su_cost = su_cost };
         }
 

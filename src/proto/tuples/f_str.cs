@@ -13,6 +13,8 @@ namespace proto.tuples
 		
 		public f_str() {}
 		
+		public object this[DictIdx idx] { get { return idx == DictIdx.ONE ? (object)field_0 : field_1; } }
+
 		public static f_str Create(double field_0, string field_1)
 		{
 			return new f_str() {field_0=field_0, field_1=field_1};

@@ -38,14 +38,14 @@ namespace Cyrifen.Prince.Analytics
         {
             // These subscriptions are paired with the removals in OnDisable, so a disabled object
             // receives no events.
-            GameEvents.User [UserEventType.STAGE_WATCHED] += stageHandler;
-            GameEvents.User [UserEventType.LEVEL_UP] += levelUpHandler;
+            GameEvents.User [UserEventType.Stage] += stageHandler;
+            GameEvents.User [UserEventType.Levelup] += levelUpHandler;
         }
 
         void OnDisable ()
         {
-            GameEvents.User [UserEventType.STAGE_WATCHED] -= stageHandler;
-            GameEvents.User [UserEventType.LEVEL_UP] -= levelUpHandler;
+            GameEvents.User [UserEventType.Stage] -= stageHandler;
+            GameEvents.User [UserEventType.Levelup] -= levelUpHandler;
         }
 
         private void stageHandler (string stage)

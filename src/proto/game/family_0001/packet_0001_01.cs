@@ -115,6 +115,7 @@ sv.value = buf.ReadString();
 
   public class Packet_0001_01 : IRequestPacket
   {
+    public enum EventType { CheatResetGifts = 9, CheatAddGift = 10 }
     public PAction value;
     public Packet_0001_01(PAction value) 
     {

@@ -192,6 +192,8 @@ using System.Collections.Generic;
           map_expansions_inactive[i].Write(buf);
           }
       }
+      buf.writer.Write((short)(quests_info == null ? 0 : quests_info.Count));
+      if(quests_info != null) foreach(var quest_info in quests_info) { buf.writer.Write(quest_info.Key); quest_info.Value.Write(buf); }
       if(buildings_upgrade_info == null) 
       {
           buf.writer.Write((short)0);

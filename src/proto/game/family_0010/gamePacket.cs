@@ -167,12 +167,9 @@ namespace proto.game.family_0010.packet_0010_01 {
                 // as listed in Read.
                 case 0: (value as proto.model.PNewBuilding).Write(buf);
                 break;
-                // The cast unboxes, so value must hold a boxed uint. A boxed int or long throws
-                // InvalidCastException even when the number would fit. The same rule applies to
-                // every (uint)value case in this switch.
-                case 1: buf.writer.Write((uint)value);
+                case 1: buf.writer.Write(Convert.ToUInt32(value));
                 break;
-                case 2: buf.writer.Write((uint)value);
+                case 2: buf.writer.Write(Convert.ToUInt32(value));
                 break;
                 case 3: (value as proto.model.PNewAnimal).Write(buf);
                 break;
@@ -184,11 +181,11 @@ namespace proto.game.family_0010.packet_0010_01 {
                 break;
                 case 7: (value as proto.model.PPlantSeedbed).Write(buf);
                 break;
-                case 8: buf.writer.Write((uint)value);
+                case 8: buf.writer.Write(Convert.ToUInt32(value));
                 break;
-                case 9: buf.writer.Write((uint)value);
+                case 9: buf.writer.Write(Convert.ToUInt32(value));
                 break;
-                case 10: buf.writer.Write((uint)value);
+                case 10: buf.writer.Write(Convert.ToUInt32(value));
                 break;
                 case 11: (value as proto.model.PConversionResources).Write(buf);
                 break;
@@ -202,19 +199,19 @@ namespace proto.game.family_0010.packet_0010_01 {
                 break;
                 case 15: (value as proto.model.PCraft).Write(buf);
                 break;
-                case 16: buf.writer.Write((uint)value);
+                case 16: buf.writer.Write(Convert.ToUInt32(value));
                 break;
                 case 17: (value as proto.model.PSpeedUp).Write(buf);
                 break;
-                case 18: buf.writer.Write((uint)value);
+                case 18: buf.writer.Write(Convert.ToUInt32(value));
                 break;
-                case 19: buf.writer.Write((uint)value);
+                case 19: buf.writer.Write(Convert.ToUInt32(value));
                 break;
                 case 20: (value as proto.model.PSpeedUp).Write(buf);
                 break;
                 case 21: (value as proto.model.PSpeedUp).Write(buf);
                 break;
-                case 22: buf.writer.Write((uint)value);
+                case 22: buf.writer.Write(Convert.ToUInt32(value));
                 break;
                 case 23: buf.writer.Write(value as string);
                 break;
@@ -278,7 +275,7 @@ namespace proto.game.family_0010.packet_0010_01 {
                 break;
                 case 36: (value as proto.model.PUseFeritilizer).Write(buf);
                 break;
-                case 37: buf.writer.Write((uint)value);
+                case 37: buf.writer.Write(Convert.ToUInt32(value));
                 break;
                 // The payload is a string/bool tuple. Its layout is defined by str_bool, so any
                 // change there also changes this message.
@@ -811,6 +808,9 @@ namespace proto.game.family_0020 {
         }
     }
     public class Packet_0020_02 : IResponsePacket {
+        public const uint AUTH = PAuthRes.OK;
+        public const uint UNAUTHORIZED = PAuthRes.UNAUTHORIZED;
+        public const uint UNKNOWN = PAuthRes.UNKNOWN;
         public PAuthRes  value;
         public int Family { get { return 32; } }
         public int SubFamily { get { return 2; } }
@@ -956,6 +956,7 @@ namespace proto.game.family_0020 {
 
 namespace proto.game.family_0030 {
     public class Packet_0030_01 : IRequestPacket {
+        public enum EventType { Send = 0, Accept = 1 }
         public proto.game.family_0030.packet_0030_01.PAction  value;
         public Packet_0030_01(proto.game.family_0030.packet_0030_01.PAction value) {
             this.value = value;

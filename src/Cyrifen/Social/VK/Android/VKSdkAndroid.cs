@@ -1,7 +1,5 @@
 using UnityEngine;
 using Utils;
-using Marshalling;
-using Attributes;
 
 namespace Cyrifen.Social.VK.Android {
 	/// <summary>

@@ -1,0 +1,11 @@
+namespace Controllers
+{
+	public interface ICameraLooker
+	{
+		bool IsDestroyed { get; }
+
+		bool ShouldLook { get; }
+
+		void lookAtCamera();
+	}
+}

@@ -1,0 +1,11 @@
+namespace Controllers
+{
+	public interface IGarbageViewController
+	{
+		void untouched();
+
+		void firstHit();
+
+		void lastButOneHit();
+	}
+}

@@ -1,0 +1,15 @@
+namespace Controllers
+{
+	public interface IObjectInteractor
+	{
+		void OnTapped();
+
+		void OnFocused();
+
+		void OnLostFocus();
+
+		bool KeepInFocus { get; }
+
+		bool Focusable { get; }
+	}
+}

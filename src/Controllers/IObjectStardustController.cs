@@ -1,0 +1,11 @@
+namespace Controllers
+{
+	public interface IObjectStardustController
+	{
+		void add(int amount);
+
+		void collect(bool byTap);
+
+		void objectDestoroyed();
+	}
+}

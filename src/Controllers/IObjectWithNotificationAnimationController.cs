@@ -1,0 +1,9 @@
+namespace Controllers
+{
+	public interface IObjectWithNotificationAnimationController
+	{
+		void showNotification();
+
+		void hideNotification();
+	}
+}

@@ -1,0 +1,6 @@
+namespace Controllers
+{
+	public interface IPanningGesturesContext
+	{
+	}
+}

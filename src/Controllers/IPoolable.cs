@@ -1,0 +1,7 @@
+namespace Controllers
+{
+	public interface IPoolable
+	{
+		void release();
+	}
+}

@@ -1,0 +1,11 @@
+namespace Controllers
+{
+	public interface IPrinceRequester
+	{
+		bool BelondsToObject(IAbstractObjectController objectController);
+
+		Models.Position ArrivePosition { get; }
+
+		void OnPrinceArrived();
+	}
+}

@@ -1,0 +1,11 @@
+namespace Controllers
+{
+	public interface IQuestsHint
+	{
+		bool CanPerform { get; }
+
+		string ShortDesc { get; }
+
+		void run();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Controllers
+{
+	public interface IUpgradableObjectController : IAbstractObjectController
+	{
+		void updrageApproved();
+	}
+}

@@ -1,0 +1,11 @@
+using UIControllers;
+
+namespace Controllers
+{
+	public interface IWithUIStack
+	{
+		T pushUI<T>(T UIControllerPrototype) where T : class, IAbstractObjectUIController;
+
+		T popUI<T>() where T : class, IAbstractObjectUIController;
+	}
+}

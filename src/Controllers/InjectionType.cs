@@ -1,0 +1,9 @@
+namespace Controllers
+{
+	public enum InjectionType
+	{
+		OnStart,
+		OnStartLate,
+		Manual
+	}
+}

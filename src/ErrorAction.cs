@@ -1,0 +1,8 @@
+public enum ErrorAction {
+	Reload,
+	WaitNewClient,
+	RefreshSocialToken,
+	OpenStore,
+	Authorize,
+	Inaction
+}

@@ -1,0 +1,12 @@
+namespace Events
+{
+  public enum CameraEventType
+  {
+    Moved,
+    Zoomed,
+    Focused,
+    FocusCanceled,
+    PlanetViewEnter,
+    SpaceViewEnter
+  }
+}

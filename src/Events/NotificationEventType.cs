@@ -1,0 +1,8 @@
+namespace Events
+{
+  public enum NotificationEventType
+  {
+    Appeared,
+    Disappeared
+  }
+}

@@ -1,0 +1,7 @@
+namespace Events
+{
+  public enum PrinceEventType
+  {
+    Arrived
+  }
+}

@@ -1,0 +1,11 @@
+namespace Events
+{
+  public enum QuestsEventType
+  {
+    Start,
+    Modified,
+    Finish,
+    Story,
+    OwnerLevelup
+  }
+}

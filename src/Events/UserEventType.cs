@@ -1,0 +1,9 @@
+namespace Events
+{
+  public enum UserEventType
+  {
+    Levelup,
+    Stage,
+    LocationUnlocked
+  }
+}

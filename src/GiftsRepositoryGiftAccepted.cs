@@ -1,0 +1,1 @@
+public delegate void GiftsRepositoryGiftAccepted(Gift gift);

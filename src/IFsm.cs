@@ -1,0 +1,4 @@
+public interface IFsm
+{
+	void toNextState();
+}

@@ -1,0 +1,8 @@
+public interface IFsmState
+{
+	IFsm fsm { set; }
+
+	void onEnter();
+
+	void onExit();
+}

@@ -1,0 +1,10 @@
+using Controllers;
+
+public interface IGarbageAnimationController : IObjectAnimationController
+{
+	void chopped();
+
+	void disappear();
+
+	void appear();
+}

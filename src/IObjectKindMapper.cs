@@ -1,0 +1,6 @@
+public interface IObjectKindMapper
+{
+	string mapObjectKind(string source);
+
+	string mapPrefabKind(string source);
+}

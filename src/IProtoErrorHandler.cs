@@ -1,0 +1,4 @@
+public interface IProtoErrorHandler {
+	void handleRequestError(Error requestError);
+	void handleResponseError(Error responseError);
+}

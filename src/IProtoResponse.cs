@@ -1,0 +1,4 @@
+public interface IProtoResponse {
+	bool handleData(byte[] data);
+	IProtoErrorHandler errorHandler {set;}
+}

@@ -1,0 +1,3 @@
+public interface IRequestFactory {
+	IRequest createRequest(IRequestUrlFactory urlFactory);
+}

@@ -1,0 +1,15 @@
+namespace Models
+{
+    /// <summary>
+    /// Static data of one kind of thing, as the server's dictionary describes it.
+    /// </summary>
+    public abstract class AbstractGeneralModel
+    {
+        public string Kind { get; protected set; }
+
+        public override string ToString()
+        {
+            return string.Format("[{0}: Kind={1}]", GetType().Name, Kind);
+        }
+    }
+}

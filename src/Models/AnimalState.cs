@@ -1,0 +1,9 @@
+namespace Models
+{
+  public enum AnimalState
+  {
+    Hungry,
+    Eating,
+    Full
+  }
+}

@@ -1,0 +1,13 @@
+namespace Models
+{
+  public enum BuildingState
+  {
+    Ruins,
+    Construction,
+    Rewarded,
+    Idle,
+    Craft,
+    CraftFinished,
+    BeforeSale
+  }
+}

@@ -1,0 +1,7 @@
+namespace Models
+{
+  public interface ICondition
+  {
+    bool Met { get; }
+  }
+}

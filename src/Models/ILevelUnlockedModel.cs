@@ -1,0 +1,7 @@
+namespace Models
+{
+  public interface ILevelUnlockedModel
+  {
+    LevelUnlockedModel castToLevelUnlockedModel (LevelModel levelModel);
+  }
+}

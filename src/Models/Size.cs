@@ -1,0 +1,17 @@
+namespace Models
+{
+    /// <summary>
+    /// Footprint of an object in grid cells.
+    /// </summary>
+    public class Size
+    {
+        public Size(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public int X { get; private set; }
+        public int Y { get; private set; }
+    }
+}

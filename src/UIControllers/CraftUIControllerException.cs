@@ -1,0 +1,9 @@
+using System;
+
+namespace UIControllers
+{
+	public class CraftUIControllerException : Exception
+	{
+		public CraftUIControllerException(string message) : base(message) {}
+	}
+}

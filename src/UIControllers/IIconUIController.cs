@@ -1,0 +1,9 @@
+namespace UIControllers
+{
+	/// <summary>
+	/// Icons that hang over their object in the world.
+	/// </summary>
+	public interface IIconUIController : IAbstractObjectUIController
+	{
+	}
+}

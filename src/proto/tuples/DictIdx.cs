@@ -1,0 +1,8 @@
+namespace proto.tuples
+{
+	public enum DictIdx
+	{
+		ONE,
+		TWO
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for Spine's BoundingBoxAttachment.
+namespace Spine {
+	public class BoundingBoxAttachment : Attachment {
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for Spine's MeshAttachment.
+namespace Spine {
+	public class MeshAttachment : Attachment {
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for Spine's RegionAttachment.
+namespace Spine {
+	public class RegionAttachment : Attachment {
+	}
+}

@@ -1,0 +1,5 @@
+// Stand-in for Spine's WeightedMeshAttachment.
+namespace Spine {
+	public class WeightedMeshAttachment : Attachment {
+	}
+}

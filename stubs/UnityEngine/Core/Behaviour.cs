@@ -1,0 +1,27 @@
+// Stand-in for UnityEngine.Behaviour: a component that can be enabled and disabled.
+using System;
+
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		[SerializeField] bool m_Enabled = true;
+
+		public bool enabled
+		{
+			get { return m_Enabled; }
+			set
+			{
+				if (m_Enabled == value)
+					return;
+				m_Enabled = value;
+				Lifecycle.EnabledChanged(this);
+			}
+		}
+
+		public bool isActiveAndEnabled
+		{
+			get { return m_Enabled && go != null && go.activeInHierarchy; }
+		}
+	}
+}

@@ -1,0 +1,114 @@
+// Stand-in for UnityEngine.PlayerPrefs: keys kept in PlayerPrefs.json under Application.persistentDataPath, written on Save.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class PlayerPrefs
+	{
+		sealed class Store
+		{
+			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+		}
+
+		static Store store;
+		static string loadedFrom;
+
+		static string FilePath
+		{
+			get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); }
+		}
+
+		static Store Current
+		{
+			get
+			{
+				string path = FilePath;
+				if (store == null || loadedFrom != path)
+				{
+					store = File.Exists(path) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) : new Store();
+					loadedFrom = path;
+				}
+				return store;
+			}
+		}
+
+		public static bool HasKey(string key)
+		{
+			Store s = Current;
+			return s.ints.ContainsKey(key) || s.floats.ContainsKey(key) || s.strings.ContainsKey(key);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			Store s = Current;
+			s.ints.Remove(key);
+			s.floats.Remove(key);
+			s.strings.Remove(key);
+		}
+
+		public static void DeleteAll()
+		{
+			store = new Store();
+			loadedFrom = FilePath;
+		}
+
+		public static void SetString(string key, string value)
+		{
+			DeleteKey(key);
+			Current.strings[key] = value;
+		}
+
+		public static string GetString(string key)
+		{
+			return GetString(key, "");
+		}
+
+		public static string GetString(string key, string defaultValue)
+		{
+			string value;
+			return Current.strings.TryGetValue(key, out value) ? value : defaultValue;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			DeleteKey(key);
+			Current.ints[key] = value;
+		}
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			int value;
+			return Current.ints.TryGetValue(key, out value) ? value : defaultValue;
+		}
+
+		public static void SetFloat(string key, float value)
+		{
+			DeleteKey(key);
+			Current.floats[key] = value;
+		}
+
+		public static float GetFloat(string key, float defaultValue = 0f)
+		{
+			float value;
+			return Current.floats.TryGetValue(key, out value) ? value : defaultValue;
+		}
+
+		public static void Save()
+		{
+			if (store == null)
+				return;
+			Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
+			File.WriteAllText(loadedFrom, JsonSerializer.Serialize(store));
+		}
+
+		internal static void Reset()
+		{
+			store = null;
+			loadedFrom = null;
+		}
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for UnityEngine.ScriptableObject: a data asset created with CreateInstance; receives Awake/OnEnable.
+using System;
+
+namespace UnityEngine
+{
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject
+		{
+			return (T)CreateInstance(typeof(T));
+		}
+
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type, true);
+			Messages.Send(instance, "Awake");
+			Messages.Send(instance, "OnEnable");
+			return instance;
+		}
+	}
+}

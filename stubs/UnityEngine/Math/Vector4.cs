@@ -1,0 +1,26 @@
+// Stand-in for UnityEngine.Vector4: a 4D vector (what a Color converts to).
+using System;
+
+namespace UnityEngine
+{
+	public struct Vector4 : IEquatable<Vector4>
+	{
+		public float x;
+		public float y;
+		public float z;
+		public float w;
+
+		public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+
+		public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
+		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
+
+		public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
+		public static bool operator ==(Vector4 a, Vector4 b) { return (a - b).sqrMagnitude < 1e-5f * 1e-5f; }
+		public static bool operator !=(Vector4 a, Vector4 b) { return !(a == b); }
+
+		public bool Equals(Vector4 other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
+		public override bool Equals(object other) { return other is Vector4 && Equals((Vector4)other); }
+		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
+	}
+}

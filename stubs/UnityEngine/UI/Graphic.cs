@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.UI.Graphic: a drawn UI element, here a holder of its colour.
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+	public abstract class Graphic : UIBehaviour
+	{
+		[SerializeField] Color m_Color = Color.white;
+		[SerializeField] bool m_RaycastTarget = true;
+
+		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+		public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+
+		public RectTransform rectTransform { get { return transform as RectTransform; } }
+	}
+}
