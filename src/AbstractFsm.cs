@@ -10,7 +10,7 @@ public abstract class AbstractFsm : MonoBehaviour, IFsm
 	private readonly List<IFsmState> states = new List<IFsmState>();
 	private readonly List<FsmTransition> transitions = new List<FsmTransition>();
 
-	protected IFsmState currentState { get; private set; }
+	public IFsmState currentState { get; private set; }
 
 	protected void addState(IFsmState state, bool isCurrent)
 	{
@@ -35,9 +35,12 @@ public abstract class AbstractFsm : MonoBehaviour, IFsm
 		}
 	}
 
-	public void toNextState()
+	/// <summary>
+	/// Takes the given transition, or with none the one leading from the current state.
+	/// </summary>
+	public void toNextState(FsmTransition transition = null)
 	{
-		var transition = transitions.Find(t => t.From == currentState);
+		transition = transition ?? transitions.Find(t => t.From == currentState);
 		if (transition == null)
 		{
 			return;

@@ -1,4 +1,4 @@
 public interface IFsm
 {
-	void toNextState();
+	void toNextState(FsmTransition transition = null);
 }

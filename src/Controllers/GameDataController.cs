@@ -1,6 +1,7 @@
 using Events;
 using Models;
 using System;
+using TimeProvider = Models.TimeProvider;
 using System.Collections;
 using proto.model;
 using proto.game.family_0005.packet_0005_02;

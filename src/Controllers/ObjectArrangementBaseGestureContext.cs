@@ -1,6 +1,7 @@
 using System;
 using TouchScript.Gestures;
 using UnityEngine;
+using Utils;
 using System.Collections.Generic;
 
 namespace Controllers

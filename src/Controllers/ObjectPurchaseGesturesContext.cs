@@ -361,7 +361,7 @@ namespace Controllers
                 return;
             }
 
-            ShopItemState seedbedState = modelsDirectory.Seedbeds.getItemState(objectController.Model.Kind);
+            ShopItemState seedbedState = ShopItemStateHelper.getItemState(modelsDirectory.Seedbeds, objectController.Model.Kind);
 
             if (seedbedState == ShopItemState.Complete) //User buy last seedbed
             {

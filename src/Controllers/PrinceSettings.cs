@@ -17,7 +17,7 @@ namespace Controllers
         public float SpeedFactor;
         public bool WithTrail;
 
-        public static PrinceSettings create(float SpeedFactor, bool WithTrail)
+        public static PrinceSettings create(float SpeedFactor, bool WithTrail = false)
         {
 			PrinceSettings settings = new PrinceSettings()
 			{

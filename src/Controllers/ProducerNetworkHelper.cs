@@ -1,4 +1,5 @@
 using proto.game.family_0010;
+using packet_0010_01 = proto.game.family_0010.packet_0010_01;
 using proto.model;
 
 namespace Controllers {

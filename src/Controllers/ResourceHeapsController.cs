@@ -7,6 +7,7 @@ using Lazy;
 using Models;
 using UIControllers;
 using UnityEngine;
+using Utils;
 using Time = UnityEngine.Time;
 
 namespace Controllers
@@ -226,7 +227,7 @@ namespace Controllers
 		/// </summary>
 		private void internalEmit(IAbstractObjectController objectController, ResourceHeapIncomeItem item) {
 			if (objectController.IsDestroyed) {
-				userController.income(item.resource, incomeIsPowerfull: false, destroyGameObject: false);
+				userController.income(item.resource, false, false);
 				return;
 			}
 

@@ -13,18 +13,7 @@ namespace UIComponents
 		private LazyDependency<LocalizationController> _localizationController = new LazyDependency<LocalizationController>();
 		protected LocalizationController localizationController { get { return _localizationController.Force; } }
 
-		private Text label;
-		private Text Label
-		{
-			get
-			{
-				if (label == null)
-				{
-					label = GetComponent<Text>();
-				}
-				return label;
-			}
-		}
+		public Text Label;
 
 		public string text
 		{

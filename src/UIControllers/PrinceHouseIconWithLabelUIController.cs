@@ -5,7 +5,6 @@ using Controllers;
 using UnityEngine.UI;
 using Lazy;
 
-using Models.PlayerActions.Presets;
 
 
 namespace UIControllers

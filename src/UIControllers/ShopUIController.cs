@@ -5,8 +5,6 @@ using Lazy;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using Assets.Scripts.UI.Models;
-using Assets.Scripts.UI.Services.Sound;
 using Models;
 using Shop;
 using UnityEngine.EventSystems;

@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using IoC;
 using Utils;
 using UIComponents;
-using UIEffects;
 using Controllers;
 using Events;
 using Lazy;

@@ -1,0 +1,6 @@
+namespace Cyrifen.Social.VK
+{
+  public interface IVKParameters
+  {
+  }
+}

@@ -1,0 +1,6 @@
+using System.Collections;
+
+public interface IAnimation : IEnumerator
+{
+	event AnimationOnCompleteDelegate onComplete;
+}

@@ -1,0 +1,15 @@
+// Stand-in for AssetBundles.LoadedAssetBundle: a bundle the manager holds.
+using UnityEngine;
+
+namespace AssetBundles
+{
+	public class LoadedAssetBundle
+	{
+		public AssetBundle m_AssetBundle;
+
+		public LoadedAssetBundle(AssetBundle assetBundle)
+		{
+			m_AssetBundle = assetBundle;
+		}
+	}
+}

@@ -1,0 +1,35 @@
+// Stand-in for the enums of UnityEngine.Purchasing.
+namespace UnityEngine.Purchasing
+{
+	public enum ProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
+
+	public enum PurchaseProcessingResult
+	{
+		Complete,
+		Pending
+	}
+
+	public enum InitializationFailureReason
+	{
+		PurchasingUnavailable,
+		NoProductsAvailable,
+		AppNotKnown
+	}
+
+	public enum PurchaseFailureReason
+	{
+		PurchasingUnavailable,
+		ExistingPurchasePending,
+		ProductUnavailable,
+		SignatureInvalid,
+		UserCancelled,
+		PaymentDeclined,
+		DuplicateTransaction,
+		Unknown
+	}
+}
