@@ -320,7 +320,7 @@ namespace Controllers
 						}
 						else
 						{
-							introMovieLoader.startLoad(silent: false, callback: introMovieLoadedHandler);
+							introMovieLoader.startLoad(allowSceneActivation: false, onLoadedCallback: introMovieLoadedHandler);
 						}
 					}
 				} else {

@@ -6,6 +6,7 @@ using IoC;
 using System;
 using Utils;
 using UnityDI;
+using System.Linq;
 
 namespace UIControllers
 {

@@ -90,6 +90,12 @@ namespace UnityEngine
 			pendingTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
 		}
 
+		public void SetTime(double time)
+		{
+			float length = current == null ? 1f : current.length;
+			normalizedTime = length > 0f ? (float)time / length : 0f;
+		}
+
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
 			return Info(current);
