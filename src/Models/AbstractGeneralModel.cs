@@ -6,10 +6,5 @@ namespace Models
     public abstract class AbstractGeneralModel
     {
         public string Kind { get; protected set; }
-
-        public override string ToString()
-        {
-            return string.Format("[{0}: Kind={1}]", GetType().Name, Kind);
-        }
     }
 }

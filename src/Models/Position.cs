@@ -58,10 +58,5 @@ namespace Models
             Position other = obj as Position;
             return other != null && other.X == X && other.Y == Y && other.Location == Location;
         }
-
-        public override string ToString()
-        {
-            return string.Format("[Position X={0}, Y={1}, Location={2}]", X, Y, Location);
-        }
     }
 }

@@ -22,7 +22,7 @@ namespace PrinceCamera
 	public class CameraPlanetViewGesturesContext : GesturesContext
 	{
 		/// <summary>
-		/// Object the camera is flying to. It is non-null only while a FOCUSED or FOCUS_CANCELED
+		/// Object the camera is flying to. It is non-null only while a Focused or FocusCanceled
 		/// event is awaited, and that also means the camera handlers are subscribed.
 		/// </summary>
 		public IAbstractObjectController focus;

@@ -1,16 +1,59 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Threading;
 using Controllers;
 using IoC;
+using proto.model;
 using ru.cyrifen.unity.notifications;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 public class ServicesTests : IDisposable
 {
+	class SentPackets : IRequestFactory, IRequestQueue, IRequest
+	{
+		public readonly List<byte[]> sent = new List<byte[]>();
+
+		public byte[] response { get { return null; } }
+		public string error { get { return null; } }
+
+		public IRequest createRequest(IRequestUrlFactory urlFactory)
+		{
+			return this;
+		}
+
+		public IEnumerator send(byte[] data)
+		{
+			sent.Add(data);
+			return Enumerable.Empty<object>().GetEnumerator();
+		}
+
+		public void enqueue(IEnumerator request, Action onDone)
+		{
+		}
+
+		public proto.BinaryReader read(int index, uint family, uint subfamily)
+		{
+			var reader = new proto.BinaryReader(new MemoryStream(sent[index]));
+			Assert.Equal(family, (uint)reader.ReadUInt16());
+			Assert.Equal(subfamily, (uint)reader.ReadByte());
+			return reader;
+		}
+	}
+
+	readonly string dataPath = Path.Combine(Path.GetTempPath(), "services-tests-" + Guid.NewGuid().ToString("N"));
+	readonly SentPackets packets = new SentPackets();
+
 	public ServicesTests()
 	{
 		Engine.Reset();
+		Application.persistentDataPath = dataPath;
+		IoCContainer.RegisterInstance<IRequestFactory>(packets);
+		IoCContainer.RegisterInstance<IRequestQueue>(packets);
 	}
 
 	public void Dispose()
@@ -18,14 +61,8 @@ public class ServicesTests : IDisposable
 		SocialAccount.uid = null;
 		Facebook.Unity.FB.LogOut();
 		Engine.Reset();
-	}
-
-	static ISocialNetworksManager startSocialNetworks()
-	{
-		new GameObject("Main Thread Action Runner").AddComponent<MainThreadActionRunner>();
-		new GameObject("Social Networks").AddComponent<SocialNetworksManager>();
-		Engine.Frame(0.02f);
-		return IoCContainer.Resolve<ISocialNetworksManager>();
+		if (Directory.Exists(dataPath))
+			Directory.Delete(dataPath, true);
 	}
 
 	static void runFrames(Func<bool> until)
@@ -36,47 +73,7 @@ public class ServicesTests : IDisposable
 		}
 	}
 
-	[Fact]
-	public void grantedFacebookLoginHandsAuthorizationTheSocialUidAndToken()
-	{
-		SocialAccount.uid = "42";
-		ISocialNetworksManager manager = startSocialNetworks();
-		SocialNetwork loggedIn = null;
-		bool awaken = true;
-		manager.OnLoginSuccess += (network, isNetworkAwaken) => { loggedIn = network; awaken = isNetworkAwaken; };
-
-		manager.login("fb");
-		Assert.Null(manager.activeSocialNetworkService.prefixedUid);
-		runFrames(() => loggedIn != null);
-
-		Assert.Equal("fb", loggedIn.id);
-		Assert.False(awaken);
-		Assert.Same(loggedIn, manager.activeSocialNetwork);
-		Assert.Equal("fb_42", manager.activeSocialNetworkService.prefixedUid);
-		Assert.Equal("token-42", manager.activeSocialNetworkService.token);
-
-		manager.login("fb");
-		Assert.True(awaken);
-	}
-
-	[Fact]
-	public void refusedLoginKeepsThePlayerOnTheDeviceAccount()
-	{
-		ISocialNetworksManager manager = startSocialNetworks();
-		bool loggedIn = false;
-		manager.OnLoginSuccess += (network, isNetworkAwaken) => loggedIn = true;
-
-		manager.login();
-		runFrames(() => loggedIn);
-
-		Assert.False(loggedIn);
-		Assert.Null(manager.activeSocialNetwork);
-		Assert.IsType<MockSocialService>(manager.activeSocialNetworkService);
-		Assert.Null(manager.activeSocialNetworkService.prefixedUid);
-		Assert.False(manager.availableSocialNetworks[0].isConnected);
-	}
-
-	static LocalNotificationsController startLocalNotifications()
+	static GameObject servicesObject(Action<GameObject> configure)
 	{
 		GameObject services = new GameObject("Services");
 		services.SetActive(false);
@@ -85,10 +82,90 @@ public class ServicesTests : IDisposable
 		localization.Localizations = new[] {
 			new Localization { Language = "English", ShortName = "en", Json = new TextAsset("{\"notif_title\":\"The Little Prince\"}") }
 		};
-		LocalNotificationsController notifications = services.AddComponent<LocalNotificationsController>();
-		notifications.TitleKey = "notif_title";
-		notifications.MessageLocalizationKeys = new string[0];
+		configure(services);
 		services.SetActive(true);
+		return services;
+	}
+
+	AuthorizationController startAuthorization()
+	{
+		GameObject services = servicesObject(o => {
+			o.AddComponent<MainThreadActionRunner>();
+			o.AddComponent<SocialNetworksManager>();
+			o.AddComponent<SettingsManager>();
+			o.AddComponent<ErrorHandlingService>();
+			o.AddComponent<AuthorizationController>();
+		});
+		Engine.Frame(0.02f);
+		services.AddComponent<SettingsController>();
+		return IoCContainer.Resolve<AuthorizationController>();
+	}
+
+	[Fact]
+	public void grantedFacebookLoginMergesAndThenAuthorizesWithTheSocialUid()
+	{
+		SocialAccount.uid = "42";
+		AuthorizationController authorization = startAuthorization();
+		ISocialNetworksManager socialNetworks = IoCContainer.Resolve<ISocialNetworksManager>();
+
+		socialNetworks.login("fb");
+		runFrames(() => packets.sent.Count > 0);
+
+		PMergeAccount merge = PMergeAccount.Read(packets.read(0, 32, 5));
+		Assert.Equal("fb_42", merge.social_0);
+		Assert.Equal("token-42", merge.social_1);
+		Assert.Equal("fb", IoCContainer.Resolve<ISettingsManager>().getSettings().activeSocialNetwork);
+
+		authorization.authorize();
+		PMobileAuth auth = PMobileAuth.Read(packets.read(1, 32, 1));
+		Assert.Equal("fb_42", auth.social.field_0);
+		Assert.Equal("token-42", auth.social.field_1);
+	}
+
+	[Fact]
+	public void refusedLoginLeavesTheAuthorizationOnTheDevice()
+	{
+		AuthorizationController authorization = startAuthorization();
+		ISocialNetworksManager socialNetworks = IoCContainer.Resolve<ISocialNetworksManager>();
+
+		socialNetworks.login("fb");
+		runFrames(() => packets.sent.Count > 0);
+		Assert.Empty(packets.sent);
+		Assert.Null(IoCContainer.Resolve<ISettingsManager>().getSettings().activeSocialNetwork);
+
+		authorization.authorize();
+		PMobileAuth auth = PMobileAuth.Read(packets.read(0, 32, 1));
+		Assert.Null(auth.social);
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, auth.device_id);
+		Assert.IsType<MockSocialService>(socialNetworks.activeSocialNetworkService);
+	}
+
+	[Fact]
+	public void purchaseDeclinedByTheStoreSendsNoPayment()
+	{
+		List<string> logs = new List<string>();
+		Application.logMessageReceived += (condition, stackTrace, type) => logs.Add(condition);
+		PurchaserController purchaser = new GameObject("Purchaser").AddComponent<PurchaserController>();
+		Engine.Frame(0.02f);
+		purchaser.SetReady(true);
+		Assert.True(purchaser.IsInitialized());
+
+		purchaser.Buy_Gold_Pack_1();
+		runFrames(() => packets.sent.Count > 0);
+
+		Assert.Contains(logs, log => log.Contains("OnPurchaseFailed") && log.Contains("PaymentDeclined"));
+		Assert.Empty(packets.sent);
+		Assert.Null(purchaser.CommitTransaction("any"));
+	}
+
+	static LocalNotificationsController startLocalNotifications()
+	{
+		LocalNotificationsController notifications = null;
+		servicesObject(o => {
+			notifications = o.AddComponent<LocalNotificationsController>();
+			notifications.TitleKey = "notif_title";
+			notifications.MessageLocalizationKeys = new string[0];
+		});
 		CyrifenLocalNotifications.CancelAllLocalNotifications();
 		CyrifenLocalNotifications.cancelled.Clear();
 		return notifications;
