@@ -326,6 +326,8 @@ namespace GamePlayer
 				return child(owner, name);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
+				if (type.GetInterface("IAbstractObjectController") != null)
+					return null;
 				if (type.Assembly == game)
 				{
 					Component same = single(sceneComponents, type, holder) ?? single(described, type, holder);

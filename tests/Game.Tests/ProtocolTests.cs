@@ -87,10 +87,24 @@ public class ProtocolTests : IDisposable
 	}
 
 	[Fact]
+	public void gameDataBuildsTheModelsDirectory()
+	{
+		var data = post<Packet_0005_02>(authorize(), new Packet_0005_01(true)).packet;
+		new PrinceProtoPDictParser(data.dict).parseDirectory();
+
+		var directory = IoC.IoCContainer.Resolve<Models.ModelsDirectory>();
+		Assert.Equal("bl_mill", directory.findCraftByProduct("ra_flour").BuildingKind);
+		Assert.Contains("q_rose_wheat", directory.Quests.Keys);
+		Assert.Contains("g_first_star", directory.GlobalQuests.Keys);
+		Assert.Equal(2, directory.Achievements["gardener"].Count);
+		Assert.Equal(3, directory.QuestOwnerLevels["qo_fox"].Count);
+	}
+
+	[Fact]
 	public void constructionEndsAfterTheDictionaryBuildTime()
 	{
 		string game = authorize();
-		var bought = (PObj)act(game, Action.NEW_BUILDING, PNewBuilding.Create("bl_house", PPos.Create(5, 5, 0))).packet.res.value;
+		var bought = (PObj)act(game, Action.NEW_BUILDING, PNewBuilding.Create("bl_house", PPos.Create(10, 10, 0))).packet.res.value;
 		Assert.Single(server.state.map.objects, o => o.obj_id == bought.obj_id);
 
 		var started = (PResConstructionBuilding)act(game, Action.CONSTRUCTION_BUILDING, bought.obj_id).packet.res.value;

@@ -12,7 +12,9 @@ namespace UnityEngine
 
 		public static ScriptableObject CreateInstance(Type type)
 		{
-			ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type, true);
+			ScriptableObject instance = type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? (ScriptableObject)Activator.CreateInstance(type, true)
+				: (ScriptableObject)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
 			Messages.Send(instance, "Awake");
 			Messages.Send(instance, "OnEnable");
 			return instance;
