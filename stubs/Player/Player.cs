@@ -20,8 +20,6 @@ namespace GamePlayer
 		public const float FrameTime = 1f / 30f;
 		public const int GridSize = 20;
 
-		static readonly Func<string, Type, Object> blankLoader = Engine.resourceLoader;
-
 		public bool Paused { get; private set; }
 		public bool Quit { get; private set; }
 
@@ -37,7 +35,7 @@ namespace GamePlayer
 				{ "grid", type => gridMesh() },
 			});
 			Engine.sceneLoader = builder.Build;
-			Engine.resourceLoader = prefab;
+			Engine.resourceLoader = (path, type) => prefab(builder, path, type);
 			SceneManager.LoadScene(BootScene);
 			return player;
 		}
@@ -73,16 +71,14 @@ namespace GamePlayer
 			return new Mesh { name = "Grid", vertices = vertices, normals = normals };
 		}
 
-		static Object prefab(string path, Type type)
+		static Object prefab(SceneBuilder builder, string path, Type type)
 		{
-			Object loaded = blankLoader(path, type);
-			var go = loaded as GameObject;
-			if (go != null)
-			{
-				go.layer = 9;
-				go.AddComponent<BoxCollider>();
-			}
-			return loaded;
+			if (type != typeof(Object) && type != typeof(GameObject) && !typeof(Component).IsAssignableFrom(type))
+				return null;
+			GameObject go = Engine.CreatePrefab(path.Substring(path.LastIndexOf('/') + 1), builder.BuildPrefab);
+			if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && go.GetComponent(type) == null)
+				go.AddComponent(type);
+			return go;
 		}
 
 		public void Frame()

@@ -13,6 +13,7 @@ namespace GamePlayer
 	/// <summary>
 	/// scenes.txt, one line each:
 	///   scene NAME                         the lines below build scene NAME
+	///   prefab PREFIX                      the lines below build (paths under ".", the root) every prefab whose name has PREFIX
 	///   under PATH                         lines without a path put their object at PATH/ShortTypeName
 	///   [PATH :] Type Type ... | key=value | ...
 	/// Types are full names, looked up in the game's assembly, then the engine's; a type not in the build is skipped.
@@ -31,6 +32,7 @@ namespace GamePlayer
 		static readonly Assembly engine = typeof(GameObject).Assembly;
 
 		readonly Dictionary<string, List<string>> scenes = new Dictionary<string, List<string>>();
+		readonly List<KeyValuePair<string, List<string>>> prefabs = new List<KeyValuePair<string, List<string>>>();
 		readonly Dictionary<string, Func<Type, object>> variables;
 		readonly Dictionary<string, GameObject> earlier = new Dictionary<string, GameObject>();
 		readonly List<Component> described = new List<Component>();
@@ -46,6 +48,8 @@ namespace GamePlayer
 				string line = raw.Trim();
 				if (line.StartsWith("scene "))
 					scenes[line.Substring(6).Trim()] = lines = new List<string>();
+				else if (line == "prefab" || line.StartsWith("prefab "))
+					prefabs.Add(new KeyValuePair<string, List<string>>(line.Substring(6).Trim(), lines = new List<string>()));
 				else if (line.Length > 0 && !line.StartsWith("#"))
 					lines.Add(line);
 			}
@@ -65,6 +69,24 @@ namespace GamePlayer
 				return;
 			}
 			current = new Dictionary<string, GameObject>();
+			build(sceneName, lines, true);
+			foreach (var pair in current)
+				earlier[pair.Key] = pair.Value;
+		}
+
+		/// <summary>The placeholder of a prefab: a blank object built from every prefab section whose prefix the name has.</summary>
+		public void BuildPrefab(GameObject root)
+		{
+			current = new Dictionary<string, GameObject> { { ".", root } };
+			foreach (var section in prefabs)
+			{
+				if (root.name.StartsWith(section.Key))
+					build(root.name, section.Value.Select(line => line.StartsWith(". :") || line.StartsWith("|") ? line : "./" + line).ToList(), false);
+			}
+		}
+
+		void build(string sceneName, List<string> lines, bool linking)
+		{
 			var settings = new List<KeyValuePair<List<Component>, string>>();
 			var components = new List<Component>();
 			string under = null;
@@ -113,8 +135,9 @@ namespace GamePlayer
 				for (int i = 1; i < parts.Length; i++)
 					settings.Add(new KeyValuePair<List<Component>, string>(added, parts[i].Trim()));
 			}
-			sceneComponents = components;
-			described.AddRange(components);
+			sceneComponents = linking ? components : new List<Component>();
+			if (linking)
+				described.AddRange(components);
 			foreach (var setting in settings)
 			{
 				try
@@ -127,9 +150,7 @@ namespace GamePlayer
 				}
 			}
 			foreach (Component component in components)
-				fill(component, component.gameObject, 0);
-			foreach (var pair in current)
-				earlier[pair.Key] = pair.Value;
+				fill(component, component.gameObject, 0, linking);
 		}
 
 		GameObject objectAt(string path)
@@ -300,7 +321,7 @@ namespace GamePlayer
 			}
 		}
 
-		void fill(object target, GameObject owner, int depth)
+		void fill(object target, GameObject owner, int depth, bool linking)
 		{
 			if (!(target is Component) || target.GetType().Assembly == game)
 			{
@@ -310,17 +331,17 @@ namespace GamePlayer
 					bool missing = value == null || (value is Object && (Object)value == null);
 					if (missing)
 					{
-						value = blank(field.FieldType, owner, field.Name, target, depth);
+						value = blank(field.FieldType, owner, field.Name, target, depth, linking);
 						if (value != null)
 							field.SetValue(target, value);
 					}
 					else if (depth < fillDepth && isSerializableClass(field.FieldType) && !(value is IEnumerable))
-						fill(value, owner, depth + 1);
+						fill(value, owner, depth + 1, linking);
 				}
 			}
 		}
 
-		object blank(Type type, GameObject owner, string name, object holder, int depth)
+		object blank(Type type, GameObject owner, string name, object holder, int depth, bool linking)
 		{
 			if (type == typeof(GameObject))
 				return child(owner, name);
@@ -328,7 +349,7 @@ namespace GamePlayer
 			{
 				if (type.GetInterface("IAbstractObjectController") != null)
 					return null;
-				if (type.Assembly == game)
+				if (linking && type.Assembly == game)
 				{
 					Component same = single(sceneComponents, type, holder) ?? single(described, type, holder);
 					if (same != null)
@@ -345,7 +366,7 @@ namespace GamePlayer
 				if (typeof(Transform).IsAssignableFrom(concrete))
 					return go.transform;
 				Component component = go.GetComponent(concrete) ?? go.AddComponent(concrete);
-				fill(component, go, depth + 1);
+				fill(component, go, depth + 1, linking);
 				return component;
 			}
 			if (type == typeof(string))
@@ -361,7 +382,7 @@ namespace GamePlayer
 			if (depth < fillDepth && isSerializableClass(type))
 			{
 				object made = Activator.CreateInstance(type, true);
-				fill(made, owner, depth + 1);
+				fill(made, owner, depth + 1, linking);
 				return made;
 			}
 			return null;
