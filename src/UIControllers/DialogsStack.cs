@@ -29,12 +29,12 @@ namespace UIControllers
 
         void specialGameEvents_reloadHandler()
         {
-            // Each popped dialog's hide calls pop again, which removes a second entry. This loop
-            // can therefore drop dialogs without hiding them.
-            while (stack.Count > 0)
+            // Each dialog's hide pops its own entry.
+            foreach (DialogUIControllerBase dialog in stack.ToArray())
             {
-                stack.Pop().hide();
+                dialog.hide();
             }
+            stack.Clear();
         }
 
         /// <summary>
