@@ -49,6 +49,7 @@ namespace GameServer
 		void reset()
 		{
 			data = GameData.load(dataPath);
+			user.stardust_last_time = now;
 			doneQuests.Clear();
 			events.Clear();
 			var all = map.objects.Concat(dict.map_expansions_inactive.SelectMany(e => e.iex_objs));

@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Text.RegularExpressions;
+using proto.model;
+using Xunit;
+
+public class PlayerTests : IDisposable
+{
+	readonly GameServer.Server server = GameServer.Server.Start(0);
+
+	public void Dispose()
+	{
+		server.Dispose();
+	}
+
+	/// <summary>
+	/// The game and the engine loaded afresh, as a started player process has them, apart from the statics that the
+	/// other tests leave behind.
+	/// </summary>
+	class NewProcess : AssemblyLoadContext
+	{
+		public NewProcess() : base(true)
+		{
+		}
+
+		protected override Assembly Load(AssemblyName name)
+		{
+			if (name.Name != "Game" && name.Name != "UnityEngine" && name.Name != "Player")
+				return null;
+			return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
+		}
+	}
+
+	[Fact]
+	public void PlayerStartsAndReachesTheBuiltWorld()
+	{
+		Type playerType = new NewProcess().LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
+		object player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + server.Port });
+		Func<string, string> run = command => (string)playerType.GetMethod("Run").Invoke(player, new object[] { command });
+		string coins = "Coins/Amount: " + server.state.user.coin;
+		string screen = "";
+		for (int i = 0; i < 20 && !(screen.Contains(coins) && !screen.Contains("Loading Screen")); i++) {
+			run("wait 1");
+			screen = run("screen");
+		}
+
+		Assert.Contains(coins, screen);
+		Assert.Contains("Gold/Amount: " + server.state.user.gold, screen);
+		Assert.DoesNotContain("Loading Screen", screen);
+		foreach (PObj obj in server.state.map.objects) {
+			string line = "  " + obj.obj_kind + @"\S* at " + obj.obj_pos.field_0 + "," + obj.obj_pos.field_1 + " on location " + obj.obj_pos.field_2;
+			Assert.Matches(new Regex(line), screen);
+		}
+	}
+}
