@@ -3,7 +3,7 @@ namespace Models
     /// <summary>
     /// Footprint of an object in grid cells.
     /// </summary>
-    public class Size
+    public struct Size
     {
         public Size(int x, int y)
         {

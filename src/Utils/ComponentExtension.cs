@@ -77,6 +77,7 @@ namespace Utils
 		{
 			foreach (var child in children(component))
 			{
+				child.SetParent(null);
 				UnityEngine.Object.Destroy(child.gameObject);
 			}
 		}
@@ -90,6 +91,7 @@ namespace Utils
 			{
 				if (child.GetComponent<T>() != null)
 				{
+					child.SetParent(null);
 					UnityEngine.Object.Destroy(child.gameObject);
 				}
 			}

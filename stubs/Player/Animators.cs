@@ -1,6 +1,7 @@
 // Stand-in for the game's animator controller assets: the states, their StateMachineBehaviours and the transitions that the code's triggers drive.
 using System;
 using System.Linq;
+using Spine;
 using UnityEngine;
 
 namespace GamePlayer
@@ -36,6 +37,12 @@ namespace GamePlayer
 					c.AddTransition("To Space View", "Space View", "To Space View");
 					c.AddExitTransition("Revert", "Planet View");
 					break;
+				case "Settings Social Button":
+					c.AddState("Disconnected");
+					c.AddState("Connected");
+					c.AddTransition(null, "Connected", "Connected");
+					c.AddTransition(null, "Disconnected", "Disconnected");
+					break;
 				case "Prince":
 					c.AddState("Stand", behaviours("PrinceStandBehaviour"));
 					c.AddState("Idle", behaviours("PrinceIdleBehaviour"));
@@ -52,11 +59,38 @@ namespace GamePlayer
 					c.AddTransition("Fall", "Postflight", "Postfall");
 					c.AddExitTransition("Postflight", "Stand");
 					break;
+				case "Order Leaf":
+					c.AddState("Displayed");
+					c.AddState("Changing");
+					c.AddState("Display", behaviours("UIControllers.OrderUIControllerDisplayBehaviour"));
+					c.AddTransition(null, "Displayed", "Displayed");
+					c.AddTransition("Displayed", "Changing", "Change");
+					c.AddTransition("Changing", "Display", "Replace Model Assigned");
+					c.AddExitTransition("Display", "Displayed");
+					break;
 				default:
 					Console.WriteLine("[player] no animator controller " + name);
 					break;
 			}
 			return c;
+		}
+
+		/// <summary>The skeleton data assets of the SkeletonGraphics: their animations, the first one starting, and the events keyed in them.</summary>
+		public static SkeletonData Skeleton(string name)
+		{
+			var data = new SkeletonData();
+			var timelines = new ExposedList<Timeline>();
+			switch (name)
+			{
+				case "Signboard":
+					timelines.Add(new EventTimeline(new Spine.Event(1f, new EventData("thrown"))));
+					data.Animations.Add(new Spine.Animation("throw", timelines, 2f));
+					break;
+				default:
+					Console.WriteLine("[player] no skeleton data " + name);
+					break;
+			}
+			return data;
 		}
 
 		static StateMachineBehaviour[] behaviours(params string[] names)

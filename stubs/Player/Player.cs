@@ -31,6 +31,7 @@ namespace GamePlayer
 			var builder = new SceneBuilder(resource("scenes.txt"), new Dictionary<string, Func<Type, object>> {
 				{ "host", type => type.IsArray ? (object)new[] { hostPort[0] } : hostPort[0] },
 				{ "port", type => int.Parse(hostPort[1]) },
+				{ "reports", type => "http://" + server + "/crash" },
 				{ "localizations", localizations },
 				{ "grid", type => gridMesh() },
 			});
@@ -126,13 +127,14 @@ namespace GamePlayer
 				case "longpress": Console.WriteLine(gesture(rest, typeof(LongPressGesture), "longPress")); break;
 				case "flick": Console.WriteLine(gesture(rest, typeof(FlickGesture), "flick")); break;
 				case "drag": Console.WriteLine(gesture(rest, SceneBuilder.FindType("Controllers.PanGesture"), "drag")); break;
+				case "pinch": Console.WriteLine(pinch(rest)); break;
 				case "key": key((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); break;
 				case "pause": Paused = true; Engine.Pause(true); break;
 				case "resume": Paused = false; Engine.Pause(false); break;
 				case "wait": wait(float.Parse(words[1], System.Globalization.CultureInfo.InvariantCulture)); break;
 				case "screen": Console.Write(Screens.Describe()); break;
 				case "quit": Quit = true; Engine.Quit(); break;
-				default: Console.WriteLine("commands: click Type.method [args] | tap|press|release|longpress|flick|drag <object> [<object>] | key <KeyCode> | pause | resume | wait <seconds> | screen | quit"); break;
+				default: Console.WriteLine("commands: click Type.method [args] [@object] | tap|press|release|longpress|flick|drag <object> [<object>] | pinch <object> <scale> | key <KeyCode> | pause | resume | wait <seconds> | screen | quit"); break;
 			}
 		}
 
@@ -157,7 +159,8 @@ namespace GamePlayer
 		{
 			int dot = words[0].LastIndexOf('.');
 			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1);
-			string[] args = words.Skip(1).ToArray();
+			int at = Array.FindIndex(words, w => w.StartsWith("@"));
+			string[] args = (at < 0 ? words.Skip(1) : words.Skip(1).Take(at - 1).Concat(new[] { string.Join(" ", words.Skip(at)) })).ToArray();
 			MonoBehaviour target = Object.FindObjectsOfType<MonoBehaviour>()
 				.Where(b => b.GetType().Name == typeName || b.GetType().FullName == typeName)
 				.OrderBy(b => b.isActiveAndEnabled ? 0 : 1).FirstOrDefault();
@@ -178,14 +181,14 @@ namespace GamePlayer
 			for (int i = 0; i < args.Length; i++)
 			{
 				Type type = parameters[i].ParameterType;
-				values[i] = type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+				values[i] = args[i].StartsWith("@") ? Screens.Find(args[i].Substring(1)).GetComponent(type) : type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			object result = method.Invoke(target, values);
 			Console.WriteLine("clicked " + target.GetType().Name + "." + methodName + (method.ReturnType == typeof(void) ? "" : " -> " + result));
 		}
 
 		/// <summary>
-		/// A gesture at an object: a UI element with a Button is clicked; otherwise its screen point (a UI element's
+		/// A gesture at an object: a UI element in a Button is clicked; otherwise its screen point (a UI element's
 		/// position, a world object's through the main camera) is touched. "x,y" gives the screen point itself.
 		/// </summary>
 		static string gesture(string target, Type gestureType, string method)
@@ -193,10 +196,11 @@ namespace GamePlayer
 			string[] names = target.Split(new[] { " to " }, StringSplitOptions.None);
 			GameObject go = null;
 			Vector2 from = screenPoint(names[0], out go);
-			if (method == "tap" && go != null && go.GetComponent<Button>() != null)
+			Button button = go != null && go.transform is RectTransform ? go.GetComponentInParent<Button>() : null;
+			if (method == "tap" && button != null)
 			{
-				go.GetComponent<Button>().onClick.Invoke();
-				return "clicked " + go.name;
+				button.onClick.Invoke();
+				return "clicked " + button.name;
 			}
 			GameObject other;
 			Vector2 to = names.Length > 1 ? screenPoint(names[1], out other) : from + new Vector2(200f, 0f);
@@ -215,6 +219,18 @@ namespace GamePlayer
 				args = new object[] { from };
 			object count = raise.Invoke(null, args);
 			return method + " at " + from + ": " + count + " gesture(s)";
+		}
+
+		/// <summary>Two fingers around an object or "x,y" moved apart (scale above 1) or together.</summary>
+		static string pinch(string target)
+		{
+			int space = target.LastIndexOf(' ');
+			GameObject go;
+			Vector2 centre = screenPoint(target.Substring(0, space), out go);
+			float scale = float.Parse(target.Substring(space + 1), System.Globalization.CultureInfo.InvariantCulture);
+			Type type = SceneBuilder.FindType("Controllers.ScaleGesture");
+			MethodInfo raise = type.GetMethod("pinch", BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).MakeGenericMethod(type);
+			return "pinch at " + centre + ": " + raise.Invoke(null, new object[] { centre, 200f, scale }) + " gesture(s)";
 		}
 
 		static Vector2 screenPoint(string name, out GameObject go)

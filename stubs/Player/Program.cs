@@ -1,4 +1,4 @@
-// Stand-in for launching the game on a phone: dotnet run --project stubs/Player -- --server 127.0.0.1:PORT
+// Stand-in for launching the game on a phone: dotnet run --project stubs/Player -- --server 127.0.0.1:PORT [--social-uid UID]
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -13,9 +13,12 @@ namespace GamePlayer
 			int at = Array.IndexOf(args, "--server");
 			if (at < 0 || at + 1 >= args.Length)
 			{
-				Console.Error.WriteLine("usage: Player --server HOST:PORT");
+				Console.Error.WriteLine("usage: Player --server HOST:PORT [--social-uid UID]");
 				return 2;
 			}
+			int uid = Array.IndexOf(args, "--social-uid");
+			if (uid >= 0 && uid + 1 < args.Length)
+				SocialAccount.uid = args[uid + 1];
 			Player player = Player.Start(args[at + 1]);
 			var commands = new BlockingCollection<string>();
 			new Thread(() => {

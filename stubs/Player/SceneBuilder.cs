@@ -17,10 +17,13 @@ namespace GamePlayer
 	///   under PATH                         lines without a path put their object at PATH/ShortTypeName
 	///   [PATH :] Type Type ... | key=value | ...
 	/// Types are full names, looked up in the game's assembly, then the engine's; a type not in the build is skipped.
-	/// Keys: tag, layer, inactive, position, rotation (euler), animator (a state table of Animators.cs), click (a
+	/// Keys: tag, layer, inactive, position, rotation (euler), animator (a state table of Animators.cs), skeleton (a
+	/// SkeletonGraphic's skeleton data of Animators.cs), click (a
 	/// Button on the object wired to that method of the line's first component); any other key is a field (a.b[0].c) of
 	/// the line's first component that has it. Values: @PATH (an object of this or an earlier scene, or its component of
-	/// the field's type), $NAME (a value the Player gives), new:Type, or text (comma-separated for arrays and vectors).
+	/// the field's type; for a UnityEvent field @PATH.method, the event wired to that method of the object's component
+	/// that has it), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
+	/// components, their fields filled as below), or text (comma-separated for arrays and vectors).
 	/// Objects under a root named Canvas... get RectTransforms. Then every null serialized field of the described
 	/// components is filled as the inspector would have it: a component of the scene when one has that type, else a
 	/// blank child holding it (filled in turn, a few levels deep); strings, arrays, lists and serializable classes empty.
@@ -196,6 +199,11 @@ namespace GamePlayer
 					Animator animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
 					animator.runtimeAnimatorController = Animators.Create(value);
 					return;
+				case "skeleton":
+					var graphic = go.GetComponent<Spine.Unity.SkeletonGraphic>();
+					graphic.skeletonData = Animators.Skeleton(value);
+					graphic.startingAnimation = graphic.skeletonData.Animations.Count > 0 ? graphic.skeletonData.Animations.Items[0].Name : null;
+					return;
 				case "click":
 					UnityEngine.UI.Button button = go.GetComponent<UnityEngine.UI.Button>() ?? go.AddComponent<UnityEngine.UI.Button>();
 					button.onClick.AddPersistentListener(components[0], value);
@@ -268,6 +276,25 @@ namespace GamePlayer
 			{
 				Type made = FindType(value.Substring(4));
 				return typeof(ScriptableObject).IsAssignableFrom(made) ? ScriptableObject.CreateInstance(made) : Activator.CreateInstance(made);
+			}
+			if (value.StartsWith("prefab:"))
+			{
+				Type[] made = value.Substring(7).Split(' ').Select(FindType).ToArray();
+				GameObject prefab = Engine.CreatePrefab(made[0].Name, root => {
+					root.AddComponent<RectTransform>();
+					foreach (Type component in made)
+						fill(root.AddComponent(component), root, 0, false);
+				});
+				return type == typeof(GameObject) ? (object)prefab : prefab.GetComponent(type);
+			}
+			if (value.StartsWith("@") && typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type))
+			{
+				int dot = value.LastIndexOf('.');
+				string method = value.Substring(dot + 1);
+				var target = (GameObject)convert(value.Substring(0, dot), typeof(GameObject));
+				var unityEvent = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type);
+				unityEvent.AddPersistentListener(target.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(method) != null), method);
+				return unityEvent;
 			}
 			if (value.StartsWith("@"))
 			{

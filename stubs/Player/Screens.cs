@@ -27,10 +27,21 @@ namespace GamePlayer
 			return path;
 		}
 
+		/// <summary>An object by name or path, or a world object as "kind at x,y on location n", or a shown text.</summary>
 		public static GameObject Find(string name)
 		{
-			return All().Where(go => go.name == name || PathOf(go).EndsWith("/" + name) || PathOf(go) == name)
-				.OrderBy(go => go.activeInHierarchy ? 0 : 1).FirstOrDefault();
+			return All().Where(go => go.name == name || PathOf(go).EndsWith("/" + name) || PathOf(go) == name || placed(go) == name)
+				.OrderBy(go => go.activeInHierarchy ? 0 : 1).FirstOrDefault()
+				?? All().FirstOrDefault(go => go.activeInHierarchy && go.GetComponent<Text>() != null && go.GetComponent<Text>().text == name);
+		}
+
+		static string placed(GameObject go)
+		{
+			MonoBehaviour controller = go.GetComponents<MonoBehaviour>().FirstOrDefault(b => isA(b.GetType(), "IAbstractObjectController"));
+			object model = controller == null ? null : controller.GetType().GetProperty("Model").GetValue(controller);
+			if (model == null)
+				return null;
+			return model.GetType().GetProperty("Kind").GetValue(model) + " " + position(controller);
 		}
 
 		static bool isA(Type type, string name)

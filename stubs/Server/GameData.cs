@@ -22,7 +22,11 @@ namespace GameServer
 		public PDict dict;
 		public PUser user;
 		public PUmap map;
+		public PUser new_user;
+		public PUmap new_map;
 		public List<FriendData> friends;
+		// Accounts of the player's social ids kept apart from this one: merging one of them is a conflict until a uid is chosen.
+		public Dictionary<string, PMergeUser> accounts = new Dictionary<string, PMergeUser>();
 		public string big_friend;
 		public int grid_size;
 		public double garbage_grow_interval;

@@ -46,9 +46,16 @@ namespace GameServer
 			reset();
 		}
 
-		void reset()
+		/// <summary>
+		/// Seeds the player from gamedata.json; a new user gets its "new_user" and "new_map" instead.
+		/// </summary>
+		void reset(bool newUser = false)
 		{
 			data = GameData.load(dataPath);
+			if (newUser) {
+				data.user = data.new_user;
+				data.map = data.new_map;
+			}
 			user.stardust_last_time = now;
 			doneQuests.Clear();
 			events.Clear();
@@ -56,8 +63,23 @@ namespace GameServer
 			nextId = all.Select(o => o.obj_id).DefaultIfEmpty(0).Max() + 1;
 		}
 
-		public byte[] handle(string path, string sid, byte[] body)
+		/// <summary>
+		/// A client older than minClientVersion (its "cv") is sent to the store before anything else.
+		/// </summary>
+		public int minClientVersion;
+		public readonly List<string> crashReports = new List<string>();
+
+		public byte[] handle(string path, string sid, byte[] body, string clientVersion = null)
 		{
+			if (path == "/crash") {
+				crashReports.Add(System.Text.Encoding.UTF8.GetString(body));
+				return new byte[0];
+			}
+			if (clientVersion != null && int.Parse(clientVersion) < minClientVersion) {
+				var old = packet(0, 0);
+				old.writer.Write((byte)proto.game.family_0000.Packet_0000_00.OLD_CLIENT);
+				return bytes(old);
+			}
 			var reader = new proto.BinaryReader(new MemoryStream(body));
 			int queued = events.Count;
 			try {
@@ -119,8 +141,19 @@ namespace GameServer
 				return reply;
 			}
 			if (family == 32 && subfamily == 5) {
-				PMergeAccount.Read(r);
+				var request = PMergeAccount.Read(r);
 				var reply = packet(32, 6);
+				PMergeUser other;
+				if (data.accounts.TryGetValue(request.social_0, out other) && request.user_id == null) {
+					PMergerAnswer.Create(PMergerAnswer.SELECT, other).Write(reply);
+					return reply;
+				}
+				if (other != null && request.user_id == other.mu_base.id) {
+					user.ubase = other.mu_base;
+					user.coin = (int)other.mu_coin;
+					user.gold = (int)other.mu_gold;
+				}
+				data.accounts.Remove(request.social_0);
 				PMergerAnswer.Create(PMergerAnswer.OK, null).Write(reply);
 				return reply;
 			}
@@ -236,6 +269,7 @@ namespace GameServer
 			var reply = packet(48, 2);
 			if (request.variance == GiftAction.SEND_GIFT) {
 				user.gifts_today_sent_0.Add((string)request.value);
+				user.gifts_today_sent_1++;
 				GiftRes.Create(GiftRes.RES_SEND_GIFT, null).Write(reply);
 				return reply;
 			}
@@ -254,7 +288,7 @@ namespace GameServer
 			object value = null;
 			switch (request.variance) {
 				case Cheat.ADD_GOODIES: give(new List<PCost> { (PCost)request.value }); break;
-				case Cheat.RESET_USER: reset(); break;
+				case Cheat.RESET_USER: reset(true); break;
 				case Cheat.GENERATE_GARBAGE: for (int i = 0; i < (int)request.value; i++) growGarbage(PGarbageType.TREE, null); break;
 				case Cheat.TO_FUTURE: timeShift += (int)request.value; break;
 				case Cheat.GET_SAVE:
@@ -307,7 +341,7 @@ namespace GameServer
 					var bi = buildingInfo(o);
 					charge(bi.bl_start_price);
 					double end = now + bi.bl_build_time;
-					b.b_state = PBuildingState.Create(PBuildingState.IN_PROGRESS, end);
+					b.b_state = PBuildingState.Create(PBuildingState.IN_PROGRESS, now);
 					result = new PResConstructionBuilding { rcb_building = o, rcb_um_event = setEvent(o, end, PUmEventKind.FINISH_BUILDING) };
 					break;
 				}
@@ -366,7 +400,7 @@ namespace GameServer
 						throw new ServerError("seedbed " + o.obj_id + " is not free");
 					var pi = info(dict.plants_info, p => p.pl_kind == ps.ps_kind, ps.ps_kind);
 					double end = now + pi.pl_grow_time;
-					s.sb_state = PSeedbedState.Create(PSeedbedState.GROWN, str_time.Create(pi.pl_kind, end));
+					s.sb_state = PSeedbedState.Create(PSeedbedState.GROWN, str_time.Create(pi.pl_kind, now));
 					result = new PResPlantSeedbed { rpsb_seedbed = o, rpsb_um_event = setEvent(o, end, PUmEventKind.GROWN_PLANT) };
 					progress(QuestAction.AC_PLANT_PLANT, pi.pl_kind);
 					break;
@@ -392,7 +426,7 @@ namespace GameServer
 					var ai = info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind);
 					charge(new List<PCost> { ai.ai_food });
 					double end = now + ai.ai_food_time;
-					a.a_state = PAnimalState.Create(PAnimalState.EATING, end);
+					a.a_state = PAnimalState.Create(PAnimalState.EATING, now);
 					result = new PResFeedAnimal { rfa_animal = o, rfa_um_event = setEvent(o, end, PUmEventKind.FINISH_EATING_ANIMAL) };
 					progress(QuestAction.AC_FEED_ANIMAL, o.obj_kind);
 					break;
@@ -433,12 +467,10 @@ namespace GameServer
 				}
 				case Action.BOARD_ORDER_EXECUTE: {
 					var order = boardOrder((string)request.value);
-					if (order.bo_cooldown > now)
+					if (order.bo_cooldown + dict.references_info.board_order_cooldown > now)
 						throw new ServerError("order " + order.bo_reserve.reserve_kind + " is cooling down");
 					charge(new List<PCost> { reserve(order.bo_reserve.reserve_type_variance, order.bo_reserve.reserve_kind, order.bo_reserve.reserve_count) });
-					goodies.AddRange(sellPrice(order.bo_reserve).Select(c => times(c, order.bo_reserve.reserve_count)));
-					if (order.bo_reward_stardust)
-						goodies.Add(PCost.Create(PCost.STARDUST, 1));
+					goodies.AddRange(sellPrice(order.bo_reserve).Where(c => order.bo_reward_stardust || c.variance != PCost.STARDUST).Select(c => times(c, order.bo_reserve.reserve_count)));
 					result = replaceOrder(order);
 					progress(QuestAction.AC_FINISH_ORDER, order.bo_reserve.reserve_kind);
 					break;
@@ -457,7 +489,7 @@ namespace GameServer
 					var ci = craftInfo(o, craft.cr_kind);
 					charge(ci.cr_ingredients);
 					double end = now + ci.cr_time;
-					b.b_spec = PBuildingSpec.Create(PBuildingSpec.CRAFT, PBuildingCraft.Create(craft.cr_kind, end));
+					b.b_spec = PBuildingSpec.Create(PBuildingSpec.CRAFT, PBuildingCraft.Create(craft.cr_kind, now));
 					result = new PResCraft { rc_building = o, rc_um_event = setEvent(o, end, PUmEventKind.FINISH_CRAFT) };
 					break;
 				}
@@ -465,7 +497,7 @@ namespace GameServer
 					o = find(request.value);
 					var b = spec<PBuilding>(o);
 					var crafting = b.b_spec.value as PBuildingCraft;
-					if (crafting == null || crafting.time > now + 1)
+					if (crafting == null || map.events.Exists(ev => ev.object_id == o.obj_id && ev.time > now + 1))
 						throw new ServerError("building " + o.obj_id + " has no finished craft");
 					var ci = craftInfo(o, crafting.kind);
 					goodies.AddRange(ci.cr_result);
@@ -549,7 +581,8 @@ namespace GameServer
 					var q = quest((string)request.value);
 					var qi = questInfo(q.qname);
 					charge(q.qtargets.Select((t, i) => t.variance == PQuestTarget.QTOPEN ? qi.qi_targets[i].qti_buy_finish : new List<PCost>()).SelectMany(c => c).ToList());
-					finishTargets(q);
+					// A forced completion is rewarded at once: the client shows the reward and sends no QUEST_REWARD after it.
+					finishQuest(q, goodies);
 					break;
 				}
 				case Action.QUEST_STORY:
@@ -681,19 +714,23 @@ namespace GameServer
 			return e;
 		}
 
+		/// <summary>
+		/// Moves the end of the object's production to the time; the start times in its state move with it.
+		/// </summary>
 		void setTime(PObj o, double time)
 		{
 			var b = o.obj_spec.value as PBuilding;
 			var a = o.obj_spec.value as PAnimal;
 			var s = o.obj_spec.value as PSeedbed;
+			double shift = time - map.events.Find(e => e.object_id == o.obj_id).time;
 			if (b != null && b.b_state.variance == PBuildingState.IN_PROGRESS)
-				b.b_state.value = time;
+				b.b_state.value = (double)b.b_state.value + shift;
 			if (b != null && b.b_spec.value is PBuildingCraft)
-				((PBuildingCraft)b.b_spec.value).time = time;
+				((PBuildingCraft)b.b_spec.value).time += shift;
 			if (a != null && a.a_state.variance == PAnimalState.EATING)
-				a.a_state.value = time;
+				a.a_state.value = (double)a.a_state.value + shift;
 			if (s != null && s.sb_state.variance == PSeedbedState.GROWN)
-				((str_time)s.sb_state.value).field_1 = time;
+				((str_time)s.sb_state.value).field_1 += shift;
 			map.events.FindAll(e => e.object_id == o.obj_id).ForEach(e => e.time = time);
 		}
 
@@ -848,7 +885,7 @@ namespace GameServer
 				}
 			}
 			var order = PBoardOrder.Create(PReserve.Create(next.reserve_type_variance, next.reserve_kind, old.bo_reserve.reserve_count),
-				old.bo_reward_stardust, now + dict.references_info.board_order_cooldown);
+				old.bo_reward_stardust, now);
 			user.board_orders[user.board_orders.IndexOf(old)] = order;
 			return order;
 		}

@@ -52,7 +52,7 @@ namespace GameServer
 					context.Request.InputStream.CopyTo(body);
 					byte[] reply;
 					lock (state)
-						reply = state.handle(context.Request.Url.AbsolutePath, context.Request.QueryString["sid"], body.ToArray());
+						reply = state.handle(context.Request.Url.AbsolutePath, context.Request.QueryString["sid"], body.ToArray(), context.Request.QueryString["cv"]);
 					context.Response.ContentType = "application/octet-stream";
 					context.Response.OutputStream.Write(reply, 0, reply.Length);
 				} catch (Exception e) {
