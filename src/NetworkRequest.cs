@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 public class NetworkRequest : IRequest {
-	private IRequestUrlFactory urlFactory;
+	private string url;
 	private float timeout;
 	private Dictionary<string, string> headers = new Dictionary<string, string>();
 
@@ -12,7 +12,7 @@ public class NetworkRequest : IRequest {
 	public string error {get; private set;}
 
 	public static NetworkRequest create(IRequestUrlFactory urlFactory, float timeout, string[] headers) {
-		NetworkRequest request = new NetworkRequest {urlFactory = urlFactory, timeout = timeout};
+		NetworkRequest request = new NetworkRequest {url = urlFactory.createUrl().ToString(), timeout = timeout};
 		for (int i = 0; i + 1 < headers.Length; i += 2) {
 			request.headers[headers[i]] = headers[i + 1];
 		}
@@ -20,7 +20,6 @@ public class NetworkRequest : IRequest {
 	}
 
 	public IEnumerator send(byte[] data) {
-		string url = urlFactory.createUrl().ToString();
 		Debug.Log(string.Format("--->>> POST {0} ({1} bytes)", url, data.Length));
 		WWW www = new WWW(url, data, headers);
 		DateTime deadline = DateTime.UtcNow.AddSeconds(timeout);

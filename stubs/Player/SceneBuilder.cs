@@ -19,8 +19,8 @@ namespace GamePlayer
 	/// Types are full names, looked up in the game's assembly, then the engine's; a type not in the build is skipped.
 	/// Keys: tag, layer, inactive, position, rotation (euler), animator (a state table of Animators.cs), skeleton (a
 	/// SkeletonGraphic's skeleton data of Animators.cs), click (a
-	/// Button on the object wired to that method of the line's first component); any other key is a field (a.b[0].c) of
-	/// the line's first component that has it. Values: @PATH (an object of this or an earlier scene, or its component of
+	/// Button on the object wired to that method of the line's first component); any other key is a field (a.b[0].c,
+	/// [n] of an array or a list) of the line's first component that has it. Values: @PATH (an object of this or an earlier scene, or its component of
 	/// the field's type; for a UnityEvent field @PATH.method, the event wired to that method of the object's component
 	/// that has it), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
 	/// components, their fields filled as below), or text (comma-separated for arrays and vectors).
@@ -246,6 +246,21 @@ namespace GamePlayer
 					object next = field.GetValue(target) ?? Activator.CreateInstance(field.FieldType);
 					field.SetValue(target, next);
 					target = next;
+					continue;
+				}
+				if (!field.FieldType.IsArray)
+				{
+					var list = (IList)(field.GetValue(target) ?? Activator.CreateInstance(field.FieldType));
+					field.SetValue(target, list);
+					Type listElement = field.FieldType.GetGenericArguments()[0];
+					while (list.Count <= index)
+						list.Add(null);
+					if (last)
+					{
+						list[index] = convert(value, listElement);
+						return;
+					}
+					target = list[index] = list[index] ?? Activator.CreateInstance(listElement);
 					continue;
 				}
 				Type element = field.FieldType.GetElementType();

@@ -458,8 +458,7 @@ namespace GameServer
 					var e = map.events.Find(ev => ev.object_id == o.obj_id);
 					if (e == null)
 						throw new ServerError("object " + o.obj_id + " has nothing to speed up");
-					if (speedup.su_cost != null)
-						charge(new List<PCost> { speedup.su_cost });
+					charge(new List<PCost> { speedup.su_cost ?? PCost.Create(PCost.GOLD, Math.Max(0, (int)Math.Round((e.time - now) / 85 / Math.Pow((e.time - now) / 75, 0.35)))) });
 					setTime(o, now);
 					normalize(o);
 					result = o;
@@ -512,6 +511,7 @@ namespace GameServer
 					o = find(request.value);
 					var g = spec<PGarbage>(o);
 					var gi = info(dict.garbages_info, i => i.ga_kind == o.obj_kind, o.obj_kind);
+					charge(new List<PCost> { PCost.Create(PCost.STARDUST, 1) });
 					goodies.Add(gi.ga_reward);
 					g.ga_resource--;
 					progress(QuestAction.AC_DEC_RESOURCE_GARBAGE, o.obj_kind);
@@ -559,8 +559,9 @@ namespace GameServer
 				case Action.BOARD_ORDER_COOLDOWN_SPEED_UP: {
 					var speedup = (proto.game.family_0010.packet_0010_01.str_oPCost)request.value;
 					var order = boardOrder(speedup.field_0);
-					if (speedup.field_1 != null)
-						charge(new List<PCost> { speedup.field_1 });
+					// The client sends no cost: the rest of the cooldown is paid in gold as the client counts it (Time.ToGold).
+					double rest = order.bo_cooldown.GetValueOrDefault(now) + dict.references_info.board_order_cooldown - now;
+					charge(new List<PCost> { speedup.field_1 ?? PCost.Create(PCost.GOLD, (int)Math.Round(Math.Max(0, rest) / 85 / Math.Pow(Math.Max(rest, 1) / 75, 0.35))) });
 					order.bo_cooldown = null;
 					break;
 				}

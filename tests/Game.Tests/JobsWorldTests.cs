@@ -35,8 +35,10 @@ public class JobsWorldTests : IDisposable
 		readonly object player;
 		readonly MethodInfo run;
 
-		public Session()
+		public Session(Action<GameServer.GameState> seed = null)
 		{
+			if (seed != null)
+				seed(server.state);
 			var context = new NewProcess();
 			Type playerType = context.LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
 			game = context.LoadFromAssemblyName(new AssemblyName("Game"));
@@ -100,27 +102,16 @@ public class JobsWorldTests : IDisposable
 		}
 	}
 
-	readonly Session session = new Session();
-	readonly ITestOutputHelper output;
-
-	public JobsWorldTests(ITestOutputHelper output)
-	{
-		this.output = output;
-	}
+	Session session = new Session();
 
 	public void Dispose()
 	{
 		session.Dispose();
 	}
 
-	object topContext()
+	object top()
 	{
 		return Session.Call(session.Resolve("Controllers.GesturesContextManager"), "peekContext");
-	}
-
-	string pos(object p)
-	{
-		return p == null ? "null" : Session.Get(p, "X") + "," + Session.Get(p, "Y") + "@" + Session.Get(p, "Location");
 	}
 
 	IEnumerable all(string typeName)
@@ -129,47 +120,230 @@ public class JobsWorldTests : IDisposable
 		return (IEnumerable)find.Invoke(null, new object[] { session.Type(typeName) });
 	}
 
-	/// <summary>The screen point of the shop item of the kind, as the tap command takes it.</summary>
+	static string xy(object vector)
+	{
+		var c = System.Globalization.CultureInfo.InvariantCulture;
+		return ((float)Session.Get(vector, "x")).ToString(c) + "," + ((float)Session.Get(vector, "y")).ToString(c);
+	}
+
+	/// <summary>The screen point of the shown shop item of the kind, as the tap command takes it.</summary>
 	string shopItem(string kind)
 	{
 		foreach (object view in all("Shop.ShopItemView"))
 		{
 			object model = Session.Get(view, "viewModel.purchasableObjectModel") ?? Session.Get(view, "viewModel.specialModel");
 			if (model != null && (string)Session.Get(model, "Kind") == kind)
-			{
-				dynamic position = Session.Get(view, "icon.transform.position");
-				return ((float)position.x).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + ((float)position.y).ToString(System.Globalization.CultureInfo.InvariantCulture);
-			}
+				return xy(Session.Get(view, "icon.transform.position"));
 		}
-		return null;
+		throw new InvalidOperationException("no shop item " + kind);
+	}
+
+	/// <summary>The client's object of the kind with the server's id, as "X,Y@Location id".</summary>
+	string clientObject(string kind, int id)
+	{
+		object controller = all("Controllers.DecorController").Cast<object>().Concat(all("Controllers.GarbageController").Cast<object>())
+			.FirstOrDefault(c => (string)Session.Get(c, "Model.Kind") == kind && (int)Session.Get(c, "Model.Id") == id);
+		return controller == null ? null : position(Session.Get(controller, "Model.Position")) + " " + id;
+	}
+
+	static string position(object p)
+	{
+		return Session.Get(p, "X") + "," + Session.Get(p, "Y") + "@" + Session.Get(p, "Location");
+	}
+
+	static string position(proto.model.PObj o)
+	{
+		return o.obj_pos.field_0 + "," + o.obj_pos.field_1 + "@" + o.obj_pos.field_2 + " " + o.obj_id;
+	}
+
+	proto.model.PObj serverObject(string kind, int except = -1)
+	{
+		return session.server.state.map.objects.LastOrDefault(o => o.obj_kind == kind && o.obj_id != except);
+	}
+
+	string toPlanetView()
+	{
+		return session.Run("pinch 640,360 1.5", "wait 0.5");
 	}
 
 	[Fact]
-	public void Explore()
+	public void PinchingInAndOutSwitchesTheCameraBetweenSpaceAndPlanetView()
 	{
-		output.WriteLine(session.Run("pinch 640,360 1.5", "wait 1"));
-		output.WriteLine("=== 9");
-		output.WriteLine(session.Run("click ShopController.onShopButtonClick", "wait 0.2", "tap shop_special", "wait 0.1"));
-		foreach (object view in all("Shop.ShopItemView"))
-			output.WriteLine("item " + Session.Get(view, "viewModel.title") + " " + Session.Get(view, "viewModel.state") + " " + Session.Get(view, "icon.transform.position"));
-		output.WriteLine(session.Run("tap " + shopItem("ra_jam"), "wait 0.5"));
-		output.WriteLine("=== 38");
-		output.WriteLine(session.Run("click ShopController.onShopButtonClick", "wait 0.2", "tap shop_special", "wait 0.1"));
-		output.WriteLine(session.Run("tap " + shopItem("fr_woods_grow"), "wait 0.5"));
-		output.WriteLine("top: " + topContext());
-		output.WriteLine(session.Run("click FertilizerAreaUIController.arrangementAccepted", "wait 0.5"));
-		output.WriteLine("top: " + topContext());
-		output.WriteLine("=== 11");
-		output.WriteLine(session.Run("longpress dc_bench at 10,0 on location 0", "wait 0.2"));
-		output.WriteLine("top: " + topContext());
-		output.WriteLine(session.Run("click ObjectPreArrangementGesturesContext.pressProgressComplete", "wait 0.2"));
-		output.WriteLine("top: " + topContext());
-		output.WriteLine(session.Run("drag dc_bench at 10,0 on location 0 to 640,360", "release 640,360", "wait 0.2", "click ArrangementButtonsUIController.ok", "wait 0.5"));
-		output.WriteLine("top: " + topContext());
-		output.WriteLine("=== 12");
-		output.WriteLine(session.Run("screen", "tap dc_bench at 10,0 on location 0", "wait 2", "screen"));
-		output.WriteLine(session.Run("click DecorSellUIController.sell", "wait 0.5", "click SellObjectUIController.sell", "wait 0.5"));
-		output.WriteLine("=== 37");
-		output.WriteLine(session.Run("click WorldController.unlockLocation @Location 2", "wait 0.5", "screen"));
+		Assert.Equal("CameraSpaceViewGesturesContext", top().GetType().Name);
+
+		toPlanetView();
+		Assert.Equal("CameraPlanetViewGesturesContext", top().GetType().Name);
+		session.Run("pinch 640,360 1.2", "wait 0.2");
+		object settings = Session.Call(session.Resolve("ISettingsManager"), "getSettings");
+		Assert.Equal("Planet", Session.Get(settings, "cameraState").ToString());
+		Assert.Equal(0.2f, (float)Session.Get(settings, "cameraZoom"), 3);
+
+		session.Run("pinch 640,360 0.5", "wait 0.2");
+		Assert.Equal("CameraPlanetViewOvercomeGesturesContext", top().GetType().Name);
+		session.Run("pinch 640,360 0.2", "wait 2");
+		Assert.Equal("CameraSpaceViewGesturesContext", top().GetType().Name);
+		Assert.Equal("Space", Session.Get(Session.Call(session.Resolve("ISettingsManager"), "getSettings"), "cameraState").ToString());
+	}
+
+	[Fact]
+	public void TappingFreeGroundFliesThePrinceToThatCell()
+	{
+		toPlanetView();
+		object target = Session.Call(session.Resolve("Controllers.WorldController"), "screenToPosition", Activator.CreateInstance(session.Type("UnityEngine.Vector2"), 640f, 360f));
+		Assert.Equal("9,9@0", position(target));
+
+		session.Run("tap 640,360", "wait 4");
+
+		object prince = session.Resolve("Controllers.PrinceController");
+		Assert.Equal("9,9@0", position(Session.Get(prince, "position")));
+		Assert.Equal("Standing", Session.Get(prince, "state").ToString());
+	}
+
+	[Fact]
+	public void ABenchBoughtInTheShopIsPlacedAndTakesTheServersId()
+	{
+		toPlanetView();
+		session.Run("click ShopController.onShopButtonClick", "wait 0.1", "tap shop_decor", "wait 0.1");
+		session.Run("tap " + shopItem("dc_bench"), "wait 0.1");
+		Assert.Equal("ObjectPurchaseArrangementGestureContext", top().GetType().Name);
+
+		string log = session.Run("click ArrangementButtonsUIController.ok", "wait 0.5");
+
+		Assert.Contains("BuyObjectRequest", log);
+		var bought = serverObject("dc_bench", 13);
+		Assert.NotNull(bought);
+		Assert.Equal(position(bought), clientObject("dc_bench", bought.obj_id));
+		Assert.Equal(470, session.server.state.user.coin);
+		Assert.Contains("Coins/Amount: 470", session.Run("screen"));
+	}
+
+	[Fact]
+	public void ASpecialShopItemIsBoughtForGoldIntoTheWarehouse()
+	{
+		toPlanetView();
+		session.Run("click ShopController.onShopButtonClick", "wait 0.1", "tap shop_special", "wait 0.1");
+
+		string log = session.Run("tap " + shopItem("ra_jam"), "wait 0.5");
+
+		Assert.Contains("BuyResourcesRequest", log);
+		Assert.Equal(17, session.server.state.user.gold);
+		Assert.Contains(session.server.state.user.warehouse, r => r.reserve_kind == "ra_jam" && r.reserve_count == 1);
+		Assert.Contains("Gold/Amount: 17", session.Run("screen"));
+	}
+
+	[Fact]
+	public void MissingFoodIsBoughtForGoldAndTheFeedingGoesOn()
+	{
+		session.Dispose();
+		session = new Session(state => state.user.warehouse.RemoveAll(r => r.reserve_kind == "fr_wheat"));
+		toPlanetView();
+		session.Run("tap an_cow at 12,8 on location 0", "wait 2");
+		string shown = session.Run("click ProducerPreproductionUIController.startProduction", "wait 0.2", "screen");
+		Assert.Contains("NotEnoughResourcesUIController", shown);
+
+		string log = session.Run("click NotEnoughResourcesUIController.buy", "wait 0.5");
+
+		Assert.True(log.IndexOf("BuyResourcesRequest") >= 0 && log.IndexOf("StartProductionRequest") > log.IndexOf("BuyResourcesRequest"), log);
+		Assert.Equal(proto.model.PAnimalState.EATING, ((proto.model.PAnimal)session.server.state.map.objects.Find(o => o.obj_kind == "an_cow").obj_spec.value).a_state.variance);
+		Assert.DoesNotContain(session.server.state.user.warehouse, r => r.reserve_kind == "fr_wheat");
+		Assert.Equal(18, session.server.state.user.gold);
+		Assert.Contains("Gold/Amount: 18", session.Run("screen"));
+	}
+
+	[Fact]
+	public void MovingABenchByLongPressAndDragSendsItsNewCell()
+	{
+		toPlanetView();
+		session.Run("longpress dc_bench at 10,0 on location 0", "wait 0.1");
+		Assert.Equal("ObjectPreArrangementGesturesContext", top().GetType().Name);
+		session.Run("click ObjectPreArrangementGesturesContext.pressProgressComplete", "wait 0.1");
+
+		string log = session.Run("drag dc_bench at 10,0 on location 0 to 640,360", "release 640,360", "wait 0.1", "click ArrangementButtonsUIController.ok", "wait 0.5");
+
+		Assert.Contains("MoveObjectRequest", log);
+		var bench = session.server.state.map.objects.Find(o => o.obj_id == 13);
+		Assert.NotEqual("10,0@0 13", position(bench));
+		Assert.Equal(position(bench), clientObject("dc_bench", 13));
+	}
+
+	[Fact]
+	public void SellingABenchRemovesItAndPaysItsSellPrice()
+	{
+		toPlanetView();
+		session.Run("tap dc_bench at 10,0 on location 0", "wait 2");
+
+		string log = session.Run("click DecorSellUIController.sell", "wait 0.1", "click SellObjectUIController.sell", "wait 0.5");
+
+		Assert.Contains("SellObjectRequest", log);
+		Assert.Null(serverObject("dc_bench"));
+		Assert.Null(clientObject("dc_bench", 13));
+		Assert.Equal(510, session.server.state.user.coin);
+		Assert.Contains("Coins/Amount: 510", session.Run("screen"));
+	}
+
+	[Fact]
+	public void UnlockingALocationOpensItWithItsObjects()
+	{
+		toPlanetView();
+
+		string log = session.Run("click WorldController.unlockLocation @Location 2", "wait 0.5");
+
+		Assert.Contains("LocationUnlockRequest", log);
+		Assert.Contains(2, session.server.state.map.expansions);
+		Assert.Equal(200, session.server.state.user.coin);
+		object location = Session.Call(session.Resolve("Controllers.WorldController"), "getLocation", 2);
+		Assert.False((bool)Session.Get(location, "Model.Locked"));
+		var stone = session.server.state.map.objects.Find(o => o.obj_kind == "ga_stone" && o.obj_pos.field_2 == 2);
+		Assert.Equal(position(stone), clientObject("ga_stone", stone.obj_id));
+	}
+
+	[Fact]
+	public void FertilizerAppliedWhereTheAreaIsDroppedGrowsGarbageThere()
+	{
+		toPlanetView();
+		int before = session.server.state.map.objects.Count;
+		session.Run("drag 640,200 to 640,360", "click ShopController.onShopButtonClick", "wait 0.1", "tap shop_special", "wait 0.1");
+		session.Run("tap " + shopItem("fr_woods_grow"), "wait 0.1");
+		Assert.Equal("FertilizerAreaArrangementGesturesContext", top().GetType().Name);
+
+		string log = session.Run("click FertilizerAreaUIController.arrangementAccepted", "wait 0.5");
+
+		Assert.Contains("BuyObjectRequest", log);
+		var grown = session.server.state.map.objects.Skip(before).ToList();
+		Assert.Equal(3, grown.Count);
+		foreach (var tree in grown)
+			Assert.Equal(position(tree), clientObject("ga_baobab", tree.obj_id));
+		Assert.Equal(19, session.server.state.user.gold);
+	}
+
+	[Fact]
+	public void AMoveDroppedOnAnotherObjectPutsTheBenchBackAndSendsNothing()
+	{
+		toPlanetView();
+		session.Run("longpress dc_bench at 10,0 on location 0", "click ObjectPreArrangementGesturesContext.pressProgressComplete", "wait 0.1");
+
+		string log = session.Run("drag dc_bench at 10,0 on location 0 to bl_mailbox at 8,8 on location 0", "release 640,360", "wait 0.1",
+			"click ArrangementButtonsUIController.ok", "wait 0.5");
+
+		Assert.DoesNotContain("MoveObjectRequest", log);
+		Assert.Equal("10,0@0 13", clientObject("dc_bench", 13));
+		Assert.Equal("10,0@0 13", position(session.server.state.map.objects.Find(o => o.obj_id == 13)));
+		Assert.Equal("CameraPlanetViewGesturesContext", top().GetType().Name);
+	}
+
+	[Fact]
+	public void ALocationTooDearForTheCoinsStaysLockedAndNothingIsSent()
+	{
+		session.Dispose();
+		session = new Session(state => state.user.coin = 299);
+		toPlanetView();
+
+		string log = session.Run("click WorldController.unlockLocation @Location 2", "wait 0.5");
+
+		Assert.DoesNotContain("LocationUnlockRequest", log);
+		object location = Session.Call(session.Resolve("Controllers.WorldController"), "getLocation", 2);
+		Assert.True((bool)Session.Get(location, "Model.Locked"));
+		Assert.DoesNotContain(2, session.server.state.map.expansions);
+		Assert.Contains("Coins/Amount: 299", session.Run("screen"));
 	}
 }
