@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using IoC;
-using UnityEngine;
 
 public class PrinceRequestQueue : Controllers.LoggableBehaviour, IRequestQueue {
 	private Queue<KeyValuePair<IEnumerator, Action>> requests = new Queue<KeyValuePair<IEnumerator, Action>>();

@@ -45,12 +45,6 @@ namespace Events
             return ev;
         }
 
-        public static CompositeEvent<T1, T2> operator -(CompositeEvent<T1, T2> ev, Action<T1> listener)
-        {
-            ev.event1 -= listener;
-            return ev;
-        }
-
         public static CompositeEvent<T1, T2> operator +(CompositeEvent<T1, T2> ev, Action<T2> listener)
         {
             ev.event2 += listener;
@@ -68,7 +62,6 @@ namespace Events
     {
         private Event<T1> event1 = new Event<T1>();
         private Event<T2> event2 = new Event<T2>();
-        private Event<T3> event3 = new Event<T3>();
 
         public void fire(T1 arg)
         {
@@ -78,11 +71,6 @@ namespace Events
         public void fire(T2 arg)
         {
             event2.fire(arg);
-        }
-
-        public void fire(T3 arg)
-        {
-            event3.fire(arg);
         }
 
         public static CompositeEvent<T1, T2, T3> operator +(CompositeEvent<T1, T2, T3> ev, Action<T1> listener)
@@ -106,18 +94,6 @@ namespace Events
         public static CompositeEvent<T1, T2, T3> operator -(CompositeEvent<T1, T2, T3> ev, Action<T2> listener)
         {
             ev.event2 -= listener;
-            return ev;
-        }
-
-        public static CompositeEvent<T1, T2, T3> operator +(CompositeEvent<T1, T2, T3> ev, Action<T3> listener)
-        {
-            ev.event3 += listener;
-            return ev;
-        }
-
-        public static CompositeEvent<T1, T2, T3> operator -(CompositeEvent<T1, T2, T3> ev, Action<T3> listener)
-        {
-            ev.event3 -= listener;
             return ev;
         }
     }

@@ -1,5 +1,4 @@
 using Controllers;
-using UnityEngine;
 
 namespace UIControllers
 {

@@ -1,6 +1,5 @@
 using Controllers;
 using IoC;
-using UnityEngine;
 
 namespace UIControllers
 {

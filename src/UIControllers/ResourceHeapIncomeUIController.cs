@@ -2,7 +2,6 @@ using Controllers;
 using Lazy;
 using Models;
 using UnityEngine;
-using Time = UnityEngine.Time;
 using UnityEngine.UI;
 
 namespace UIControllers

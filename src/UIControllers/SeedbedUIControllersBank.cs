@@ -1,5 +1,4 @@
 using IoC;
-using UnityEngine;
 
 namespace UIControllers
 {

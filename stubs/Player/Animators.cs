@@ -59,6 +59,16 @@ namespace GamePlayer
 					c.AddTransition("Fall", "Postflight", "Postfall");
 					c.AddExitTransition("Postflight", "Stand");
 					break;
+				case "Falling Heap Item":
+					c.AddState("Hidden");
+					c.AddState("Fall Left");
+					c.AddState("Fall Right");
+					c.AddState("Destroy", behaviours("UIControllers.FallingResourceHeap.FallingResourceHeapItemUIControllerDestroyBehaviour"));
+					c.AddTransition(null, "Fall Left", "Fall Left");
+					c.AddTransition(null, "Fall Right", "Fall Right");
+					c.AddTransition("Fall Left", "Destroy", "Tap");
+					c.AddTransition("Fall Right", "Destroy", "Tap");
+					break;
 				case "Order Leaf":
 					c.AddState("Displayed");
 					c.AddState("Changing");

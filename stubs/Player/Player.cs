@@ -145,6 +145,12 @@ namespace GamePlayer
 				Frame();
 				Thread.Sleep(10);
 			}
+			System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew();
+			while (WWW.anyInFlight && !Paused && !Quit && waited.Elapsed.TotalSeconds < 20)
+			{
+				Frame();
+				Thread.Sleep(10);
+			}
 		}
 
 		void key(KeyCode code)

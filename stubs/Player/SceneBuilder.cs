@@ -198,6 +198,8 @@ namespace GamePlayer
 				case "animator":
 					Animator animator = go.GetComponent<Animator>() ?? go.AddComponent<Animator>();
 					animator.runtimeAnimatorController = Animators.Create(value);
+					foreach (FieldInfo field in serializedFields(components[0].GetType()).Where(f => f.Name == "animator" && f.FieldType == typeof(Animator)))
+						field.SetValue(components[0], animator);
 					return;
 				case "skeleton":
 					var graphic = go.GetComponent<Spine.Unity.SkeletonGraphic>();

@@ -92,6 +92,7 @@ namespace GameServer
 					throw new ServerError("unknown path " + path);
 				if (sid == null || !sessions.ContainsKey(sid))
 					throw new ServerError("unknown sid");
+				ordersCooled();
 				var reply = bytes(game(family, subfamily, reader));
 				if (events.Count == 0 || (family == 5 && subfamily == 3))
 					return reply;
@@ -390,6 +391,7 @@ namespace GameServer
 					var si = info(dict.seedbeds_info, s => s.sb_kind == ns.nsb_kind, ns.nsb_kind);
 					result = buy(ns.nsb_pos, ns.nsb_kind, si.sb_price, PObjSpec.OS_SEEDBED, new PSeedbed { sb_state = PSeedbedState.Create(PSeedbedState.FREE, null) });
 					progress(QuestAction.AC_BUY_SEEDBED, ns.nsb_kind);
+					countStage("b_seedbed_bought");
 					break;
 				}
 				case Action.PLANTED_IN_SEEDBED: {
@@ -403,6 +405,7 @@ namespace GameServer
 					s.sb_state = PSeedbedState.Create(PSeedbedState.GROWN, str_time.Create(pi.pl_kind, now));
 					result = new PResPlantSeedbed { rpsb_seedbed = o, rpsb_um_event = setEvent(o, end, PUmEventKind.GROWN_PLANT) };
 					progress(QuestAction.AC_PLANT_PLANT, pi.pl_kind);
+					countStage("b_wheat_planted");
 					break;
 				}
 				case Action.HARVEST_SEEDBED: {
@@ -416,6 +419,7 @@ namespace GameServer
 					s.sb_state = PSeedbedState.Create(PSeedbedState.FREE, null);
 					result = o;
 					progress(QuestAction.AC_HARVEST_PLANT, plant);
+					countStage("b_wheat_harvested");
 					break;
 				}
 				case Action.FEED_ANIMAL: {
@@ -515,14 +519,19 @@ namespace GameServer
 					goodies.Add(gi.ga_reward);
 					g.ga_resource--;
 					progress(QuestAction.AC_DEC_RESOURCE_GARBAGE, o.obj_kind);
+					if (o.obj_kind == "ga_thorn_ruins")
+						countStage("b_thorn_ruins_cut");
 					if (g.ga_resource > 0) {
 						result = o;
 						break;
 					}
 					map.objects.Remove(o);
-					if (o.obj_kind == "ga_thorn_ruins") {
-						var house = PObj.Create(nextId++, o.obj_pos, "bl_prince_house", PObjSpec.Create(PObjSpec.OS_BUILDING,
-							PBuilding.Create(1, PBuildingState.Create(PBuildingState.FINISHED, null), PBuildingSpec.Create(PBuildingSpec.SIMPLE, null), null)));
+					// The thorns over the prince's house and over the pond hide a finished building, placed when they are cleared.
+					string hidden = o.obj_kind == "ga_thorn_ruins" ? "bl_prince_house" : o.obj_kind == "ga_thorn_pond" ? "bl_pond" : null;
+					if (hidden != null) {
+						bool crafter = dict.crafts_info.Exists(c => c.cr_building == hidden);
+						var house = PObj.Create(nextId++, o.obj_pos, hidden, PObjSpec.Create(PObjSpec.OS_BUILDING,
+							PBuilding.Create(1, PBuildingState.Create(PBuildingState.FINISHED, null), PBuildingSpec.Create(crafter ? PBuildingSpec.CRAFT : PBuildingSpec.SIMPLE, null), null)));
 						map.objects.Add(house);
 						events.Add(PUserEvent.Create(PUserEvent.NEW_OBJ, house));
 					}
@@ -850,6 +859,30 @@ namespace GameServer
 			if (d != null)
 				return new[] { d.dc_size_0, d.dc_size_1 };
 			return new[] { 1, 1 };
+		}
+
+		/// <summary>
+		/// The tutorial stages that count actions ("b_wheat_planted2") are passed here: when the next stage counts this action, the user moves on to it.
+		/// </summary>
+		void countStage(string counted)
+		{
+			int next = dict.stages.IndexOf(user.stage) + 1;
+			if (next == 0 || next >= dict.stages.Count || !dict.stages[next].StartsWith(counted))
+				return;
+			user.stage = dict.stages[next];
+			events.Add(PUserEvent.Create(PUserEvent.STAGE, user.stage));
+		}
+
+		/// <summary>
+		/// Orders whose cooldown has ended on the server's clock are ready again; the client gets the board anew.
+		/// </summary>
+		void ordersCooled()
+		{
+			var cooled = user.board_orders.Where(b => b.bo_cooldown + dict.references_info.board_order_cooldown <= now).ToList();
+			if (cooled.Count == 0)
+				return;
+			cooled.ForEach(b => b.bo_cooldown = null);
+			events.Add(PUserEvent.Create(PUserEvent.BOARD_ORDERS, user.board_orders));
 		}
 
 		PBoardOrder boardOrder(string kind)

@@ -15,6 +15,7 @@ using Xunit;
 public class JobsBootTests : IDisposable
 {
 	readonly GameServer.Server server = GameServer.Server.Start(0);
+	readonly string dataPath = Path.Combine(Path.GetTempPath(), "boot-" + Guid.NewGuid());
 	NewProcess process;
 	Func<string, string> run;
 
@@ -41,6 +42,7 @@ public class JobsBootTests : IDisposable
 	string boot()
 	{
 		process = new NewProcess();
+		process.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Application").GetField("persistentDataPath").SetValue(null, dataPath);
 		Type playerType = process.LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
 		object player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + server.Port });
 		run = command => (string)playerType.GetMethod("Run").Invoke(player, new object[] { command });
@@ -214,7 +216,7 @@ public class JobsBootTests : IDisposable
 			server.state.user.quest_owners.Find(o => o.kind == "qo_rose").exp = 15;
 		}
 		boot();
-		play("click QuestOwnerIconUIController.onClick q_rose_wheat", "wait 1");
+		play("pinch 640,360 1.5", "wait 2", "click QuestOwnerIconUIController.onClick q_rose_wheat", "wait 1");
 		string output = play("click QuestRewardUIController.collectReward", "wait 2", "screen");
 
 		Assert.Contains("PUserEvent.FINISH_QUEST", output);

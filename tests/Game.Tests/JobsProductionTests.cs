@@ -34,12 +34,14 @@ public class JobsProductionTests : IDisposable
 
 		public Game(int port)
 		{
-			Type playerType = new NewProcess().LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
+			var process = new NewProcess();
+			process.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Application").GetField("persistentDataPath").SetValue(null, Path.Combine(Path.GetTempPath(), "production-" + Guid.NewGuid()));
+			Type playerType = process.LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
 			player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + port });
 			run = playerType.GetMethod("Run");
 			for (int i = 0; i < 40 && !(Screen.Contains("Coins/Amount") && !Screen.Contains("Loading Screen")); i++)
 				Run("wait 0.5");
-			Run("wait 1");
+			Run("pinch 640,360 1.5", "wait 2");
 		}
 
 		public string Screen { get { return Run("screen"); } }

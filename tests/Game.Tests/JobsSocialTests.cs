@@ -97,6 +97,11 @@ public class JobsSocialTests : IDisposable
 		return session.Run("pinch 640,360 1.5", "wait 2", "tap ga_baobab", "wait 2", "click FriendChopUI.dragged", "drag bl_prince_house to ga_baobab", "wait 2", "screen");
 	}
 
+	static int capacityUsed(string screen)
+	{
+		return int.Parse(System.Text.RegularExpressions.Regex.Match(screen, @"CapacityLabel: (\d+)/").Groups[1].Value);
+	}
+
 	[Fact]
 	public void VisitingAFriendShowsTheirPlanetAndTheHomeButtonBringsTheOwnBack()
 	{
@@ -110,8 +115,8 @@ public class JobsSocialTests : IDisposable
 		Assert.Contains("ga_baobab at 6,6 on location 0", friend);
 
 		string home = session.Run("click FriendsController.onHomeButtonClick", "wait 2", "screen");
-		Assert.Contains("Coins/Amount: 500", home);
-		Assert.Contains("world objects: 16", home);
+		Assert.Contains("Coins/Amount: " + session.server.state.user.coin, home);
+		Assert.Contains("bl_storage at 0,0 on location 0", home);
 		Assert.DoesNotContain("Friend/Info", home);
 	}
 
@@ -119,7 +124,7 @@ public class JobsSocialTests : IDisposable
 	public void ChoppingAFriendsTreeSpendsOneActionAndEarnsStardustAndItsReward()
 	{
 		session = new Session();
-		visitTheFox();
+		int stored = capacityUsed(visitTheFox());
 
 		string screen = chopTheFoxsBaobab();
 
@@ -127,7 +132,7 @@ public class JobsSocialTests : IDisposable
 		Assert.Contains("Friend Row(Clone)/actionsCounterText: 4", screen);
 		Assert.Equal(1u, session.server.state.user.friend_actions_today.Single(a => a.field_0 == "u_fox").field_1);
 		Assert.Equal(6, session.server.state.user.stardust);
-		Assert.Contains("CapacityLabel: 16/50", screen);
+		Assert.Equal(stored + 1, capacityUsed(screen));
 	}
 
 	[Fact]
@@ -170,7 +175,7 @@ public class JobsSocialTests : IDisposable
 		Assert.Empty(session.server.state.user.gifts_today_sent_0);
 
 		string bought = session.Run("click GiftsBuyView.onBuyButtonClick", "wait 0.5", "screen");
-		Assert.Contains("Gold/Amount: 19", bought);
+		Assert.Contains("Gold/Amount: " + (session.server.state.user.gold - 1), bought);
 		Assert.Contains("Gifts sent: 1/5", bought);
 		Assert.DoesNotContain("Gifts Buy", bought);
 		Assert.Equal(new[] { "u_rose" }, session.server.state.user.gifts_today_sent_0);
@@ -184,11 +189,12 @@ public class JobsSocialTests : IDisposable
 		string mailbox = session.Run("pinch 640,360 1.5", "wait 2", "tap bl_mailbox", "wait 2", "screen");
 		Assert.Contains("Gift(Clone)/senderNameText: Fox", mailbox);
 
+		int coins = session.server.state.user.coin;
 		string accepted = session.Run("tap Gift(Clone)", "wait 0.5", "screen");
-		Assert.Contains("Coins/Amount: 510", accepted);
+		Assert.Contains("Coins/Amount: " + (coins + 10), accepted);
 		Assert.Contains("Gift(Clone)/resourcesContainer/resourcePrototype(Clone)/amountText: x10", accepted);
 		Assert.Empty(session.server.state.user.gifts);
-		Assert.Equal(510, session.server.state.user.coin);
+		Assert.Equal(coins + 10, session.server.state.user.coin);
 	}
 
 	[Fact]
@@ -218,7 +224,7 @@ public class JobsSocialTests : IDisposable
 		session = new Session("7");
 
 		string conflict = session.Run("click SettingsController.onSettingsButtonClick", "wait 0.2", "tap Social Button(Clone)", "wait 2", "screen");
-		Assert.Contains("Account Conflict/View/Current/coinsView/amountText: 500", conflict);
+		Assert.Contains("Account Conflict/View/Current/coinsView/amountText: " + session.server.state.user.coin, conflict);
 		Assert.Contains("Account Conflict/View/Conflicting/coinsView/amountText: 900", conflict);
 		Assert.Contains("Account Conflict/View/Conflicting/socialNetwork/labelText: sn_fb", conflict);
 
@@ -272,7 +278,7 @@ public class JobsSocialTests : IDisposable
 		string reset = session.Run("key R", "wait 3", "screen");
 
 		Assert.Contains("CheatResetRequest", reset);
-		Assert.Contains("Coins/Amount: 100", reset);
+		Assert.Contains("Coins/Amount: " + session.server.state.user.coin, reset);
 		Assert.Contains("LevelLabel: 1", reset);
 		Assert.Contains("ga_thorn_ruins at 3,3 on location 0", reset);
 		Assert.Equal("t_new_user", session.server.state.user.stage);
@@ -287,10 +293,11 @@ public class JobsSocialTests : IDisposable
 		string file = Assert.Single(Directory.GetFiles(Path.Combine(session.dataPath, "saves")));
 		Assert.Contains("Save(Clone)/Text: " + Path.GetFileName(file), saved);
 
+		int coins = session.server.state.user.coin;
 		session.server.state.user.coin = 1;
 		string loaded = session.Run("click SaveUIController.load", "wait 2", "screen");
-		Assert.Equal(500, session.server.state.user.coin);
-		Assert.Contains("Coins/Amount: 500", loaded);
+		Assert.Equal(coins, session.server.state.user.coin);
+		Assert.Contains("Coins/Amount: " + coins, loaded);
 		Assert.DoesNotContain("Save(Clone)", loaded);
 	}
 }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using Xunit;
-using Xunit.Abstractions;
 
 public class JobsWorldTests : IDisposable
 {

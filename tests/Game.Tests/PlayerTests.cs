@@ -36,7 +36,9 @@ public class PlayerTests : IDisposable
 	[Fact]
 	public void PlayerStartsAndReachesTheBuiltWorld()
 	{
-		Type playerType = new NewProcess().LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
+		var process = new NewProcess();
+		process.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Application").GetField("persistentDataPath").SetValue(null, Path.Combine(Path.GetTempPath(), "player-" + Guid.NewGuid()));
+		Type playerType = process.LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
 		object player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + server.Port });
 		Func<string, string> run = command => (string)playerType.GetMethod("Run").Invoke(player, new object[] { command });
 		string coins = "Coins/Amount: " + server.state.user.coin;

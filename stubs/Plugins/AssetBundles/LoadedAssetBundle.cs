@@ -6,10 +6,5 @@ namespace AssetBundles
 	public class LoadedAssetBundle
 	{
 		public AssetBundle m_AssetBundle;
-
-		public LoadedAssetBundle(AssetBundle assetBundle)
-		{
-			m_AssetBundle = assetBundle;
-		}
 	}
 }

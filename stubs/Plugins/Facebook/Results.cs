@@ -5,9 +5,7 @@ namespace Facebook.Unity
 {
 	public enum HttpMethod
 	{
-		GET,
-		POST,
-		DELETE
+		GET
 	}
 
 	public class LoginResult

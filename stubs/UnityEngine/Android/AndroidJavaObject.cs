@@ -13,12 +13,6 @@ namespace UnityEngine
 		internal Type type;
 		internal object target;
 
-		public AndroidJavaObject(string className, params object[] args)
-		{
-			type = FindClass(className);
-			target = Activator.CreateInstance(type, Unwrap(args));
-		}
-
 		internal AndroidJavaObject(Type type, object target)
 		{
 			this.type = type;
@@ -117,17 +111,6 @@ namespace UnityEngine
 			if (property != null)
 				return property.GetValue(target);
 			throw new Exception("java.lang.NoSuchFieldError: " + owner.FullName + "." + fieldName);
-		}
-
-		static object[] Unwrap(object[] args)
-		{
-			object[] values = new object[args.Length];
-			for (int i = 0; i < args.Length; i++)
-			{
-				AndroidJavaObject javaObject = args[i] as AndroidJavaObject;
-				values[i] = javaObject != null ? javaObject.target : args[i];
-			}
-			return values;
 		}
 
 		internal static object Pass(object value, Type parameterType)

@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.AndroidJavaProxy: a C# object handed to Java as an interface; the Java side's calls come in through Invoke, by method name.
-using System;
-
 namespace UnityEngine
 {
 	public class AndroidJavaProxy

@@ -56,27 +56,15 @@ namespace UnityEngine
 			get { return runtimeAnimatorController as AnimatorController; }
 		}
 
-		public void SetTrigger(string name) { SetTrigger(StringToHash(name)); }
 		public void SetTrigger(int id) { triggers.Add(id); }
-		public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
 		public void ResetTrigger(int id) { triggers.Remove(id); }
-		public void SetBool(string name, bool value) { SetBool(StringToHash(name), value); }
 		public void SetBool(int id, bool value) { bools[id] = value; }
 		public bool GetBool(string name) { return GetBool(StringToHash(name)); }
 		public bool GetBool(int id) { bool v; return bools.TryGetValue(id, out v) && v; }
-		public void SetInteger(string name, int value) { SetInteger(StringToHash(name), value); }
 		public void SetInteger(int id, int value) { ints[id] = value; }
-		public int GetInteger(string name) { return GetInteger(StringToHash(name)); }
-		public int GetInteger(int id) { int v; return ints.TryGetValue(id, out v) ? v : 0; }
-		public void SetFloat(string name, float value) { SetFloat(StringToHash(name), value); }
 		public void SetFloat(int id, float value) { floats[id] = value; }
 		public float GetFloat(string name) { return GetFloat(StringToHash(name)); }
 		public float GetFloat(int id) { float v; return floats.TryGetValue(id, out v) ? v : 0f; }
-
-		public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
-		{
-			Play(StringToHash(stateName), layer, normalizedTime);
-		}
 
 		public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
 		{
@@ -101,38 +89,16 @@ namespace UnityEngine
 			return Info(current);
 		}
 
-		public T GetBehaviour<T>() where T : StateMachineBehaviour
-		{
-			if (controller == null)
-				return null;
-			foreach (AnimatorController.State state in controller.states)
-			{
-				foreach (StateMachineBehaviour b in BehavioursOf(state))
-				{
-					if (b is T)
-						return (T)b;
-				}
-			}
-			return null;
-		}
-
 		AnimatorStateInfo Info(AnimatorController.State state)
 		{
 			AnimatorStateInfo info = new AnimatorStateInfo();
 			if (state != null)
 			{
 				info.m_Name = state.nameHash;
-				info.m_FullPath = state.fullPathHash;
-				info.m_Length = state.length;
-				info.m_Speed = state.speed;
-				info.m_Loop = state.loop;
 			}
 			else
 			{
 				info.m_Name = currentHash;
-				info.m_FullPath = currentHash;
-				info.m_Length = 1f;
-				info.m_Speed = 1f;
 			}
 			info.m_NormalizedTime = normalizedTime;
 			return info;

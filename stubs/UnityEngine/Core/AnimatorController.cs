@@ -11,7 +11,6 @@ namespace UnityEngine
 			public float length = 1f;
 			public float speed = 1f;
 			public string speedParameter;
-			public bool loop;
 			public List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
 
 			public int nameHash

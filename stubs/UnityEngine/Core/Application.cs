@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Application: platform facts (settable here), OpenURL, Quit and the log callback.
+// Stand-in for UnityEngine.Application: platform facts (settable here), OpenURL and the log callback.
 using System;
 using System.Globalization;
 using System.IO;
@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static string bundleIdentifier = "com.game.client";
 		public static bool isEditor;
 		public static int targetFrameRate = -1;
-		public static bool runInBackground;
 		public static SystemLanguage systemLanguage = LanguageOf(CultureInfo.CurrentUICulture);
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GamePlayer");
 		public static string openedURL { get; private set; }
@@ -37,11 +36,6 @@ namespace UnityEngine
 		{
 			openedURL = url;
 			Debug.Log("OpenURL: " + url);
-		}
-
-		public static void Quit()
-		{
-			Engine.Quit();
 		}
 
 		static SystemLanguage LanguageOf(CultureInfo culture)

@@ -16,19 +16,9 @@ namespace UnityEngine
 			data = Encoding.UTF8.GetBytes(text ?? "");
 		}
 
-		public TextAsset(byte[] bytes)
-		{
-			data = bytes ?? new byte[0];
-		}
-
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(data); }
-		}
-
-		public byte[] bytes
-		{
-			get { return data; }
 		}
 
 		public override string ToString()
@@ -59,41 +49,20 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		public Texture2D texture;
-		public Rect rect;
-		public Vector2 pivot;
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot };
-		}
 	}
 
 	public class Shader : Object
 	{
-		public static Shader Find(string name)
-		{
-			return new Shader { name = name };
-		}
 	}
 
 	public class Material : Object
 	{
 		public Shader shader;
 		public Texture mainTexture;
-		public Color color = Color.white;
 
 		public Material(Shader shader)
 		{
 			this.shader = shader;
-		}
-
-		public Material(Material source)
-		{
-			shader = source.shader;
-			mainTexture = source.mainTexture;
-			color = source.color;
-			name = source.name;
 		}
 	}
 
@@ -101,7 +70,6 @@ namespace UnityEngine
 	{
 		Vector3[] m_Vertices = new Vector3[0];
 		public Vector3[] normals = new Vector3[0];
-		public int[] triangles = new int[0];
 		public Bounds bounds;
 
 		public Vector3[] vertices

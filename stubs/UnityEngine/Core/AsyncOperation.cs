@@ -8,7 +8,6 @@ namespace UnityEngine
 		public bool isDone { get; private set; }
 		public float progress { get; internal set; }
 		public bool allowSceneActivation = true;
-		public int priority;
 
 		public event Action<AsyncOperation> completed;
 

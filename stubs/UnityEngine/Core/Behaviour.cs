@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.Behaviour: a component that can be enabled and disabled.
-using System;
-
 namespace UnityEngine
 {
 	public class Behaviour : Component

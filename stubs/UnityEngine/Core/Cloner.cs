@@ -12,17 +12,7 @@ namespace UnityEngine
 		static readonly Assembly engine = typeof(Object).Assembly;
 		static readonly Assembly system = typeof(object).Assembly;
 
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
-		{
-			return Clone(original, parent, worldPositionStays, false, Vector3.zero, Quaternion.identity);
-		}
-
-		internal static Object Clone(Object original, Transform parent, Vector3 position, Quaternion rotation)
-		{
-			return Clone(original, parent, false, true, position, rotation);
-		}
-
-		static Object Clone(Object original, Transform parent, bool worldPositionStays, bool placed, Vector3 position, Quaternion rotation)
+		internal static Object Clone(Object original)
 		{
 			if (original == null)
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -40,22 +30,6 @@ namespace UnityEngine
 			{
 				if (pair.Key is Component)
 					CopyFields(pair.Key, pair.Value, map, 0);
-			}
-			Transform t = root.transform;
-			if (placed)
-			{
-				t.SetParent(parent, false);
-				t.position = position;
-				t.rotation = rotation;
-			}
-			else if (parent != null)
-			{
-				if (worldPositionStays)
-				{
-					t.localPosition = source.transform.position;
-					t.localRotation = source.transform.rotation;
-				}
-				t.SetParent(parent, worldPositionStays);
 			}
 			foreach (object clone in map.Values)
 			{

@@ -8,8 +8,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator routine;
-		internal string methodName;
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitingFor;
 		internal float resumeAt;
@@ -32,7 +30,7 @@ namespace UnityEngine
 
 		static readonly List<Coroutine> running = new List<Coroutine>();
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null)
 				throw new NullReferenceException("routine is null");
@@ -43,8 +41,6 @@ namespace UnityEngine
 			}
 			Coroutine co = new Coroutine();
 			co.owner = owner;
-			co.routine = routine;
-			co.methodName = methodName;
 			co.stack.Push(routine);
 			running.Add(co);
 			Step(co);
@@ -145,28 +141,10 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-		{
-			foreach (Coroutine co in running.ToArray())
-			{
-				if (co.owner == owner && co.routine == routine)
-					Finish(co);
-			}
-		}
-
 		internal static void Stop(MonoBehaviour owner, Coroutine routine)
 		{
 			if (routine != null && routine.owner == owner)
 				Finish(routine);
-		}
-
-		internal static void Stop(MonoBehaviour owner, string methodName)
-		{
-			foreach (Coroutine co in running.ToArray())
-			{
-				if (co.owner == owner && co.methodName == methodName)
-					Finish(co);
-			}
 		}
 
 		internal static void StopAll(MonoBehaviour owner)

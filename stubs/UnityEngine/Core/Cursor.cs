@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public static class Cursor
 	{
-		public static bool visible = true;
 		internal static Texture2D texture;
 
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode)

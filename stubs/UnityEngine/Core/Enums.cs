@@ -4,7 +4,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error = 0,
-		Assert = 1,
 		Warning = 2,
 		Log = 3,
 		Exception = 4
@@ -18,8 +17,7 @@ namespace UnityEngine
 		WindowsEditor = 7,
 		IPhonePlayer = 8,
 		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16
+		LinuxPlayer = 13
 	}
 
 	public enum SystemLanguage
@@ -32,15 +30,13 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0,
 		Escape = 27,
 		R = 114
 	}
 
 	public enum CursorMode
 	{
-		Auto = 0,
-		ForceSoftware = 1
+		Auto = 0
 	}
 
 	public static class SleepTimeout

@@ -52,11 +52,6 @@ namespace UnityEngine
 			get { return this; }
 		}
 
-		public SceneManagement.Scene scene
-		{
-			get { return SceneManagement.SceneManager.GetSceneByHandle(transform.root.gameObject.sceneHandle); }
-		}
-
 		public bool activeSelf
 		{
 			get { return active; }
@@ -113,12 +108,9 @@ namespace UnityEngine
 		{
 			foreach (object attribute in componentType.GetCustomAttributes(typeof(RequireComponent), true))
 			{
-				RequireComponent require = (RequireComponent)attribute;
-				foreach (Type required in new Type[] { require.m_Type0, require.m_Type1, require.m_Type2 })
-				{
-					if (required != null && GetComponent(required) == null)
-						AddComponent(required);
-				}
+				Type required = ((RequireComponent)attribute).m_Type0;
+				if (GetComponent(required) == null)
+					AddComponent(required);
 			}
 			if (typeof(Transform).IsAssignableFrom(componentType))
 				return transform.GetType() == componentType ? transform : ReplaceTransform(componentType);
@@ -172,17 +164,6 @@ namespace UnityEngine
 			return result.ToArray();
 		}
 
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> result = new List<Component>();
-			foreach (Component c in components)
-			{
-				if (type.IsInstanceOfType(c))
-					result.Add(c);
-			}
-			return result.ToArray();
-		}
-
 		public T GetComponentInChildren<T>()
 		{
 			return GetComponentInChildren<T>(false);
@@ -219,13 +200,6 @@ namespace UnityEngine
 			for (int i = 0; i < result.Length; i++)
 				result[i] = (T)(object)found[i];
 			return result;
-		}
-
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-		{
-			List<Component> found = new List<Component>();
-			CollectInChildren(type, includeInactive, found, false);
-			return found.ToArray();
 		}
 
 		bool CollectInChildren(Type type, bool includeInactive, List<Component> found, bool firstOnly)
@@ -268,26 +242,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> result = new List<T>();
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				if (includeInactive || t.gameObject.activeInTree)
-					result.AddRange(t.gameObject.GetComponents<T>());
-			}
-			return result.ToArray();
-		}
-
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			GameObject[] all = FindGameObjectsWithTag(tag);
 			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)

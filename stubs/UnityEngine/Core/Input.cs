@@ -12,16 +12,6 @@ namespace UnityEngine
 			return Engine.pressedKeys.Contains(key);
 		}
 
-		public static bool GetKeyDown(KeyCode key)
-		{
-			return Engine.pressedKeys.Contains(key) && !previous.Contains(key);
-		}
-
-		public static bool GetKeyUp(KeyCode key)
-		{
-			return !Engine.pressedKeys.Contains(key) && previous.Contains(key);
-		}
-
 		internal static void EndFrame()
 		{
 			previous.Clear();

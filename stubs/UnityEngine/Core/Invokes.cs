@@ -31,11 +31,6 @@ namespace UnityEngine
 			entries.RemoveAll(e => ReferenceEquals(e.owner, owner) && (methodName == null || e.methodName == methodName));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-		{
-			return entries.Exists(e => ReferenceEquals(e.owner, owner) && (methodName == null || e.methodName == methodName));
-		}
-
 		internal static void Process()
 		{
 			foreach (Entry e in entries.ToArray())

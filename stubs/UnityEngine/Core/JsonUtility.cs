@@ -32,12 +32,5 @@ namespace UnityEngine
 				return null;
 			return JsonSerializer.Deserialize(json, type, options);
 		}
-
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			object read = FromJson(json, objectToOverwrite.GetType());
-			foreach (System.Reflection.FieldInfo f in objectToOverwrite.GetType().GetFields())
-				f.SetValue(objectToOverwrite, f.GetValue(read));
-		}
 	}
 }

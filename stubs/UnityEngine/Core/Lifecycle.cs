@@ -1,5 +1,4 @@
 // Stand-in for the engine's object bookkeeping: Awake/OnEnable/Start/OnDisable/OnDestroy in Unity's order, and deferred Destroy.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -108,7 +107,7 @@ namespace UnityEngine
 				mb.started = true;
 				System.Collections.IEnumerator routine = Messages.Send(mb, "Start") as System.Collections.IEnumerator;
 				if (routine != null && !mb.destroyed)
-					Coroutines.Start(mb, routine, null);
+					Coroutines.Start(mb, routine);
 				if (!mb.destroyed)
 					Messages.Send(mb, "OnApplicationPause", false);
 			}

@@ -34,11 +34,6 @@ namespace UnityEngine
 			return found;
 		}
 
-		internal static bool Has(Object target, string name)
-		{
-			return Find(target.GetType(), name, 0) != null;
-		}
-
 		internal static object Send(Object target, string name, params object[] args)
 		{
 			MethodInfo method = Find(target.GetType(), name, args.Length);

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.MonoBehaviour: a scripted behaviour with messages, coroutines and Invoke.
 using System;
 using System.Collections;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -13,39 +12,12 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			return Coroutines.Start(this, routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo method = Messages.Find(GetType(), methodName, value == null ? 0 : 1);
-			if (method == null)
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? null : new object[] { value });
-			return Coroutines.Start(this, routine, methodName);
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			Coroutines.Stop(this, routine);
+			return Coroutines.Start(this, routine);
 		}
 
 		public void StopCoroutine(Coroutine routine)
 		{
 			Coroutines.Stop(this, routine);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			Coroutines.Stop(this, methodName);
 		}
 
 		public void StopAllCoroutines()
@@ -63,29 +35,9 @@ namespace UnityEngine
 			Invokes.Add(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke()
-		{
-			Invokes.Cancel(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Invokes.Cancel(this, methodName);
-		}
-
-		public bool IsInvoking()
-		{
-			return Invokes.IsInvoking(this, null);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Invokes.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

@@ -55,78 +55,14 @@ namespace UnityEngine
 			return name + " (" + GetType().FullName + ")";
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Cloner.Clone(original, null, false);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false);
-		}
-
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-		{
-			return Cloner.Clone(original, parent, instantiateInWorldSpace);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, null, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Clone(original, parent, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Cloner.Clone(original, null, false);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, false);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Cloner.Clone(original, null, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Cloner.Clone(original, parent, position, rotation);
+			return (T)Cloner.Clone(original);
 		}
 
 		public static void Destroy(Object obj)
 		{
 			Lifecycle.QueueDestroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t)
-		{
-			Lifecycle.QueueDestroy(obj, t);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			Lifecycle.DestroyNow(obj);
-		}
-
-		public static void DontDestroyOnLoad(Object target)
-		{
-			GameObject go = target as GameObject;
-			if (go == null && target is Component)
-				go = ((Component)target).gameObject;
-			if (go != null)
-				go.transform.root.gameObject.sceneHandle = SceneManagement.SceneManager.dontDestroyOnLoadHandle;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -153,12 +89,6 @@ namespace UnityEngine
 				}
 			}
 			return result.ToArray();
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			T[] all = FindObjectsOfType<T>();
-			return all.Length > 0 ? all[0] : null;
 		}
 	}
 }

@@ -30,12 +30,6 @@ namespace UnityEngine
 				this.system = system;
 			}
 
-			public bool enabled
-			{
-				get { return system.colorOverLifetimeEnabled; }
-				set { system.colorOverLifetimeEnabled = value; }
-			}
-
 			public MinMaxGradient color
 			{
 				get { return system.colorOverLifetimeColor; }
@@ -44,10 +38,8 @@ namespace UnityEngine
 		}
 
 		public Color startColor = Color.white;
-		public bool playOnAwake = true;
 		public float time;
 		bool playing;
-		bool colorOverLifetimeEnabled;
 		MinMaxGradient colorOverLifetimeColor = new MinMaxGradient(Color.white);
 
 		public bool isPlaying
@@ -55,19 +47,9 @@ namespace UnityEngine
 			get { return playing; }
 		}
 
-		public bool isStopped
-		{
-			get { return !playing; }
-		}
-
 		public ColorOverLifetimeModule colorOverLifetime
 		{
 			get { return new ColorOverLifetimeModule(this); }
-		}
-
-		public void Play()
-		{
-			Play(true);
 		}
 
 		public void Play(bool withChildren)
@@ -75,29 +57,9 @@ namespace UnityEngine
 			ForEach(withChildren, p => p.playing = true);
 		}
 
-		public void Stop()
-		{
-			Stop(true);
-		}
-
 		public void Stop(bool withChildren)
 		{
 			ForEach(withChildren, p => p.playing = false);
-		}
-
-		public void Pause()
-		{
-			playing = false;
-		}
-
-		public void Clear()
-		{
-			time = 0f;
-		}
-
-		public void Simulate(float t)
-		{
-			Simulate(t, true, true);
 		}
 
 		public void Simulate(float t, bool withChildren, bool restart)

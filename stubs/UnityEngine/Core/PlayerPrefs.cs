@@ -50,12 +50,6 @@ namespace UnityEngine
 			s.strings.Remove(key);
 		}
 
-		public static void DeleteAll()
-		{
-			store = new Store();
-			loadedFrom = FilePath;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			DeleteKey(key);
@@ -71,30 +65,6 @@ namespace UnityEngine
 		{
 			string value;
 			return Current.strings.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static void SetInt(string key, int value)
-		{
-			DeleteKey(key);
-			Current.ints[key] = value;
-		}
-
-		public static int GetInt(string key, int defaultValue = 0)
-		{
-			int value;
-			return Current.ints.TryGetValue(key, out value) ? value : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			DeleteKey(key);
-			Current.floats[key] = value;
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			float value;
-			return Current.floats.TryGetValue(key, out value) ? value : defaultValue;
 		}
 
 		public static void Save()

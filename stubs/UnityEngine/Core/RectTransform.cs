@@ -1,6 +1,4 @@
 // Stand-in for UnityEngine.RectTransform: a Transform with anchors, pivot and size inside its parent's rect.
-using System;
-
 namespace UnityEngine
 {
 	public sealed class RectTransform : Transform
@@ -9,14 +7,6 @@ namespace UnityEngine
 		{
 			Horizontal = 0,
 			Vertical = 1
-		}
-
-		public enum Edge
-		{
-			Left = 0,
-			Right = 1,
-			Top = 2,
-			Bottom = 3
 		}
 
 		Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
@@ -67,12 +57,6 @@ namespace UnityEngine
 			set { Vector2 r = AnchorReference() + value; localPosition = new Vector3(r.x, r.y, localPosition.z); }
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-			set { anchoredPosition = new Vector2(value.x, value.y); localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
-		}
-
 		Vector2 Size()
 		{
 			Vector2 p = ParentRect().size;
@@ -117,23 +101,6 @@ namespace UnityEngine
 			int i = (int)axis;
 			delta[i] = size - parentSize[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
 			sizeDelta = delta;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			Vector2 min = m_AnchorMin, max = m_AnchorMax;
-			min[axis] = end ? 1f : 0f;
-			max[axis] = min[axis];
-			m_AnchorMin = min;
-			m_AnchorMax = max;
-			Vector2 delta = m_SizeDelta;
-			delta[axis] = size;
-			m_SizeDelta = delta;
-			Vector2 position = anchoredPosition;
-			position[axis] = end ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-			anchoredPosition = position;
 		}
 
 		public void GetLocalCorners(Vector3[] fourCornersArray)

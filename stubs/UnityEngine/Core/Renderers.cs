@@ -21,9 +21,6 @@ namespace UnityEngine
 	{
 		[SerializeField] bool m_Enabled = true;
 		public Material sharedMaterial;
-		public Material[] sharedMaterials = new Material[0];
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 
 		public bool enabled
 		{
@@ -48,18 +45,12 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshRenderer : Renderer
-	{
-	}
-
 	public class SkinnedMeshRenderer : Renderer
 	{
-		public Mesh sharedMesh;
 	}
 
 	public sealed class SpriteRenderer : Renderer
 	{
-		public Sprite sprite;
 		public Color color = Color.white;
 	}
 
@@ -79,20 +70,10 @@ namespace UnityEngine
 				positionCount = index + 1;
 			positions[index] = position;
 		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return positions[index];
-		}
 	}
 
 	public sealed class TrailRenderer : Renderer
 	{
-		public float time = 5f;
-
-		public void Clear()
-		{
-		}
 	}
 
 	public sealed class ParticleSystemRenderer : Renderer

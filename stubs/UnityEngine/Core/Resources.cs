@@ -8,11 +8,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(Object));
-		}
-
 		public static T Load<T>(string path) where T : Object
 		{
 			return Load(path, typeof(T)) as T;
@@ -33,13 +28,6 @@ namespace UnityEngine
 			if (result != null)
 				loaded[key] = result;
 			return result;
-		}
-
-		public static AsyncOperation UnloadUnusedAssets()
-		{
-			AsyncOperation operation = new AsyncOperation();
-			operation.Complete();
-			return operation;
 		}
 
 		internal static Object DefaultLoader(string path, Type type)

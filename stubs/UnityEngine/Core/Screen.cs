@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public static int width = 1280;
 		public static int height = 720;
-		public static float dpi = 160f;
 		public static int sleepTimeout = SleepTimeout.SystemSetting;
 	}
 }

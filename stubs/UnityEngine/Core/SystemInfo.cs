@@ -9,6 +9,5 @@ namespace UnityEngine
 	{
 		public static string deviceUniqueIdentifier = Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName))).ToLowerInvariant();
 		public static string deviceModel = "PC";
-		public static string operatingSystem = Environment.OSVersion.ToString();
 	}
 }

@@ -11,17 +11,6 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get; internal set; }
 		public static float timeScale = 1f;
-		public static float fixedDeltaTime = 0.02f;
-
-		public static float smoothDeltaTime
-		{
-			get { return deltaTime; }
-		}
-
-		public static float fixedTime
-		{
-			get { return time; }
-		}
 
 		internal static void Advance(float seconds)
 		{

@@ -64,30 +64,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return m_LocalRotation.eulerAngles; }
-			set { m_LocalRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-			set { rotation = Quaternion.LookRotation(value); }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-			set { rotation = Quaternion.FromToRotation(Vector3.up, value); }
-		}
-
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-			set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-		}
-
 		public Matrix4x4 localToWorldMatrix
 		{
 			get
@@ -114,24 +90,9 @@ namespace UnityEngine
 			return new Vector3(Divide(p.x, m_LocalScale.x), Divide(p.y, m_LocalScale.y), Divide(p.z, m_LocalScale.z));
 		}
 
-		public Vector3 InverseTransformPoint(float x, float y, float z)
-		{
-			return InverseTransformPoint(new Vector3(x, y, z));
-		}
-
 		public Vector3 TransformDirection(Vector3 direction)
 		{
 			return rotation * direction;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 direction)
-		{
-			return Quaternion.Inverse(rotation) * direction;
-		}
-
-		public Vector3 TransformVector(Vector3 vector)
-		{
-			return localToWorldMatrix.MultiplyVector(vector);
 		}
 
 		public Vector3 InverseTransformVector(Vector3 vector)
@@ -146,11 +107,6 @@ namespace UnityEngine
 			return b == 0f ? 0f : a / b;
 		}
 
-		public void Translate(Vector3 translation)
-		{
-			Translate(translation, Space.Self);
-		}
-
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			position += relativeTo == Space.World ? translation : TransformDirection(translation);
@@ -159,35 +115,6 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z)
 		{
 			Translate(new Vector3(x, y, z), Space.Self);
-		}
-
-		public void Translate(float x, float y, float z, Space relativeTo)
-		{
-			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Rotate(Vector3 eulers)
-		{
-			Rotate(eulers, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulers);
-			if (relativeTo == Space.Self)
-				m_LocalRotation = m_LocalRotation * q;
-			else
-				rotation = q * rotation;
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
 		}
 
 		public void Rotate(Vector3 axis, float angle)
@@ -202,16 +129,6 @@ namespace UnityEngine
 				m_LocalRotation = m_LocalRotation * q;
 			else
 				rotation = q * rotation;
-		}
-
-		public void LookAt(Transform target)
-		{
-			LookAt(target.position, Vector3.up);
-		}
-
-		public void LookAt(Transform target, Vector3 worldUp)
-		{
-			LookAt(target.position, worldUp);
 		}
 
 		public void LookAt(Vector3 worldPosition)
@@ -309,27 +226,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Transform FindChild(string name)
-		{
-			return Find(name);
-		}
-
-		public bool IsChildOf(Transform parent)
-		{
-			for (Transform t = this; t != null; t = t.parentT)
-			{
-				if (t == parent)
-					return true;
-			}
-			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-				child.SetParent(null, true);
-		}
-
 		List<Transform> Siblings()
 		{
 			if (parentT != null)
@@ -355,17 +251,6 @@ namespace UnityEngine
 			List<Transform> siblings = parentT.children;
 			siblings.Remove(this);
 			siblings.Insert(Math.Max(0, Math.Min(index, siblings.Count)), this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			if (parentT != null)
-				SetSiblingIndex(parentT.children.Count - 1);
 		}
 
 		public IEnumerator GetEnumerator()

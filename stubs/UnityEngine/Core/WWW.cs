@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace UnityEngine
@@ -10,11 +11,13 @@ namespace UnityEngine
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
 		static readonly HttpClient client = new HttpClient();
+		static int inFlight;
+
+		public static bool anyInFlight { get { return Volatile.Read(ref inFlight) > 0; } }
 		readonly object sync = new object();
 		volatile bool done;
 		byte[] data = new byte[0];
 		string errorText;
-		Dictionary<string, string> headers = new Dictionary<string, string>();
 		Texture2D loadedTexture;
 
 		public string url { get; private set; }
@@ -37,7 +40,7 @@ namespace UnityEngine
 			}
 			catch (Exception e)
 			{
-				Finish(new byte[0], e.Message, new Dictionary<string, string>());
+				Finish(new byte[0], e.Message);
 				return;
 			}
 			if (postData != null)
@@ -58,6 +61,7 @@ namespace UnityEngine
 						request.Headers.TryAddWithoutValidation(header.Key, header.Value);
 				}
 			}
+			Interlocked.Increment(ref inFlight);
 			Task.Run(() => Send(request));
 		}
 
@@ -68,18 +72,12 @@ namespace UnityEngine
 				using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
 				{
 					byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					Dictionary<string, string> received = new Dictionary<string, string>();
-					received["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Headers)
-						received[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					foreach (KeyValuePair<string, IEnumerable<string>> h in response.Content.Headers)
-						received[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-					Finish(body, response.IsSuccessStatusCode ? null : "HTTP " + (int)response.StatusCode, received);
+					Finish(body, response.IsSuccessStatusCode ? null : "HTTP " + (int)response.StatusCode);
 				}
 			}
 			catch (Exception e)
 			{
-				Finish(new byte[0], e.Message, new Dictionary<string, string>());
+				Finish(new byte[0], e.Message);
 			}
 			finally
 			{
@@ -87,15 +85,15 @@ namespace UnityEngine
 			}
 		}
 
-		void Finish(byte[] body, string error, Dictionary<string, string> received)
+		void Finish(byte[] body, string error)
 		{
 			lock (sync)
 			{
 				data = body;
 				errorText = error;
-				headers = received;
 			}
 			done = true;
+			Interlocked.Decrement(ref inFlight);
 		}
 
 		public bool isDone
@@ -108,11 +106,6 @@ namespace UnityEngine
 			get { return !done; }
 		}
 
-		public float progress
-		{
-			get { return done ? 1f : 0f; }
-		}
-
 		public string error
 		{
 			get { lock (sync) return errorText; }
@@ -121,16 +114,6 @@ namespace UnityEngine
 		public byte[] bytes
 		{
 			get { lock (sync) return data; }
-		}
-
-		public string text
-		{
-			get { return Encoding.UTF8.GetString(bytes); }
-		}
-
-		public Dictionary<string, string> responseHeaders
-		{
-			get { lock (sync) return headers; }
 		}
 
 		public Texture2D texture

@@ -6,8 +6,5 @@ namespace UnityEngine.EventSystems
 		readonly EventSystem m_EventSystem;
 
 		public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-
-		public bool used { get; private set; }
-		public void Use() { used = true; }
 	}
 }

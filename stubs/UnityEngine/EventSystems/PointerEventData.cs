@@ -3,12 +3,11 @@ namespace UnityEngine.EventSystems
 {
 	public class PointerEventData : BaseEventData
 	{
-		public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+		public enum InputButton { Left = 0 }
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
 		public Vector2 position { get; set; }
-		public Vector2 pressPosition { get; set; }
 		public InputButton button { get; set; }
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { calls.Add(call); }
 		public void RemoveListener(UnityAction call) { calls.Remove(call); }
-		public void RemoveAllListeners() { calls.Clear(); }
 
 		public void Invoke()
 		{

@@ -27,21 +27,6 @@ namespace UnityEngine.Events
 			m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
 		}
 
-		public void AddPersistentListener(Object target, string methodName, object argument)
-		{
-			m_PersistentCalls.Add(new PersistentCall {
-				target = target,
-				methodName = methodName,
-				hasArgument = true,
-				objectArgument = argument as Object,
-				argument = argument == null || argument is Object ? null : Convert.ToString(argument, CultureInfo.InvariantCulture)
-			});
-		}
-
-		public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-		public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].target; }
-		public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }
-
 		protected void InvokePersistent(params object[] eventArguments)
 		{
 			foreach (PersistentCall call in m_PersistentCalls.ToArray()) {

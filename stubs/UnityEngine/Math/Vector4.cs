@@ -15,10 +15,6 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
 		public float magnitude { get { return Mathf.Sqrt(sqrMagnitude); } }
 
-		public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
-		public static bool operator ==(Vector4 a, Vector4 b) { return (a - b).sqrMagnitude < 1e-5f * 1e-5f; }
-		public static bool operator !=(Vector4 a, Vector4 b) { return !(a == b); }
-
 		public bool Equals(Vector4 other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
 		public override bool Equals(object other) { return other is Vector4 && Equals((Vector4)other); }
 		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }

@@ -29,11 +29,6 @@ namespace UnityEngine.Purchasing
 		public string receipt { get; internal set; }
 		public string transactionID { get; internal set; }
 
-		public bool hasReceipt
-		{
-			get { return !string.IsNullOrEmpty(receipt); }
-		}
-
 		internal Product(ProductDefinition definition, ProductMetadata metadata)
 		{
 			this.definition = definition;

@@ -5,8 +5,6 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4;
-
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
 		{
 			var hits = new List<RaycastHit>();

@@ -34,16 +34,6 @@ namespace UnityEngine.SceneManagement
 			return roots.ToArray();
 		}
 
-		public static bool operator ==(Scene a, Scene b)
-		{
-			return a.handle == b.handle;
-		}
-
-		public static bool operator !=(Scene a, Scene b)
-		{
-			return a.handle != b.handle;
-		}
-
 		public override bool Equals(object other)
 		{
 			return other is Scene && ((Scene)other).handle == handle;

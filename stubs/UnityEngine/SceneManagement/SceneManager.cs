@@ -13,7 +13,6 @@ namespace UnityEngine.SceneManagement
 			internal AsyncOperation operation;
 		}
 
-		internal const int dontDestroyOnLoadHandle = -1;
 		const string firstSceneName = "Untitled";
 		static readonly List<Scene> loaded = new List<Scene>();
 		static readonly List<Request> pending = new List<Request>();
@@ -36,30 +35,9 @@ namespace UnityEngine.SceneManagement
 			return loaded.Exists(s => s.handle == handle);
 		}
 
-		internal static Scene GetSceneByHandle(int handle)
-		{
-			Scene scene = loaded.Find(s => s.handle == handle);
-			if (scene.handle == 0 && handle == dontDestroyOnLoadHandle)
-				return new Scene { handle = handle, sceneName = "DontDestroyOnLoad" };
-			return scene;
-		}
-
 		public static int sceneCount
 		{
 			get { return loaded.Count; }
-		}
-
-		public static Scene GetActiveScene()
-		{
-			return GetSceneByHandle(activeHandle);
-		}
-
-		public static bool SetActiveScene(Scene scene)
-		{
-			if (!IsLoaded(scene.handle))
-				return false;
-			activeHandle = scene.handle;
-			return true;
 		}
 
 		public static Scene GetSceneByName(string name)
@@ -82,11 +60,6 @@ namespace UnityEngine.SceneManagement
 			pending.Add(new Request { name = sceneName, additive = mode == LoadSceneMode.Additive });
 		}
 
-		public static AsyncOperation LoadSceneAsync(string sceneName)
-		{
-			return LoadSceneAsync(sceneName, LoadSceneMode.Single);
-		}
-
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			AsyncOperation operation = new AsyncOperation();
@@ -105,14 +78,6 @@ namespace UnityEngine.SceneManagement
 			if (activeHandle == scene.handle)
 				activeHandle = loaded.Count > 0 ? loaded[0].handle : 0;
 			return true;
-		}
-
-		public static AsyncOperation UnloadSceneAsync(string sceneName)
-		{
-			AsyncOperation operation = new AsyncOperation();
-			UnloadScene(sceneName);
-			operation.Complete();
-			return operation;
 		}
 
 		internal static void ProcessPending()

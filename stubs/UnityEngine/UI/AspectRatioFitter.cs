@@ -5,7 +5,7 @@ namespace UnityEngine.UI
 {
 	public class AspectRatioFitter : UIBehaviour
 	{
-		public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
+		public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth }
 
 		[SerializeField] AspectMode m_AspectMode = AspectMode.None;
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.RectOffset: left, right, top and bottom insets.
+// Stand-in for UnityEngine.RectOffset: left and top insets.
 using System;
 
 namespace UnityEngine
@@ -7,11 +7,6 @@ namespace UnityEngine
 	public class RectOffset
 	{
 		public int left;
-		public int right;
 		public int top;
-		public int bottom;
-
-		public RectOffset() { }
-		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
 	}
 }

@@ -11,13 +11,11 @@ namespace UnityEngine.UI
 		public class ScrollRectEvent : UnityEvent<Vector2> { }
 
 		[SerializeField] RectTransform m_Content;
-		[SerializeField] bool m_Horizontal = true;
 		[SerializeField] bool m_Vertical = true;
 		[SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 		[NonSerialized] Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
 
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
 		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
 		public Vector2 velocity { get; set; }
 		public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
