@@ -25,7 +25,6 @@ namespace UnityEngine
 			Lifecycle.SendToLive("LateUpdate", true);
 			Coroutines.Resume(Coroutines.Phase.EndOfFrame);
 			Lifecycle.ProcessDestroyQueue();
-			Input.EndFrame();
 		}
 
 		public static void Pause(bool paused)
@@ -65,7 +64,6 @@ namespace UnityEngine
 			Invokes.Reset();
 			Animator.ResetAll();
 			Time.Reset();
-			Input.Reset();
 			pressedKeys.Clear();
 			Resources.Reset();
 			SceneManagement.SceneManager.Reset();

@@ -9,7 +9,7 @@ namespace UnityEngine
 		internal static bool deferAwake;
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-		static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
+		static readonly List<Object> destroyQueue = new List<Object>();
 
 		internal static void Register(GameObject go)
 		{
@@ -131,26 +131,18 @@ namespace UnityEngine
 			}
 		}
 
-		internal static void QueueDestroy(Object obj, float delay)
+		internal static void QueueDestroy(Object obj)
 		{
 			if (obj == null || obj.destroyQueued)
 				return;
-			if (delay <= 0f)
-				obj.destroyQueued = true;
-			destroyQueue.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+			obj.destroyQueued = true;
+			destroyQueue.Add(obj);
 		}
 
 		internal static void ProcessDestroyQueue()
 		{
-			List<Object> due = new List<Object>();
-			for (int i = destroyQueue.Count - 1; i >= 0; i--)
-			{
-				if (destroyQueue[i].Value <= Time.time)
-				{
-					due.Insert(0, destroyQueue[i].Key);
-					destroyQueue.RemoveAt(i);
-				}
-			}
+			List<Object> due = new List<Object>(destroyQueue);
+			destroyQueue.Clear();
 			foreach (Object obj in due)
 				DestroyNow(obj);
 		}

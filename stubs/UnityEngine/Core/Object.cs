@@ -62,7 +62,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			Lifecycle.QueueDestroy(obj, 0f);
+			Lifecycle.QueueDestroy(obj);
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object

@@ -9,8 +9,6 @@ namespace UnityEngine
 	{
 		sealed class Store
 		{
-			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 
@@ -38,21 +36,16 @@ namespace UnityEngine
 
 		public static bool HasKey(string key)
 		{
-			Store s = Current;
-			return s.ints.ContainsKey(key) || s.floats.ContainsKey(key) || s.strings.ContainsKey(key);
+			return Current.strings.ContainsKey(key);
 		}
 
 		public static void DeleteKey(string key)
 		{
-			Store s = Current;
-			s.ints.Remove(key);
-			s.floats.Remove(key);
-			s.strings.Remove(key);
+			Current.strings.Remove(key);
 		}
 
 		public static void SetString(string key, string value)
 		{
-			DeleteKey(key);
 			Current.strings[key] = value;
 		}
 
