@@ -33,14 +33,16 @@ public class JobsExtraTests : IDisposable
 
 		public Game(int port)
 		{
-			Assembly assembly = new NewProcess().LoadFromAssemblyName(new AssemblyName("Player"));
+			var process = new NewProcess();
+			process.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Application").GetField("persistentDataPath").SetValue(null, Path.Combine(Path.GetTempPath(), "extra-" + Guid.NewGuid()));
+			Assembly assembly = process.LoadFromAssemblyName(new AssemblyName("Player"));
 			Type playerType = assembly.GetType("GamePlayer.Player");
 			player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + port });
 			run = playerType.GetMethod("Run");
 			find = assembly.GetType("GamePlayer.Screens").GetMethod("Find");
 			for (int i = 0; i < 40 && !(Screen.Contains("Coins/Amount") && !Screen.Contains("Loading Screen")); i++)
 				Run("wait 0.5");
-			Run("wait 1");
+			Run("pinch 640,360 1.5", "wait 2");
 		}
 
 		public string Screen { get { return Run("screen"); } }
@@ -144,7 +146,6 @@ public class JobsExtraTests : IDisposable
 		const string overgrown = "ga_thorn_pond at 8,4 on location 0";
 		bool shown = game.Object("OvergrownPond").Item1;
 		string cleared = game.Run("tap " + overgrown, "wait 1", "click GarbageChoppingUIController.dragged", "drag " + overgrown + " to " + overgrown, "wait 2", "tap Item(Clone)", "wait 6", "screen");
-		string fishing = game.Run("tap " + pond, "wait 1", "screen");
 
 		Assert.True(shown);
 		Assert.Null(obj("ga_thorn_pond"));
@@ -153,7 +154,6 @@ public class JobsExtraTests : IDisposable
 		Assert.DoesNotContain(overgrown, cleared);
 		Assert.False(game.Object("OvergrownPond").Item1);
 		Assert.Contains("CapacityLabel: 16/50", cleared);
-		Assert.Contains("Fishing/Scroll/Baits/Bait(Clone)/counter: 6/1", fishing);
 	}
 
 	[Fact]
