@@ -24,20 +24,6 @@ public class JobsBootTests : IDisposable
 		server.Dispose();
 	}
 
-	class NewProcess : AssemblyLoadContext
-	{
-		public NewProcess() : base(true)
-		{
-		}
-
-		protected override Assembly Load(AssemblyName name)
-		{
-			if (name.Name != "Game" && name.Name != "UnityEngine" && name.Name != "Player")
-				return null;
-			return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
-		}
-	}
-
 	/// <summary>Starts the Player and waits for the built world; returns what was printed.</summary>
 	string boot()
 	{

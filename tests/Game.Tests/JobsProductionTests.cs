@@ -15,20 +15,6 @@ public class JobsProductionTests : IDisposable
 	/// </summary>
 	class Game : IDisposable
 	{
-		class NewProcess : AssemblyLoadContext
-		{
-			public NewProcess() : base(true)
-			{
-			}
-
-			protected override Assembly Load(AssemblyName name)
-			{
-				if (name.Name != "Game" && name.Name != "UnityEngine" && name.Name != "Player")
-					return null;
-				return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
-			}
-		}
-
 		readonly object player;
 		readonly MethodInfo run;
 

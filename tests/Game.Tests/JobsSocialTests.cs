@@ -13,20 +13,6 @@ public class JobsSocialTests : IDisposable
 	/// </summary>
 	class Session : IDisposable
 	{
-		class NewProcess : AssemblyLoadContext
-		{
-			public NewProcess() : base(true)
-			{
-			}
-
-			protected override Assembly Load(AssemblyName name)
-			{
-				if (name.Name != "Game" && name.Name != "UnityEngine" && name.Name != "Player")
-					return null;
-				return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
-			}
-		}
-
 		public readonly GameServer.Server server = GameServer.Server.Start(0);
 		public readonly string dataPath = Path.Combine(Path.GetTempPath(), "jobs-social-" + Guid.NewGuid().ToString("N"));
 		readonly Assembly engine;

@@ -14,20 +14,6 @@ public class JobsWorldTests : IDisposable
 	/// </summary>
 	class Session : IDisposable
 	{
-		class NewProcess : AssemblyLoadContext
-		{
-			public NewProcess() : base(true)
-			{
-			}
-
-			protected override Assembly Load(AssemblyName name)
-			{
-				if (name.Name != "Game" && name.Name != "UnityEngine" && name.Name != "Player")
-					return null;
-				return LoadFromAssemblyPath(Path.Combine(AppContext.BaseDirectory, name.Name + ".dll"));
-			}
-		}
-
 		public readonly GameServer.Server server = GameServer.Server.Start(0);
 		readonly string dataPath = Path.Combine(Path.GetTempPath(), "jobs-world-" + Guid.NewGuid().ToString("N"));
 		readonly Assembly game, engine;
