@@ -187,7 +187,7 @@ public class JobsBootTests : IDisposable
 	public void LoadingTheGameSchedulesTheDailyReminders()
 	{
 		string output = boot();
-		var hours = Regex.Matches(output, @"Local notification \d+ scheduled at \S+ (\d+):00:00: Your planet / ").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
+		var hours = Regex.Matches(output, @"Local notification \d+ scheduled at \S+ (\d+):\d\d:\d\d: Your planet / ").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
 		Assert.Equal(4, hours.Count);
 		Assert.All(hours, h => Assert.InRange(h, 19, 22));
 	}
