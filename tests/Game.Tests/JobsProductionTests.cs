@@ -9,46 +9,12 @@ using Xunit;
 
 public class JobsProductionTests : IDisposable
 {
-	/// <summary>
-	/// A started player against an in-process server; the game is loaded afresh in its own load context, and the
-	/// test drives it with the Player's commands only.
-	/// </summary>
-	class Game : IDisposable
-	{
-		readonly object player;
-		readonly MethodInfo run;
-
-		public Game(int port)
-		{
-			var process = new NewProcess();
-			process.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Application").GetField("persistentDataPath").SetValue(null, Path.Combine(Path.GetTempPath(), "production-" + Guid.NewGuid()));
-			Type playerType = process.LoadFromAssemblyName(new AssemblyName("Player")).GetType("GamePlayer.Player");
-			player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + port });
-			run = playerType.GetMethod("Run");
-			for (int i = 0; i < 40 && !(Screen.Contains("Coins/Amount") && !Screen.Contains("Loading Screen")); i++)
-				Run("wait 0.5");
-			Run("pinch 640,360 1.5", "wait 2");
-		}
-
-		public string Screen { get { return Run("screen"); } }
-
-		public string Run(params string[] commands)
-		{
-			return string.Concat(commands.Select(c => (string)run.Invoke(player, new object[] { c })));
-		}
-
-		public void Dispose()
-		{
-			Run("quit");
-		}
-	}
-
 	readonly GameServer.Server server = GameServer.Server.Start(0);
-	Game game;
+	PlayerGame game;
 
-	Game start()
+	PlayerGame start()
 	{
-		return game = new Game(server.Port);
+		return game = new PlayerGame(server.Port);
 	}
 
 	public void Dispose()
