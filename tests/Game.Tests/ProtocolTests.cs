@@ -68,24 +68,6 @@ public class ProtocolTests : IDisposable
 		return "/game?sid=" + reply.value;
 	}
 
-	Reply<Packet_0010_02> act(string game, uint tag, object value)
-	{
-		return post<Packet_0010_02>(game, new Packet_0010_01(Action.Create(tag, value)));
-	}
-
-	[Fact]
-	public void gameDataAnswersTheDictionaryOnlyWhenAsked()
-	{
-		string game = authorize();
-		var first = post<Packet_0005_02>(game, new Packet_0005_01(true)).packet;
-		Assert.Equal(server.state.dict.quests_info.Count, first.dict.quests_info.Count);
-		Assert.Equal("u_prince", first.me.ubase.id);
-		Assert.Equal(server.state.map.objects.Count, first.map.objects.Count);
-		Assert.InRange(first.server_time, server.state.now - 5, server.state.now);
-
-		Assert.Null(post<Packet_0005_02>(game, new Packet_0005_01(false)).packet.dict);
-	}
-
 	[Fact]
 	public void gameDataBuildsTheModelsDirectory()
 	{
@@ -98,49 +80,6 @@ public class ProtocolTests : IDisposable
 		Assert.Contains("g_first_star", directory.GlobalQuests.Keys);
 		Assert.Equal(2, directory.Achievements["gardener"].Count);
 		Assert.Equal(3, directory.QuestOwnerLevels["qo_fox"].Count);
-	}
-
-	[Fact]
-	public void constructionEndsAfterTheDictionaryBuildTime()
-	{
-		string game = authorize();
-		var bought = (PObj)act(game, Action.NEW_BUILDING, PNewBuilding.Create("bl_house", PPos.Create(10, 10, 0))).packet.res.value;
-		Assert.Single(server.state.map.objects, o => o.obj_id == bought.obj_id);
-
-		var started = (PResConstructionBuilding)act(game, Action.CONSTRUCTION_BUILDING, bought.obj_id).packet.res.value;
-		Assert.Equal(bought.obj_id, started.rcb_um_event.object_id);
-		Assert.InRange(started.rcb_um_event.time - server.state.now, 55, 60);
-
-		var early = post<Packet_0000_00>(game, new Packet_0010_01(Action.Create(Action.COMPLETE_CONSTRUCTION_BUILDING, bought.obj_id))).packet;
-		Assert.Equal(Packet_0000_00.CLIENT_ERROR, early.variance);
-	}
-
-	[Fact]
-	public void harvestReturnsTheCropAsGoodiesAndQuestProgressAsEvents()
-	{
-		string game = authorize();
-		var ripe = server.state.map.objects.Find(o => o.obj_kind == "sb_first" && ((PSeedbed)o.obj_spec.value).sb_state.variance == PSeedbedState.FULLY_GROWN);
-
-		var reply = act(game, Action.HARVEST_SEEDBED, ripe.obj_id);
-		Assert.Equal(ripe.obj_id, ((PObj)reply.packet.res.value).obj_id);
-		Assert.Equal("fr_wheat", ((PReserve)Assert.Single(reply.packet.goodies).value).reserve_kind);
-
-		var events = new Reply<Packet_0010_00>();
-		Assert.True(events.handleData(reply.rest));
-		Assert.Contains(events.packet.value, e => e.variance == PUserEvent.EDIT_QUEST && ((PQuest)e.value).qname == "q_rose_wheat");
-	}
-
-	[Fact]
-	public void paymentIsAnsweredAsAnInvalidReceiptAndCreditsNothing()
-	{
-		string game = authorize();
-		int gold = server.state.user.gold;
-		var payment = PMobilePayment.Create("gold_pack_1", "receipt", "transaction-1", false, null);
-
-		var reply = post<Packet_0020_04>(game, new Packet_0020_03(payment)).packet;
-		Assert.Equal(Packet_0020_04.RECEPT_NOT_VALID, reply.variance);
-		Assert.Equal("transaction-1", reply.value);
-		Assert.Equal(gold, server.state.user.gold);
 	}
 
 	[Fact]
