@@ -21,7 +21,7 @@ namespace Controllers
 
 		public T Peek()
 		{
-			return items[items.Count - 1];
+			return items.Count > 0 ? items[items.Count - 1] : null;
 		}
 
 		public T Pop()

@@ -67,8 +67,7 @@ namespace Controllers
 			GesturesContext removedContext = null;
 			GesturesContext bubbledContext = null;
 
-			// Peek runs before the count check, so the stack must not be empty. Only removing the
-			// top context brings a new one up.
+			// Only removing the top context brings a new one up.
 			var bubbling = contextsStack.Peek() == context;
 			removedContext = (contextsStack.Count > 0 ? contextsStack.Remove(context) : null);
 			bubbledContext = (bubbling && contextsStack.Count > 0 ? contextsStack.Peek() : null);

@@ -26,7 +26,7 @@ namespace Controllers
 
 		public static void LogException(Exception e)
 		{
-			UnityEngine.Debug.Log(e);
+			UnityEngine.Debug.LogException(e);
 		}
 	}
 }

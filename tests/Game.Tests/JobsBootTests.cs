@@ -79,15 +79,19 @@ public class JobsBootTests : IDisposable
 	}
 
 	[Fact]
-	public void ResumingTheAppReloadsTheGameDataFromTheServer()
+	public void ResumingTheAppWithADialogOpenReloadsTheGameDataFromTheServer()
 	{
 		boot();
+		Assert.Contains("OrdersUIController", play("pinch 640,360 1.5", "wait 2", "tap bl_trader", "wait 1", "screen"));
 		lock (server.state)
 			server.state.user.coin = 777;
-		string output = play("pause", "resume") + waitFor("Coins/Amount: 777");
+		string output = play("pause", "resume") + waitFor("Coins/Amount: 777", "Loading Screen");
 
 		Assert.Contains("GameDataRequest", output);
-		Assert.Contains("Coins/Amount: 777", run("screen"));
+		string screen = run("screen");
+		Assert.Contains("Coins/Amount: 777", screen);
+		Assert.DoesNotContain("Loading Screen", screen);
+		Assert.DoesNotContain("OrdersUIController", screen);
 	}
 
 	[Fact]
@@ -176,11 +180,11 @@ public class JobsBootTests : IDisposable
 	public void AnErrorLoggedInTheGameIsReportedToTheReportsUrl()
 	{
 		boot();
-		Type debug = process.LoadFromAssemblyName(new AssemblyName("UnityEngine")).GetType("UnityEngine.Debug");
-		debug.GetMethod("LogError", new[] { typeof(object) }).Invoke(null, new object[] { "broken on purpose" });
+		Type logger = process.LoadFromAssemblyName(new AssemblyName("Game")).GetType("Controllers.Logger");
+		logger.GetMethod("LogException").Invoke(null, new object[] { new InvalidOperationException("broken on purpose") });
 		run("wait 1");
 		lock (server.state)
-			Assert.Contains(server.state.crashReports, r => r.Contains("\"error\":\"broken on purpose\"") && r.Contains("\"uid\":\"u_prince\""));
+			Assert.Contains(server.state.crashReports, r => r.Contains("\"error\":\"InvalidOperationException: broken on purpose\"") && r.Contains("\"uid\":\"u_prince\""));
 	}
 
 	[Fact]
