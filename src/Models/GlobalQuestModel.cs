@@ -13,5 +13,10 @@ namespace Models
         {
             get { return GeneralModel.GlobalId; }
         }
+
+        public string GlobalDescription
+        {
+            get { return GeneralModel.GlobalDescription; }
+        }
     }
 }

@@ -208,14 +208,15 @@ public class JobsQuestsTests
 	[Fact]
 	public void TheTelescopeOpensTheGlobalQuestsMapWithTheFoxOnTheCurrentQuest()
 	{
-		using (var play = new Play())
+		using (var play = new Play(state => state.dict.quests_info["g_first_star"].qi_targets[0].qti_action = PAction.Create(PAction.AC_GET_COINS)))
 		{
 			play.Do("tap bl_scope", "wait 1");
 			string screen = play.Do("click TelescopeUIController.OnQuestsButtonClick");
 
 			Assert.Contains("GlobalQuestsMapUIController/Fox Chip/Label: 1", screen);
 			screen = play.Do("click GlobalQuestsMapFoxChipUIController.tapped");
-			Assert.Contains("GlobalQuestsUIController", screen);
+			Assert.Contains("GlobalQuestsUIController/DescriptionLabel: g_first_star_desc", screen);
+			Assert.Contains("GlobalQuestsUIController/Targets/QuestTargetUIController(Clone)/Counter: 0/1", screen);
 		}
 	}
 
