@@ -17,6 +17,8 @@ public interface IGiftsRepository
 	void sendGift(string uid);
 	List<string> getRecipients();
 	void resetSend();
+	void cheatResetSend();
+	void cheatAddGift();
 
 	int sendLimit { get; }
 	int sentCount { get; }

@@ -21,8 +21,10 @@ namespace Controllers
 
 		LazyDependency<UserController>      UserController;
 		LazyDependency<ISettingsManager>    _settingsManager               = new LazyDependency<ISettingsManager>              ();
+		LazyDependency<IGiftsRepository>    _giftsRepository               = new LazyDependency<IGiftsRepository>              ();
 
 		protected ISettingsManager settingsManager { get { return _settingsManager.Force; } }
+		protected IGiftsRepository giftsRepository { get { return _giftsRepository.Force; } }
 
 		protected override void Awake()
 		{
@@ -56,6 +58,21 @@ namespace Controllers
 			// Local settings are reset before the server reset is requested.
 			settingsManager.resetSettings();
 			new CheatResetRequest().run();
+    	}
+
+    	public void addGift()
+    	{
+    		giftsRepository.cheatAddGift();
+    	}
+
+    	public void resetGiftsSend()
+    	{
+    		giftsRepository.cheatResetSend();
+    	}
+
+    	public void resetFriendActions()
+    	{
+    		new ResetFriendActionsRequest().run();
     	}
 
     	public void pushNotification()

@@ -122,7 +122,7 @@ public class JobsSocialTests : IDisposable
 	}
 
 	[Fact]
-	public void AFriendWithoutActionsLeftCannotBeHelped()
+	public void AFriendWithoutActionsLeftCannotBeHelpedUntilTheCheatGivesThemBack()
 	{
 		session = new Session(seed: state => state.user.friend_actions_today.Add(proto.tuples.str_ub.Create("u_fox", 5)));
 		Assert.Contains("Friend/Actions/actionCounterText: 0", visitTheFox());
@@ -131,6 +131,10 @@ public class JobsSocialTests : IDisposable
 
 		Assert.DoesNotContain("FriendActionRequest", screen);
 		Assert.Equal(5, session.server.state.user.stardust);
+
+		screen = session.Run("click CheatController.resetFriendActions", "wait 1", "screen");
+		Assert.Empty(session.server.state.user.friend_actions_today);
+		Assert.Contains("Friend/Actions/actionCounterText: 5", screen);
 	}
 
 	[Fact]
@@ -168,11 +172,11 @@ public class JobsSocialTests : IDisposable
 	}
 
 	[Fact]
-	public void AGiftInTheMailboxIsAcceptedAndItsCoinsCredited()
+	public void AGiftTheCheatSendsArrivesInTheMailboxAndIsAcceptedForItsCoins()
 	{
-		session = new Session();
+		session = new Session(seed: state => state.user.gifts.Clear());
 
-		string mailbox = session.Run("pinch 640,360 1.5", "wait 2", "tap bl_mailbox", "wait 2", "screen");
+		string mailbox = session.Run("click CheatController.addGift", "wait 1", "pinch 640,360 1.5", "wait 2", "tap bl_mailbox", "wait 2", "screen");
 		Assert.Contains("Gift(Clone)/senderNameText: Fox", mailbox);
 
 		int coins = session.server.state.user.coin;
