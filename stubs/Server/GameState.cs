@@ -250,8 +250,8 @@ namespace GameServer
 			var goodies = new List<PCost>();
 			if (request.variance == PFriendAction.FR_DEC_RESOURCE_GARBAGE)
 				goodies.Add(info(dict.garbages_info, g => g.ga_kind == target.obj_kind, target.obj_kind).ga_reward);
-			goodies.Add(PCost.Create(PCost.STARDUST, 1));
 			give(goodies);
+			give(new List<PCost> { PCost.Create(PCost.STARDUST, 1) });
 			var reply = packet(80, 4);
 			writeList(reply, goodies);
 			return reply;
@@ -354,7 +354,7 @@ namespace GameServer
 					if (b.b_state.variance != PBuildingState.NEED_FINISH && !(b.b_state.variance == PBuildingState.RUINS && bi.bl_build_time <= 0))
 						throw new ServerError("building " + o.obj_id + " is not finished");
 					b.b_state = PBuildingState.Create(PBuildingState.FINISHED, null);
-					goodies.AddRange(bi.bl_finish_reward);
+					give(bi.bl_finish_reward);
 					result = o;
 					progress(QuestAction.AC_FINISH_BUILDING, o.obj_kind);
 					break;
@@ -415,7 +415,7 @@ namespace GameServer
 					if (s.sb_state.variance != PSeedbedState.FULLY_GROWN)
 						throw new ServerError("seedbed " + o.obj_id + " is not ripe");
 					string plant = (string)s.sb_state.value;
-					goodies.Add(info(dict.plants_info, p => p.pl_kind == plant, plant).pl_harvest);
+					give(new List<PCost> { info(dict.plants_info, p => p.pl_kind == plant, plant).pl_harvest });
 					s.sb_state = PSeedbedState.Create(PSeedbedState.FREE, null);
 					result = o;
 					progress(QuestAction.AC_HARVEST_PLANT, plant);
@@ -441,7 +441,7 @@ namespace GameServer
 					normalize(o);
 					if (a.a_state.variance != PAnimalState.WELL_FED)
 						throw new ServerError("animal " + o.obj_id + " is not fed");
-					goodies.AddRange(info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind).ai_food_reward);
+					give(info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind).ai_food_reward);
 					a.a_state = PAnimalState.Create(PAnimalState.HUNGRY, null);
 					result = o;
 					progress(QuestAction.AC_EATING_REWARD_ANIMAL, o.obj_kind);
@@ -503,7 +503,7 @@ namespace GameServer
 					if (crafting == null || map.events.Exists(ev => ev.object_id == o.obj_id && ev.time > now + 1))
 						throw new ServerError("building " + o.obj_id + " has no finished craft");
 					var ci = craftInfo(o, crafting.kind);
-					goodies.AddRange(ci.cr_result);
+					give(ci.cr_result);
 					b.b_spec = PBuildingSpec.Create(PBuildingSpec.CRAFT, null);
 					map.events.RemoveAll(ev => ev.object_id == o.obj_id);
 					result = o;
@@ -516,7 +516,11 @@ namespace GameServer
 					var g = spec<PGarbage>(o);
 					var gi = info(dict.garbages_info, i => i.ga_kind == o.obj_kind, o.obj_kind);
 					charge(new List<PCost> { PCost.Create(PCost.STARDUST, 1) });
-					goodies.Add(gi.ga_reward);
+					// The tutorial's thorn over the prince's house drops nothing itself: its wood comes only with the reply.
+					if (o.obj_kind == "ga_thorn_ruins")
+						goodies.Add(gi.ga_reward);
+					else
+						give(new List<PCost> { gi.ga_reward });
 					g.ga_resource--;
 					progress(QuestAction.AC_DEC_RESOURCE_GARBAGE, o.obj_kind);
 					if (o.obj_kind == "ga_thorn_ruins")

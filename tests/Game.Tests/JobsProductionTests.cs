@@ -65,11 +65,13 @@ public class JobsProductionTests : IDisposable
 		int wheat = warehouse("fr_wheat");
 		string panel = game.Run("tap " + ripeSeedbed, "wait 1", "screen");
 		string harvest = game.Run("click SeedbedSickleUIController.dragged", "drag " + ripeSeedbed + " to " + ripeSeedbed, "wait 1", "screen");
+		string stored = game.Run("tap Item(Clone)", "wait 1", "tap Item(Clone)", "wait 4", "screen");
 
 		Assert.Contains("panels: Sickle", panel);
 		Assert.Equal(PSeedbedState.FREE, ((PSeedbed)obj(10).obj_spec.value).sb_state.variance);
 		Assert.Equal(wheat + 2, warehouse("fr_wheat"));
 		Assert.Contains("+2 Wheat", harvest);
+		Assert.Contains("CapacityLabel: " + server.state.user.warehouse.Sum(r => r.reserve_count) + "/50", stored);
 	}
 	const string cow = "an_cow at 12,8 on location 0", house = "bl_house at 15,1 on location 0", mill = "bl_mill at 12,1 on location 0";
 
