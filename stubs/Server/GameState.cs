@@ -530,12 +530,12 @@ namespace GameServer
 						break;
 					}
 					map.objects.Remove(o);
-					// The thorns over the prince's house and over the pond hide a finished building, placed when they are cleared.
+					// The thorns over the prince's house and over the pond hide a building, placed when they are cleared: the house in ruins, the pond finished.
 					string hidden = o.obj_kind == "ga_thorn_ruins" ? "bl_prince_house" : o.obj_kind == "ga_thorn_pond" ? "bl_pond" : null;
 					if (hidden != null) {
 						bool crafter = dict.crafts_info.Exists(c => c.cr_building == hidden);
 						var house = PObj.Create(nextId++, o.obj_pos, hidden, PObjSpec.Create(PObjSpec.OS_BUILDING,
-							PBuilding.Create(1, PBuildingState.Create(PBuildingState.FINISHED, null), PBuildingSpec.Create(crafter ? PBuildingSpec.CRAFT : PBuildingSpec.SIMPLE, null), null)));
+							PBuilding.Create(1, PBuildingState.Create(hidden == "bl_prince_house" ? PBuildingState.RUINS : PBuildingState.FINISHED, null), PBuildingSpec.Create(crafter ? PBuildingSpec.CRAFT : PBuildingSpec.SIMPLE, null), null)));
 						map.objects.Add(house);
 						events.Add(PUserEvent.Create(PUserEvent.NEW_OBJ, house));
 					}
