@@ -816,7 +816,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Places a new garbage of the type on a free cell of an open location, next to the position when one is given.
+		/// Places a new garbage of the type on free cells of an open location that the game's grid holds (it anchors an object
+		/// at its cell plus its size and keeps the last row and column free), next to the position when one is given.
 		/// </summary>
 		PObj growGarbage(uint type, PPos near)
 		{
@@ -824,10 +825,11 @@ namespace GameServer
 			if (gi == null)
 				return null;
 			var free = new List<PPos>();
+			var grown = objectSize(gi.ga_kind);
 			foreach (int location in map.expansions)
-				for (int x = 0; x < data.grid_size; x++)
-					for (int y = 0; y < data.grid_size; y++)
-						if ((near == null || (location == near.field_2 && Math.Abs(x - near.field_0) <= 2 && Math.Abs(y - near.field_1) <= 2)) && !occupied(x, y, location))
+				for (int x = 0; x + grown[0] < data.grid_size; x++)
+					for (int y = 0; y + grown[1] < data.grid_size; y++)
+						if ((near == null || (location == near.field_2 && Math.Abs(x - near.field_0) <= 2 && Math.Abs(y - near.field_1) <= 2)) && !occupied(x, y, grown, location))
 							free.Add(PPos.Create(x, y, location));
 			if (free.Count == 0)
 				return null;
@@ -837,12 +839,12 @@ namespace GameServer
 			return o;
 		}
 
-		bool occupied(int x, int y, int location)
+		bool occupied(int x, int y, int[] area, int location)
 		{
 			foreach (var o in map.objects) {
 				var p = o.obj_pos;
 				var size = objectSize(o.obj_kind);
-				if (p.field_2 == location && x >= p.field_0 && x < p.field_0 + size[0] && y >= p.field_1 && y < p.field_1 + size[1])
+				if (p.field_2 == location && x + area[0] > p.field_0 && x < p.field_0 + size[0] && y + area[1] > p.field_1 && y < p.field_1 + size[1])
 					return true;
 			}
 			return false;
