@@ -441,10 +441,13 @@ namespace GameServer
 					normalize(o);
 					if (a.a_state.variance != PAnimalState.WELL_FED)
 						throw new ServerError("animal " + o.obj_id + " is not fed");
-					give(info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind).ai_food_reward);
+					var reward = info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind).ai_food_reward;
+					give(reward);
 					a.a_state = PAnimalState.Create(PAnimalState.HUNGRY, null);
 					result = o;
 					progress(QuestAction.AC_EATING_REWARD_ANIMAL, o.obj_kind);
+					foreach (var got in reward.Where(c => c.variance == PCost.RESERVES))
+						progress(QuestAction.AC_GET_RARE, ((PReserve)got.value).reserve_kind);
 					break;
 				}
 				case Action.CONVERSION_RESOURCES: {

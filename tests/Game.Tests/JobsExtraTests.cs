@@ -110,14 +110,18 @@ public class JobsExtraTests : IDisposable
 	[Fact]
 	public void TheFoxWaitsByItsDenWhileItHasQuestsAndLeavesAfterTheLast()
 	{
-		var quest = server.state.user.quests.Find(q => q.qname == "q_fox_milk");
-		quest.qtargets[0] = PQuestTarget.Create(PQuestTarget.QTDONE, null);
+		server.state.user.quests.Find(q => q.qname == "q_fox_milk").qtargets[0] = PQuestTarget.Create(PQuestTarget.QTOPEN, 1);
+		((PAnimal)obj("an_cow").obj_spec.value).a_state = PAnimalState.Create(PAnimalState.WELL_FED, null);
 		start();
 		var fox = game.Object("Fox");
-		string den = game.Run("tap bl_fox_den at 4,12 on location 0", "wait 1", "screen");
+		const string foxDen = "bl_fox_den at 4,12 on location 0";
+		string quest = game.Run("tap " + foxDen, "wait 1", "screen");
+		game.Run("click QuestOwnerUIController.hide", "tap an_cow at 12,8 on location 0", "wait 2");
+		string den = game.Run("tap " + foxDen, "wait 1", "screen");
 		game.Run("click QuestRewardUIController.collectReward", "wait 2");
 
 		Assert.Equal(Tuple.Create(true, "Location 0"), fox);
+		Assert.Contains("QuestTargetUIController(Clone)/HintButtonLabel: collect_bt", quest);
 		Assert.Contains("QuestRewardUIController/OwnerKindLabel: qo_fox", den);
 		Assert.DoesNotContain(server.state.user.quests, q => q.qname == "q_fox_milk");
 		Assert.False(game.Object("Fox").Item1);
