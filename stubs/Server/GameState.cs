@@ -72,7 +72,9 @@ namespace GameServer
 		public byte[] handle(string path, string sid, byte[] body, string clientVersion = null)
 		{
 			if (path == "/crash") {
-				crashReports.Add(System.Text.Encoding.UTF8.GetString(body));
+				string report = System.Text.Encoding.UTF8.GetString(body);
+				crashReports.Add(report);
+				Console.WriteLine("server: crash report " + report.Replace("\n", " "));
 				return new byte[0];
 			}
 			if (clientVersion != null && int.Parse(clientVersion) < minClientVersion) {
