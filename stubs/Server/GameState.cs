@@ -72,7 +72,9 @@ namespace GameServer
 		public byte[] handle(string path, string sid, byte[] body, string clientVersion = null)
 		{
 			if (path == "/crash") {
-				crashReports.Add(System.Text.Encoding.UTF8.GetString(body));
+				string report = System.Text.Encoding.UTF8.GetString(body);
+				crashReports.Add(report);
+				Console.WriteLine("server: crash report " + report.Replace("\n", " "));
 				return new byte[0];
 			}
 			if (clientVersion != null && int.Parse(clientVersion) < minClientVersion) {
@@ -250,8 +252,8 @@ namespace GameServer
 			var goodies = new List<PCost>();
 			if (request.variance == PFriendAction.FR_DEC_RESOURCE_GARBAGE)
 				goodies.Add(info(dict.garbages_info, g => g.ga_kind == target.obj_kind, target.obj_kind).ga_reward);
-			goodies.Add(PCost.Create(PCost.STARDUST, 1));
 			give(goodies);
+			give(new List<PCost> { PCost.Create(PCost.STARDUST, 1) });
 			var reply = packet(80, 4);
 			writeList(reply, goodies);
 			return reply;
@@ -354,7 +356,7 @@ namespace GameServer
 					if (b.b_state.variance != PBuildingState.NEED_FINISH && !(b.b_state.variance == PBuildingState.RUINS && bi.bl_build_time <= 0))
 						throw new ServerError("building " + o.obj_id + " is not finished");
 					b.b_state = PBuildingState.Create(PBuildingState.FINISHED, null);
-					goodies.AddRange(bi.bl_finish_reward);
+					give(bi.bl_finish_reward);
 					result = o;
 					progress(QuestAction.AC_FINISH_BUILDING, o.obj_kind);
 					break;
@@ -415,7 +417,7 @@ namespace GameServer
 					if (s.sb_state.variance != PSeedbedState.FULLY_GROWN)
 						throw new ServerError("seedbed " + o.obj_id + " is not ripe");
 					string plant = (string)s.sb_state.value;
-					goodies.Add(info(dict.plants_info, p => p.pl_kind == plant, plant).pl_harvest);
+					give(new List<PCost> { info(dict.plants_info, p => p.pl_kind == plant, plant).pl_harvest });
 					s.sb_state = PSeedbedState.Create(PSeedbedState.FREE, null);
 					result = o;
 					progress(QuestAction.AC_HARVEST_PLANT, plant);
@@ -441,10 +443,13 @@ namespace GameServer
 					normalize(o);
 					if (a.a_state.variance != PAnimalState.WELL_FED)
 						throw new ServerError("animal " + o.obj_id + " is not fed");
-					goodies.AddRange(info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind).ai_food_reward);
+					var reward = info(dict.animals_info, i => i.ai_kind == o.obj_kind, o.obj_kind).ai_food_reward;
+					give(reward);
 					a.a_state = PAnimalState.Create(PAnimalState.HUNGRY, null);
 					result = o;
 					progress(QuestAction.AC_EATING_REWARD_ANIMAL, o.obj_kind);
+					foreach (var got in reward.Where(c => c.variance == PCost.RESERVES))
+						progress(QuestAction.AC_GET_RARE, ((PReserve)got.value).reserve_kind);
 					break;
 				}
 				case Action.CONVERSION_RESOURCES: {
@@ -503,7 +508,7 @@ namespace GameServer
 					if (crafting == null || map.events.Exists(ev => ev.object_id == o.obj_id && ev.time > now + 1))
 						throw new ServerError("building " + o.obj_id + " has no finished craft");
 					var ci = craftInfo(o, crafting.kind);
-					goodies.AddRange(ci.cr_result);
+					give(ci.cr_result);
 					b.b_spec = PBuildingSpec.Create(PBuildingSpec.CRAFT, null);
 					map.events.RemoveAll(ev => ev.object_id == o.obj_id);
 					result = o;
@@ -516,7 +521,11 @@ namespace GameServer
 					var g = spec<PGarbage>(o);
 					var gi = info(dict.garbages_info, i => i.ga_kind == o.obj_kind, o.obj_kind);
 					charge(new List<PCost> { PCost.Create(PCost.STARDUST, 1) });
-					goodies.Add(gi.ga_reward);
+					// The tutorial's thorn over the prince's house drops nothing itself: its wood comes only with the reply.
+					if (o.obj_kind == "ga_thorn_ruins")
+						goodies.Add(gi.ga_reward);
+					else
+						give(new List<PCost> { gi.ga_reward });
 					g.ga_resource--;
 					progress(QuestAction.AC_DEC_RESOURCE_GARBAGE, o.obj_kind);
 					if (o.obj_kind == "ga_thorn_ruins")
@@ -526,12 +535,12 @@ namespace GameServer
 						break;
 					}
 					map.objects.Remove(o);
-					// The thorns over the prince's house and over the pond hide a finished building, placed when they are cleared.
+					// The thorns over the prince's house and over the pond hide a building, placed when they are cleared: the house in ruins, the pond finished.
 					string hidden = o.obj_kind == "ga_thorn_ruins" ? "bl_prince_house" : o.obj_kind == "ga_thorn_pond" ? "bl_pond" : null;
 					if (hidden != null) {
 						bool crafter = dict.crafts_info.Exists(c => c.cr_building == hidden);
 						var house = PObj.Create(nextId++, o.obj_pos, hidden, PObjSpec.Create(PObjSpec.OS_BUILDING,
-							PBuilding.Create(1, PBuildingState.Create(PBuildingState.FINISHED, null), PBuildingSpec.Create(crafter ? PBuildingSpec.CRAFT : PBuildingSpec.SIMPLE, null), null)));
+							PBuilding.Create(1, PBuildingState.Create(hidden == "bl_prince_house" ? PBuildingState.RUINS : PBuildingState.FINISHED, null), PBuildingSpec.Create(crafter ? PBuildingSpec.CRAFT : PBuildingSpec.SIMPLE, null), null)));
 						map.objects.Add(house);
 						events.Add(PUserEvent.Create(PUserEvent.NEW_OBJ, house));
 					}
@@ -812,7 +821,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Places a new garbage of the type on a free cell of an open location, next to the position when one is given.
+		/// Places a new garbage of the type on free cells of an open location that the game's grid holds (it anchors an object
+		/// at its cell plus its size and keeps the last row and column free), next to the position when one is given.
 		/// </summary>
 		PObj growGarbage(uint type, PPos near)
 		{
@@ -820,10 +830,11 @@ namespace GameServer
 			if (gi == null)
 				return null;
 			var free = new List<PPos>();
+			var grown = objectSize(gi.ga_kind);
 			foreach (int location in map.expansions)
-				for (int x = 0; x < data.grid_size; x++)
-					for (int y = 0; y < data.grid_size; y++)
-						if ((near == null || (location == near.field_2 && Math.Abs(x - near.field_0) <= 2 && Math.Abs(y - near.field_1) <= 2)) && !occupied(x, y, location))
+				for (int x = 0; x + grown[0] < data.grid_size; x++)
+					for (int y = 0; y + grown[1] < data.grid_size; y++)
+						if ((near == null || (location == near.field_2 && Math.Abs(x - near.field_0) <= 2 && Math.Abs(y - near.field_1) <= 2)) && !occupied(x, y, grown, location))
 							free.Add(PPos.Create(x, y, location));
 			if (free.Count == 0)
 				return null;
@@ -833,12 +844,12 @@ namespace GameServer
 			return o;
 		}
 
-		bool occupied(int x, int y, int location)
+		bool occupied(int x, int y, int[] area, int location)
 		{
 			foreach (var o in map.objects) {
 				var p = o.obj_pos;
 				var size = objectSize(o.obj_kind);
-				if (p.field_2 == location && x >= p.field_0 && x < p.field_0 + size[0] && y >= p.field_1 && y < p.field_1 + size[1])
+				if (p.field_2 == location && x + area[0] > p.field_0 && x < p.field_0 + size[0] && y + area[1] > p.field_1 && y < p.field_1 + size[1])
 					return true;
 			}
 			return false;
