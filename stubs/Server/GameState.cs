@@ -630,6 +630,7 @@ namespace GameServer
 						if (amount == null)
 							continue;
 						goodies.Add(PCost.Create(PCost.STARDUST, amount.Value));
+						progress(QuestAction.AC_GET_DUST, "");
 						field.SetValue(find(id.value).obj_spec.value, null);
 					}
 					break;

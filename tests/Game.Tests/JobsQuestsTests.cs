@@ -208,7 +208,7 @@ public class JobsQuestsTests
 	[Fact]
 	public void TheTelescopeOpensTheGlobalQuestsMapWithTheFoxOnTheCurrentQuest()
 	{
-		using (var play = new Play(state => state.dict.quests_info["g_first_star"].qi_targets[0].qti_action = PAction.Create(PAction.AC_GET_COINS)))
+		using (var play = new Play())
 		{
 			play.Do("tap bl_scope", "wait 1");
 			string screen = play.Do("click TelescopeUIController.OnQuestsButtonClick");

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static bool isEditor;
 		public static int targetFrameRate = -1;
 		public static SystemLanguage systemLanguage = LanguageOf(CultureInfo.CurrentUICulture);
-		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GamePlayer");
+		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "GamePlayer");
 		public static string openedURL { get; private set; }
 		[ThreadStatic] static bool reporting;
 
