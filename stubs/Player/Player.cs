@@ -18,10 +18,14 @@ namespace GamePlayer
 	{
 		public const string BootScene = "Boot";
 		public const float FrameTime = 1f / 30f;
+		public const float MaximumDeltaTime = 1f / 3f;
 		public const int GridSize = 20;
 
 		public bool Paused { get; private set; }
 		public bool Quit { get; private set; }
+
+		readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		double lastFrame;
 
 		public static Player Start(string server)
 		{
@@ -82,9 +86,12 @@ namespace GamePlayer
 			return go;
 		}
 
+		/// <summary>A frame of the real time since the last one, at most Unity's maximum delta time.</summary>
 		public void Frame()
 		{
-			Engine.Frame(FrameTime);
+			double now = clock.Elapsed.TotalSeconds;
+			Engine.Frame(Math.Min((float)(now - lastFrame), MaximumDeltaTime));
+			lastFrame = now;
 		}
 
 		/// <summary>Runs one command and returns what it and the game printed meanwhile.</summary>
@@ -140,12 +147,13 @@ namespace GamePlayer
 
 		void wait(float seconds)
 		{
-			for (int frame = 0; frame < seconds / FrameTime && !Paused && !Quit; frame++)
-			{
-				Frame();
-				Thread.Sleep(10);
-			}
 			System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew();
+			while (waited.Elapsed.TotalSeconds < seconds && !Paused && !Quit)
+			{
+				Thread.Sleep((int)(FrameTime * 1000));
+				Frame();
+			}
+			waited.Restart();
 			while (WWW.anyInFlight && !Paused && !Quit && waited.Elapsed.TotalSeconds < 20)
 			{
 				Frame();

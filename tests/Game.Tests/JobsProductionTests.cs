@@ -48,14 +48,18 @@ public class JobsProductionTests : IDisposable
 		start();
 		string panel = game.Run("tap " + emptySeedbed, "wait 1", "screen");
 		game.Run("click SeedbedPlantUIController.dragged", "drag " + emptySeedbed + " to " + emptySeedbed, "wait 1");
+		double planted = server.state.now;
+		string growingPanel = game.Run("wait 5", "tap " + emptySeedbed, "wait 1", "screen");
 
 		Assert.Contains("panels: Plants", panel);
 		var state = ((PSeedbed)obj(9).obj_spec.value).sb_state;
 		Assert.Equal(PSeedbedState.GROWN, state.variance);
 		var growing = (str_time)state.value;
 		Assert.Equal("pl_wheat", growing.field_0);
-		Assert.InRange(server.state.now - growing.field_1, 0, 5);
+		Assert.InRange(planted - growing.field_1, 0, 5);
 		Assert.Equal(growing.field_1 + 30, timer(9).time, 0);
+		double left = double.Parse(System.Text.RegularExpressions.Regex.Match(growingPanel, @"Speedup/Clock: (\d+)s").Groups[1].Value);
+		Assert.InRange(left, timer(9).time - server.state.now - 1, timer(9).time - server.state.now + 2);
 	}
 
 	[Fact]

@@ -32,8 +32,9 @@ public class JobsSocialTests : IDisposable
 			game.GetType("SocialAccount").GetField("uid").SetValue(null, socialUid);
 			player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + server.Port });
 			run = playerType.GetMethod("Run");
-			for (int i = 0; i < 40 && !Run("screen").Contains("Coins/Amount"); i++)
-				Run("wait 0.5");
+			string screen = "";
+			for (int i = 0; i < 40 && !(screen.Contains("Coins/Amount") && !screen.Contains("Loading Screen")); i++)
+				screen = Run("wait 0.5", "screen");
 		}
 
 		public string Run(params string[] commands)
