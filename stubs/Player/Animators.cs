@@ -69,6 +69,12 @@ namespace GamePlayer
 					c.AddTransition("Fall Left", "Destroy", "Tap");
 					c.AddTransition("Fall Right", "Destroy", "Tap");
 					break;
+				case "Fox Chip":
+					c.AddState("Idle");
+					c.AddState("Shake", behaviours("GlobalQuestsMapFoxChipShakeBehaviour"));
+					c.AddTransition("Idle", "Shake", "Shake");
+					c.AddExitTransition("Shake", "Idle");
+					break;
 				case "Order Leaf":
 					c.AddState("Displayed");
 					c.AddState("Changing");

@@ -24,7 +24,7 @@ namespace GamePlayer
 	/// the field's type; for a UnityEvent field @PATH.method, the event wired to that method of the object's component
 	/// that has it), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
 	/// components, their fields filled as below), or text (comma-separated for arrays and vectors).
-	/// Objects under a root named Canvas... get RectTransforms. Then every null serialized field of the described
+	/// Objects under a root named Canvas... get RectTransforms; the root spans the screen. Then every null serialized field of the described
 	/// components is filled as the inspector would have it: a component of the scene when one has that type, else a
 	/// blank child holding it (filled in turn, a few levels deep); strings, arrays, lists and serializable classes empty.
 	/// </summary>
@@ -128,7 +128,7 @@ namespace GamePlayer
 				var added = new List<Component>();
 				foreach (Type type in types)
 				{
-					Component component = typeof(Transform).IsAssignableFrom(type) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+					Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
 					added.Add(component);
 					if (!components.Contains(component))
 						components.Add(component);
@@ -166,7 +166,9 @@ namespace GamePlayer
 			go = parent == null ? new GameObject(path) : child(parent, path.Substring(slash + 1));
 			if (parent == null && path.StartsWith("Canvas"))
 			{
-				go.AddComponent<RectTransform>();
+				var rect = go.AddComponent<RectTransform>();
+				rect.pivot = Vector2.zero;
+				rect.sizeDelta = new Vector2(Screen.width, Screen.height);
 				go.AddComponent<Canvas>();
 			}
 			current[path] = go;

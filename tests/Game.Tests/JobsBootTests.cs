@@ -97,7 +97,9 @@ public class JobsBootTests : IDisposable
 		Assert.Equal("t_new_user", server.state.user.stage);
 		string output = play("tap Loading Screen", "wait 2", "screen");
 		Assert.True(output.Contains("Intro Movie"), output);
-		play("click IntroMovieController.onFlyButtonClick", "wait 1", "click IntroMovieController.onSkipButtonClick", "wait 1");
+		play("wait 2", "click IntroMovieController.onFlyButtonClick", "wait 6", "click IntroMovieController.onBackSoonButtonClick", "wait 6",
+			"click IntroMovieController.onToDiscoveriesButtonClick", "wait 6", "click IntroMovieController.onNothingDoingButtonClick");
+		waitFor("Coins/Amount", "Intro Movie", 20);
 		string screen = run("screen");
 		Assert.DoesNotContain("Intro Movie", screen);
 		Assert.DoesNotContain("Loading Screen", screen);
@@ -130,6 +132,18 @@ public class JobsBootTests : IDisposable
 		Assert.Equal("a_rose_planted", server.state.user.stage);
 		var rose = (PBuilding)server.state.map.objects.Single(o => o.obj_kind == "bl_rose").obj_spec.value;
 		Assert.NotEqual(0u, rose.b_state.variance);
+	}
+
+	[Fact]
+	public void TheTutorialHandPointsAtTheRoseAndThenAtTheHintOfHerQuest()
+	{
+		server.state.user.stage = "b_rose_qo_tap";
+		boot();
+		string atRose = play("wait 1", "click TutorialHandUIController.get_component");
+		string atHint = play("click QuestOwnerIconUIController.onClick q_rose_wheat", "wait 1", "click TutorialHandUIController.get_component");
+
+		Assert.Contains("-> QuestOwnerIconUIController(Clone)", atRose);
+		Assert.Contains("-> Hint Button", atHint);
 	}
 
 	[Fact]

@@ -101,10 +101,13 @@ public class JobsExtraTests : IDisposable
 		start();
 		string angry = game.Run("tap bl_tiger at 1,16 on location 0", "wait 1", "screen");
 		string calm = game.Run("wait 3.5", "screen");
+		game.Run("pause", "resume", "wait 3", "pinch 640,360 1.5", "wait 2");
+		string again = game.Run("tap bl_tiger at 1,16 on location 0", "wait 1", "screen");
 
 		string balloon = angry.Split('\n').Single(line => line.Contains("TigerSpeechBalloonView/text/Label: "));
 		Assert.Contains(balloon.Substring(balloon.IndexOf(": ") + 2).Trim(), new[] { "Grrr!", "Leave me alone!", "I'm not a cat!", "Don't touch my stripes!", "Go away!" });
 		Assert.DoesNotContain("TigerSpeechBalloonView", calm);
+		Assert.Contains("TigerSpeechBalloonView/text/Label: ", again);
 	}
 
 	[Fact]

@@ -206,13 +206,16 @@ public class JobsQuestsTests
 	}
 
 	[Fact]
-	public void TheTelescopeOpensTheGlobalQuestsMapWithTheFoxOnTheCurrentQuest()
+	public void TheTelescopeOpensTheGlobalQuestsMapWithTheFoxShakingOnTheCurrentQuest()
 	{
 		using (var play = new Play())
 		{
 			play.Do("tap bl_scope", "wait 1");
-			string screen = play.Do("click TelescopeUIController.OnQuestsButtonClick");
+			play.Run("click TelescopeUIController.OnFirstTimeQuestsButtonClick");
+			bool shakes = (bool)play.Resolve("UIControllers.GlobalQuestsMapFoxChipUIController").Shakes;
+			string screen = play.Do("wait 1");
 
+			Assert.True(shakes);
 			Assert.Contains("GlobalQuestsMapUIController/Fox Chip/Label: 1", screen);
 			screen = play.Do("click GlobalQuestsMapFoxChipUIController.tapped");
 			Assert.Contains("GlobalQuestsUIController", screen);

@@ -290,6 +290,8 @@ public class JobsWorldTests : IDisposable
 		session.Run("drag 640,200 to 640,360", "click ShopController.onShopButtonClick", "wait 0.1", "tap shop_special", "wait 0.1");
 		session.Run("tap " + shopItem("fr_woods_grow"), "wait 0.1");
 		Assert.Equal("FertilizerAreaArrangementGesturesContext", top().GetType().Name);
+		session.Run("drag FertilizerAreaUIController/Icon to 900,200", "wait 0.1");
+		object dropped = Session.Call(session.Resolve("Controllers.WorldController"), "screenToPosition", Activator.CreateInstance(session.Type("UnityEngine.Vector2"), 900f, 200f));
 
 		string log = session.Run("click FertilizerAreaUIController.arrangementAccepted", "wait 0.5");
 
@@ -297,7 +299,11 @@ public class JobsWorldTests : IDisposable
 		var grown = session.server.state.map.objects.Skip(before).ToList();
 		Assert.Equal(3, grown.Count);
 		foreach (var tree in grown)
+		{
 			Assert.Equal(position(tree), clientObject("ga_baobab", tree.obj_id));
+			Assert.InRange(tree.obj_pos.field_0, (int)Session.Get(dropped, "X") - 2, (int)Session.Get(dropped, "X") + 2);
+			Assert.InRange(tree.obj_pos.field_1, (int)Session.Get(dropped, "Y") - 2, (int)Session.Get(dropped, "Y") + 2);
+		}
 		Assert.Equal(19, session.server.state.user.gold);
 	}
 
