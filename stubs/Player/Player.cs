@@ -40,7 +40,8 @@ namespace GamePlayer
 				{ "grid", type => gridMesh() },
 			});
 			Engine.sceneLoader = builder.Build;
-			Engine.resourceLoader = (path, type) => prefab(builder, path, type);
+			Func<string, Type, Object> assets = Engine.resourceLoader;
+			Engine.resourceLoader = (path, type) => prefab(builder, path, type) ?? assets(path, type);
 			SceneManager.LoadScene(BootScene);
 			return player;
 		}

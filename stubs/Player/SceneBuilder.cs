@@ -21,8 +21,8 @@ namespace GamePlayer
 	/// SkeletonGraphic's skeleton data of Animators.cs), click (a
 	/// Button on the object wired to that method of the line's first component); any other key is a field (a.b[0].c,
 	/// [n] of an array or a list) of the line's first component that has it. Values: @PATH (an object of this or an earlier scene, or its component of
-	/// the field's type; for a UnityEvent field @PATH.method, the event wired to that method of the object's component
-	/// that has it), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
+	/// the field's type; for a UnityEvent field @PATH.method [argument], the event wired to that method of the object's
+	/// component that has it, with that static argument), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
 	/// components, their fields filled as below), or text (comma-separated for arrays and vectors).
 	/// Objects under a root named Canvas... get RectTransforms; the root spans the screen. Then every null serialized field of the described
 	/// components is filled as the inspector would have it: a component of the scene when one has that type, else a
@@ -309,10 +309,10 @@ namespace GamePlayer
 			if (value.StartsWith("@") && typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type))
 			{
 				int dot = value.LastIndexOf('.');
-				string method = value.Substring(dot + 1);
+				string[] call = value.Substring(dot + 1).Split(' ');
 				var target = (GameObject)convert(value.Substring(0, dot), typeof(GameObject));
 				var unityEvent = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type);
-				unityEvent.AddPersistentListener(target.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(method) != null), method);
+				unityEvent.AddPersistentListener(target.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(call[0]) != null), call[0], call.Length > 1 ? call[1] : null);
 				return unityEvent;
 			}
 			if (value.StartsWith("@"))

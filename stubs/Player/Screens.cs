@@ -69,6 +69,9 @@ namespace GamePlayer
 				Text label = go.GetComponent<Text>();
 				if (label != null && label.enabled && label.text.Length > 0 && go.transform is RectTransform)
 					text.AppendLine("  " + PathOf(go).Substring(PathOf(go).IndexOf('/') + 1) + ": " + label.text.Replace("\n", " "));
+				Image image = go.GetComponent<Image>();
+				if (image != null && image.enabled && image.overrideSprite != null && go.transform is RectTransform)
+					text.AppendLine("  " + PathOf(go).Substring(PathOf(go).IndexOf('/') + 1) + ": [" + image.overrideSprite.name + "]");
 			}
 			var objects = active.SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(b => isA(b.GetType(), "IAbstractObjectController")).ToList();
 			text.AppendLine("world objects: " + objects.Count);

@@ -58,6 +58,7 @@ public class JobsProductionTests : IDisposable
 		Assert.Equal("pl_wheat", growing.field_0);
 		Assert.InRange(planted - growing.field_1, 0, 5);
 		Assert.Equal(growing.field_1 + 30, timer(9).time, 0);
+		Assert.Contains("Speedup/ProgressLabel/Label: Growing", growingPanel);
 		double left = double.Parse(System.Text.RegularExpressions.Regex.Match(growingPanel, @"Speedup/Clock: (\d+)s").Groups[1].Value);
 		Assert.InRange(left, timer(9).time - server.state.now - 1, timer(9).time - server.state.now + 2);
 	}

@@ -235,7 +235,8 @@ public class JobsSocialTests : IDisposable
 		session = new Session("42", state => { state.user.gifts_today_sent_1 = 5; state.user.gold = 0; });
 		Assert.Contains("BuyCurrencyUIController", openBuyGold().Split('\n').First(line => line.StartsWith("panels:")));
 
-		string declined = session.Run("click BuyCurrencyUIController.buy 0", "wait 1", "screen");
+		Assert.Contains("BuyCurrencyUIController/Pack 1/Amount: 10", session.Run("screen"));
+		string declined = session.Run("tap Pack 1", "wait 1", "screen");
 		Assert.Contains("Store: purchase of ru.cyrifen.thelittleprince.gold1 declined", declined);
 		Assert.Contains("OnPurchaseFailed: FAIL. Product: 'ru.cyrifen.thelittleprince.gold1', PurchaseFailureReason: PaymentDeclined", declined);
 		Assert.DoesNotContain("MobilePaymentRequest", declined);
@@ -249,7 +250,7 @@ public class JobsSocialTests : IDisposable
 		openBuyGold();
 		session.SetStatic("UnityEngine.Purchasing.StandardPurchasingModule", "payForTests", true);
 
-		string paid = session.Run("click BuyCurrencyUIController.buy 0", "wait 1", "screen");
+		string paid = session.Run("tap Pack 1", "wait 1", "screen");
 		Assert.Contains("MobilePaymentResponse.handlePacket, packet.variance:1", paid);
 		Assert.Contains("CommitTransaction. ConfirmPendingPurchase, marketProductId:ru.cyrifen.thelittleprince.gold1", paid);
 		Assert.Contains("Payment error:1;Receipt;", paid);

@@ -225,6 +225,7 @@ public class JobsWorldTests : IDisposable
 		session.Run("tap an_cow at 12,8 on location 0", "wait 2");
 		string shown = session.Run("click ProducerPreproductionUIController.startProduction", "wait 0.2", "screen");
 		Assert.Contains("NotEnoughResourcesUIController", shown);
+		Assert.Contains("NotEnoughResourcesUIController/resourcesContainer/ResourcePrototype(Clone)/Icon: [fr_wheat]", shown);
 
 		string log = session.Run("click NotEnoughResourcesUIController.buy", "wait 0.5");
 

@@ -14,13 +14,15 @@ namespace UnityEngine.Events
 		{
 			public Object target;
 			public string methodName;
+			public string argument;
 		}
 
 		[SerializeField] List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-		public void AddPersistentListener(Object target, string methodName)
+		/// <summary>A call wired in the inspector, with the static argument given there (null for the event's own).</summary>
+		public void AddPersistentListener(Object target, string methodName, string argument = null)
 		{
-			m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName });
+			m_PersistentCalls.Add(new PersistentCall { target = target, methodName = methodName, argument = argument });
 		}
 
 		protected void InvokePersistent(params object[] eventArguments)
@@ -29,8 +31,10 @@ namespace UnityEngine.Events
 				if (call.target == null)
 					continue;
 				object[] arguments = eventArguments;
-				MethodInfo method = find(call.target.GetType(), call.methodName, eventArguments.Length);
-				if (method == null) {
+				MethodInfo method = find(call.target.GetType(), call.methodName, call.argument == null ? eventArguments.Length : 1);
+				if (method != null && call.argument != null) {
+					arguments = new[] { Convert.ChangeType(call.argument, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
+				} else if (method == null) {
 					arguments = new object[0];
 					method = find(call.target.GetType(), call.methodName, 0);
 				}
