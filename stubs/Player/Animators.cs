@@ -68,6 +68,13 @@ namespace GamePlayer
 					c.AddTransition(null, "Fall Right", "Fall Right");
 					c.AddTransition("Fall Left", "Destroy", "Tap");
 					c.AddTransition("Fall Right", "Destroy", "Tap");
+					c.AddTransition("Fall Left", "Destroy", "Destroy");
+					c.AddTransition("Fall Right", "Destroy", "Destroy");
+					break;
+				case "Flying Message":
+					c.AddState("Fly").length = 2f;
+					c.AddState("Destroy", behaviours("UIControllers.FlyingExpenceDestroyBehaviour"));
+					c.AddExitTransition("Fly", "Destroy");
 					break;
 				case "Fox Chip":
 					c.AddState("Idle");

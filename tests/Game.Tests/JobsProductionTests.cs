@@ -158,12 +158,18 @@ public class JobsProductionTests : IDisposable
 		const string baobab = "ga_baobab at 12,12 on location 0";
 		string panel = game.Run("tap " + baobab, "wait 1", "screen");
 		string chopped = game.Run("click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
+		string again = game.Run("wait 2", "tap Item(Clone)", "wait 1", "click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
+		string moved = game.Run("drag 640,200 to 640,360", "wait 3", "screen");
 
 		Assert.Contains("Chopping/ResourceLabel: 3/3", panel);
 		Assert.Contains("Chopping/ResourceLabel: 2/3", chopped);
 		Assert.Contains("Stardust/Amount: " + (stardust - 1), chopped);
-		Assert.Equal(2, ((PGarbage)obj(11).obj_spec.value).ga_resource);
-		Assert.Equal(stardust - 1, server.state.user.stardust);
+		Assert.Contains("Chopping/ResourceLabel: 1/3", again);
+		Assert.Contains("Item(Clone)/icon: [ra_wood]", again);
+		Assert.DoesNotContain("Item(Clone)/icon", moved);
+		Assert.DoesNotContain("Amount: -1", moved);
+		Assert.Equal(1, ((PGarbage)obj(11).obj_spec.value).ga_resource);
+		Assert.Equal(stardust - 2, server.state.user.stardust);
 	}
 
 	[Fact]
