@@ -107,7 +107,7 @@ namespace GamePlayer
 			}
 			catch (TargetInvocationException e)
 			{
-				Console.WriteLine("exception: " + e.InnerException);
+				Debug.LogException(e.InnerException);
 			}
 			catch (Exception e)
 			{
@@ -185,21 +185,32 @@ namespace GamePlayer
 				return;
 			}
 			MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Sum(p => width(p.ParameterType)) == args.Length);
 			if (method == null)
 			{
 				Console.WriteLine(typeName + " has no public " + methodName + " taking " + args.Length + " argument(s)");
 				return;
 			}
 			ParameterInfo[] parameters = method.GetParameters();
-			object[] values = new object[args.Length];
-			for (int i = 0; i < args.Length; i++)
+			object[] values = new object[parameters.Length];
+			for (int i = 0, a = 0; i < parameters.Length; a += width(parameters[i].ParameterType), i++)
 			{
 				Type type = parameters[i].ParameterType;
-				values[i] = args[i].StartsWith("@") ? Screens.Find(args[i].Substring(1)).GetComponent(type) : type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+				values[i] = args[a].StartsWith("@") ? Screens.Find(args[a].Substring(1)).GetComponent(type)
+					: type == resourceType ? resourceOfKind.Invoke(null, new object[] { args[a], int.Parse(args[a + 1]) })
+					: type.IsEnum ? Enum.Parse(type, args[a]) : Convert.ChangeType(args[a], type, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			object result = method.Invoke(target, values);
 			Console.WriteLine("clicked " + target.GetType().Name + "." + methodName + (method.ReturnType == typeof(void) ? "" : " -> " + result));
+		}
+
+		static readonly Type resourceType = SceneBuilder.FindType("Models.IResource");
+		static readonly MethodInfo resourceOfKind = SceneBuilder.FindType("Models.ResourcesFactory").GetMethod("ResourceOfKind");
+
+		/// <summary>The words an argument takes: a resource is its kind and amount, as the game's resource factory makes it.</summary>
+		static int width(Type type)
+		{
+			return type == resourceType ? 2 : 1;
 		}
 
 		/// <summary>
@@ -214,7 +225,16 @@ namespace GamePlayer
 			Button button = go != null && go.transform is RectTransform ? go.GetComponentInParent<Button>() : null;
 			if (method == "tap" && button != null)
 			{
-				button.onClick.Invoke();
+				if (!button.IsActive() || !button.IsInteractable())
+					return button.name + " is not shown or not interactable";
+				try
+				{
+					button.onClick.Invoke();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
 				return "clicked " + button.name;
 			}
 			GameObject other;

@@ -177,11 +177,15 @@ public class JobsSocialTests : IDisposable
 		Assert.Contains("Gift(Clone)/senderNameText: Fox", mailbox);
 
 		int coins = session.server.state.user.coin;
-		string accepted = session.Run("tap Gift(Clone)", "wait 0.5", "screen");
+		string accepted = session.Run("tap Gift(Clone)/Opener", "wait 0.5", "screen");
 		Assert.Contains("Coins/Amount: " + (coins + 10), accepted);
 		Assert.Contains("Gift(Clone)/resourcesContainer/resourcePrototype(Clone)/amountText: x10", accepted);
 		Assert.Empty(session.server.state.user.gifts);
 		Assert.Equal(coins + 10, session.server.state.user.coin);
+
+		string again = session.Run("tap Gift(Clone)/Opener", "wait 0.5");
+		Assert.DoesNotContain("Exception", again);
+		Assert.DoesNotContain("ErrorUIController", session.Run("screen"));
 	}
 
 	[Fact]
