@@ -158,7 +158,7 @@ public class JobsProductionTests : IDisposable
 		const string baobab = "ga_baobab at 12,12 on location 0";
 		string panel = game.Run("tap " + baobab, "wait 1", "screen");
 		string chopped = game.Run("click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
-		string again = game.Run("wait 2", "tap Item(Clone)", "wait 1", "click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
+		string again = game.Run("wait 2", "tap Item(Clone)", "wait 1", "tap Item(Clone)", "wait 1", "click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
 		string moved = game.Run("drag 640,200 to 640,360", "wait 3", "screen");
 
 		Assert.Contains("Chopping/ResourceLabel: 3/3", panel);
