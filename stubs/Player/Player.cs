@@ -18,10 +18,14 @@ namespace GamePlayer
 	{
 		public const string BootScene = "Boot";
 		public const float FrameTime = 1f / 30f;
+		public const float MaximumDeltaTime = 1f / 3f;
 		public const int GridSize = 20;
 
 		public bool Paused { get; private set; }
 		public bool Quit { get; private set; }
+
+		readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		double lastFrame;
 
 		public static Player Start(string server)
 		{
@@ -36,7 +40,8 @@ namespace GamePlayer
 				{ "grid", type => gridMesh() },
 			});
 			Engine.sceneLoader = builder.Build;
-			Engine.resourceLoader = (path, type) => prefab(builder, path, type);
+			Func<string, Type, Object> assets = Engine.resourceLoader;
+			Engine.resourceLoader = (path, type) => prefab(builder, path, type) ?? assets(path, type);
 			SceneManager.LoadScene(BootScene);
 			return player;
 		}
@@ -82,9 +87,12 @@ namespace GamePlayer
 			return go;
 		}
 
+		/// <summary>A frame of the real time since the last one, at most Unity's maximum delta time.</summary>
 		public void Frame()
 		{
-			Engine.Frame(FrameTime);
+			double now = clock.Elapsed.TotalSeconds;
+			Engine.Frame(Math.Min((float)(now - lastFrame), MaximumDeltaTime));
+			lastFrame = now;
 		}
 
 		/// <summary>Runs one command and returns what it and the game printed meanwhile.</summary>
@@ -99,7 +107,7 @@ namespace GamePlayer
 			}
 			catch (TargetInvocationException e)
 			{
-				Console.WriteLine("exception: " + e.InnerException);
+				Debug.LogException(e.InnerException);
 			}
 			catch (Exception e)
 			{
@@ -140,12 +148,13 @@ namespace GamePlayer
 
 		void wait(float seconds)
 		{
-			for (int frame = 0; frame < seconds / FrameTime && !Paused && !Quit; frame++)
-			{
-				Frame();
-				Thread.Sleep(10);
-			}
 			System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew();
+			while (waited.Elapsed.TotalSeconds < seconds && !Paused && !Quit)
+			{
+				Thread.Sleep((int)(FrameTime * 1000));
+				Frame();
+			}
+			waited.Restart();
 			while (WWW.anyInFlight && !Paused && !Quit && waited.Elapsed.TotalSeconds < 20)
 			{
 				Frame();
@@ -176,21 +185,32 @@ namespace GamePlayer
 				return;
 			}
 			MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Sum(p => width(p.ParameterType)) == args.Length);
 			if (method == null)
 			{
 				Console.WriteLine(typeName + " has no public " + methodName + " taking " + args.Length + " argument(s)");
 				return;
 			}
 			ParameterInfo[] parameters = method.GetParameters();
-			object[] values = new object[args.Length];
-			for (int i = 0; i < args.Length; i++)
+			object[] values = new object[parameters.Length];
+			for (int i = 0, a = 0; i < parameters.Length; a += width(parameters[i].ParameterType), i++)
 			{
 				Type type = parameters[i].ParameterType;
-				values[i] = args[i].StartsWith("@") ? Screens.Find(args[i].Substring(1)).GetComponent(type) : type.IsEnum ? Enum.Parse(type, args[i]) : Convert.ChangeType(args[i], type, System.Globalization.CultureInfo.InvariantCulture);
+				values[i] = args[a].StartsWith("@") ? Screens.Find(args[a].Substring(1)).GetComponent(type)
+					: type == resourceType ? resourceOfKind.Invoke(null, new object[] { args[a], int.Parse(args[a + 1]) })
+					: type.IsEnum ? Enum.Parse(type, args[a]) : Convert.ChangeType(args[a], type, System.Globalization.CultureInfo.InvariantCulture);
 			}
 			object result = method.Invoke(target, values);
 			Console.WriteLine("clicked " + target.GetType().Name + "." + methodName + (method.ReturnType == typeof(void) ? "" : " -> " + result));
+		}
+
+		static readonly Type resourceType = SceneBuilder.FindType("Models.IResource");
+		static readonly MethodInfo resourceOfKind = SceneBuilder.FindType("Models.ResourcesFactory").GetMethod("ResourceOfKind");
+
+		/// <summary>The words an argument takes: a resource is its kind and amount, as the game's resource factory makes it.</summary>
+		static int width(Type type)
+		{
+			return type == resourceType ? 2 : 1;
 		}
 
 		/// <summary>
@@ -205,7 +225,16 @@ namespace GamePlayer
 			Button button = go != null && go.transform is RectTransform ? go.GetComponentInParent<Button>() : null;
 			if (method == "tap" && button != null)
 			{
-				button.onClick.Invoke();
+				if (!button.IsActive() || !button.IsInteractable())
+					return button.name + " is not shown or not interactable";
+				try
+				{
+					button.onClick.Invoke();
+				}
+				catch (Exception e)
+				{
+					Debug.LogException(e);
+				}
 				return "clicked " + button.name;
 			}
 			GameObject other;

@@ -21,10 +21,10 @@ namespace GamePlayer
 	/// SkeletonGraphic's skeleton data of Animators.cs), click (a
 	/// Button on the object wired to that method of the line's first component); any other key is a field (a.b[0].c,
 	/// [n] of an array or a list) of the line's first component that has it. Values: @PATH (an object of this or an earlier scene, or its component of
-	/// the field's type; for a UnityEvent field @PATH.method, the event wired to that method of the object's component
-	/// that has it), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
+	/// the field's type; for a UnityEvent field @PATH.method [argument], the event wired to that method of the object's
+	/// component that has it, with that static argument), $NAME (a value the Player gives), new:Type, prefab:Type Type... (a UI prefab holding those
 	/// components, their fields filled as below), or text (comma-separated for arrays and vectors).
-	/// Objects under a root named Canvas... get RectTransforms. Then every null serialized field of the described
+	/// Objects under a root named Canvas... get RectTransforms; the root spans the screen. Then every null serialized field of the described
 	/// components is filled as the inspector would have it: a component of the scene when one has that type, else a
 	/// blank child holding it (filled in turn, a few levels deep); strings, arrays, lists and serializable classes empty.
 	/// </summary>
@@ -128,7 +128,7 @@ namespace GamePlayer
 				var added = new List<Component>();
 				foreach (Type type in types)
 				{
-					Component component = typeof(Transform).IsAssignableFrom(type) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
+					Component component = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
 					added.Add(component);
 					if (!components.Contains(component))
 						components.Add(component);
@@ -166,7 +166,9 @@ namespace GamePlayer
 			go = parent == null ? new GameObject(path) : child(parent, path.Substring(slash + 1));
 			if (parent == null && path.StartsWith("Canvas"))
 			{
-				go.AddComponent<RectTransform>();
+				var rect = go.AddComponent<RectTransform>();
+				rect.pivot = Vector2.zero;
+				rect.sizeDelta = new Vector2(Screen.width, Screen.height);
 				go.AddComponent<Canvas>();
 			}
 			current[path] = go;
@@ -307,10 +309,10 @@ namespace GamePlayer
 			if (value.StartsWith("@") && typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(type))
 			{
 				int dot = value.LastIndexOf('.');
-				string method = value.Substring(dot + 1);
+				string[] call = value.Substring(dot + 1).Split(' ');
 				var target = (GameObject)convert(value.Substring(0, dot), typeof(GameObject));
 				var unityEvent = (UnityEngine.Events.UnityEventBase)Activator.CreateInstance(type);
-				unityEvent.AddPersistentListener(target.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(method) != null), method);
+				unityEvent.AddPersistentListener(target.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(call[0]) != null), call[0], call.Length > 1 ? call[1] : null);
 				return unityEvent;
 			}
 			if (value.StartsWith("@"))

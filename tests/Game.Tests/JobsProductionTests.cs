@@ -48,14 +48,19 @@ public class JobsProductionTests : IDisposable
 		start();
 		string panel = game.Run("tap " + emptySeedbed, "wait 1", "screen");
 		game.Run("click SeedbedPlantUIController.dragged", "drag " + emptySeedbed + " to " + emptySeedbed, "wait 1");
+		double planted = server.state.now;
+		string growingPanel = game.Run("wait 5", "tap " + emptySeedbed, "wait 1", "screen");
 
 		Assert.Contains("panels: Plants", panel);
 		var state = ((PSeedbed)obj(9).obj_spec.value).sb_state;
 		Assert.Equal(PSeedbedState.GROWN, state.variance);
 		var growing = (str_time)state.value;
 		Assert.Equal("pl_wheat", growing.field_0);
-		Assert.InRange(server.state.now - growing.field_1, 0, 5);
+		Assert.InRange(planted - growing.field_1, 0, 5);
 		Assert.Equal(growing.field_1 + 30, timer(9).time, 0);
+		Assert.Contains("Speedup/ProgressLabel/Label: Growing", growingPanel);
+		double left = double.Parse(System.Text.RegularExpressions.Regex.Match(growingPanel, @"Speedup/Clock: (\d+)s").Groups[1].Value);
+		Assert.InRange(left, timer(9).time - server.state.now - 1, timer(9).time - server.state.now + 2);
 	}
 
 	[Fact]
@@ -155,12 +160,18 @@ public class JobsProductionTests : IDisposable
 		const string baobab = "ga_baobab at 12,12 on location 0";
 		string panel = game.Run("tap " + baobab, "wait 1", "screen");
 		string chopped = game.Run("click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
+		string again = game.Run("wait 2", "tap Item(Clone)", "wait 1", "tap Item(Clone)", "wait 1", "click GarbageChoppingUIController.dragged", "drag " + baobab + " to " + baobab, "wait 1", "screen");
+		string moved = game.Run("drag 640,200 to 640,360", "wait 3", "screen");
 
 		Assert.Contains("Chopping/ResourceLabel: 3/3", panel);
 		Assert.Contains("Chopping/ResourceLabel: 2/3", chopped);
 		Assert.Contains("Stardust/Amount: " + (stardust - 1), chopped);
-		Assert.Equal(2, ((PGarbage)obj(11).obj_spec.value).ga_resource);
-		Assert.Equal(stardust - 1, server.state.user.stardust);
+		Assert.Contains("Chopping/ResourceLabel: 1/3", again);
+		Assert.Contains("Item(Clone)/icon: [ra_wood]", again);
+		Assert.DoesNotContain("Item(Clone)/icon", moved);
+		Assert.DoesNotContain("Amount: -1", moved);
+		Assert.Equal(1, ((PGarbage)obj(11).obj_spec.value).ga_resource);
+		Assert.Equal(stardust - 2, server.state.user.stardust);
 	}
 
 	[Fact]

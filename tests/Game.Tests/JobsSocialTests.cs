@@ -32,8 +32,9 @@ public class JobsSocialTests : IDisposable
 			game.GetType("SocialAccount").GetField("uid").SetValue(null, socialUid);
 			player = playerType.GetMethod("Start").Invoke(null, new object[] { "127.0.0.1:" + server.Port });
 			run = playerType.GetMethod("Run");
-			for (int i = 0; i < 40 && !Run("screen").Contains("Coins/Amount"); i++)
-				Run("wait 0.5");
+			string screen = "";
+			for (int i = 0; i < 40 && !(screen.Contains("Coins/Amount") && !screen.Contains("Loading Screen")); i++)
+				screen = Run("wait 0.5", "screen");
 		}
 
 		public string Run(params string[] commands)
@@ -180,11 +181,15 @@ public class JobsSocialTests : IDisposable
 		Assert.Contains("Gift(Clone)/senderNameText: Fox", mailbox);
 
 		int coins = session.server.state.user.coin;
-		string accepted = session.Run("tap Gift(Clone)", "wait 0.5", "screen");
+		string accepted = session.Run("tap Gift(Clone)/Opener", "wait 0.5", "screen");
 		Assert.Contains("Coins/Amount: " + (coins + 10), accepted);
 		Assert.Contains("Gift(Clone)/resourcesContainer/resourcePrototype(Clone)/amountText: x10", accepted);
 		Assert.Empty(session.server.state.user.gifts);
 		Assert.Equal(coins + 10, session.server.state.user.coin);
+
+		string again = session.Run("tap Gift(Clone)/Opener", "wait 0.5");
+		Assert.DoesNotContain("Exception", again);
+		Assert.DoesNotContain("ErrorUIController", session.Run("screen"));
 	}
 
 	[Fact]
@@ -238,7 +243,8 @@ public class JobsSocialTests : IDisposable
 		session = new Session("42", state => { state.user.gifts_today_sent_1 = 5; state.user.gold = 0; });
 		Assert.Contains("BuyCurrencyUIController", openBuyGold().Split('\n').First(line => line.StartsWith("panels:")));
 
-		string declined = session.Run("click BuyCurrencyUIController.buy 0", "wait 1", "screen");
+		Assert.Contains("BuyCurrencyUIController/Pack 1/Amount: 10", session.Run("screen"));
+		string declined = session.Run("tap Pack 1", "wait 1", "screen");
 		Assert.Contains("Store: purchase of ru.cyrifen.thelittleprince.gold1 declined", declined);
 		Assert.Contains("OnPurchaseFailed: FAIL. Product: 'ru.cyrifen.thelittleprince.gold1', PurchaseFailureReason: PaymentDeclined", declined);
 		Assert.DoesNotContain("MobilePaymentRequest", declined);
@@ -252,7 +258,7 @@ public class JobsSocialTests : IDisposable
 		openBuyGold();
 		session.SetStatic("UnityEngine.Purchasing.StandardPurchasingModule", "payForTests", true);
 
-		string paid = session.Run("click BuyCurrencyUIController.buy 0", "wait 1", "screen");
+		string paid = session.Run("tap Pack 1", "wait 1", "screen");
 		Assert.Contains("MobilePaymentResponse.handlePacket, packet.variance:1", paid);
 		Assert.Contains("CommitTransaction. ConfirmPendingPurchase, marketProductId:ru.cyrifen.thelittleprince.gold1", paid);
 		Assert.Contains("Payment error:1;Receipt;", paid);
