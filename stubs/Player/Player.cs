@@ -185,7 +185,8 @@ namespace GamePlayer
 				return;
 			}
 			MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
-				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Sum(p => width(p.ParameterType)) == args.Length);
+				.FirstOrDefault(m => m.Name == methodName && m.GetParameters().Where(p => !p.IsOptional).Sum(p => width(p.ParameterType)) <= args.Length
+					&& m.GetParameters().Sum(p => width(p.ParameterType)) >= args.Length);
 			if (method == null)
 			{
 				Console.WriteLine(typeName + " has no public " + methodName + " taking " + args.Length + " argument(s)");
@@ -196,7 +197,8 @@ namespace GamePlayer
 			for (int i = 0, a = 0; i < parameters.Length; a += width(parameters[i].ParameterType), i++)
 			{
 				Type type = parameters[i].ParameterType;
-				values[i] = args[a].StartsWith("@") ? Screens.Find(args[a].Substring(1)).GetComponent(type)
+				values[i] = a >= args.Length ? parameters[i].DefaultValue
+					: args[a].StartsWith("@") ? Screens.Find(args[a].Substring(1)).GetComponent(type)
 					: type == resourceType ? resourceOfKind.Invoke(null, new object[] { args[a], int.Parse(args[a + 1]) })
 					: type.IsEnum ? Enum.Parse(type, args[a]) : Convert.ChangeType(args[a], type, System.Globalization.CultureInfo.InvariantCulture);
 			}

@@ -76,8 +76,14 @@ namespace GamePlayer
 			var objects = active.SelectMany(go => go.GetComponents<MonoBehaviour>()).Where(b => isA(b.GetType(), "IAbstractObjectController")).ToList();
 			text.AppendLine("world objects: " + objects.Count);
 			foreach (MonoBehaviour controller in objects)
-				text.AppendLine("  " + controller.gameObject.name + " " + position(controller));
+				text.AppendLine("  " + controller.gameObject.name + " " + position(controller) + icons(controller));
 			return text.ToString();
+		}
+
+		static string icons(MonoBehaviour controller)
+		{
+			var names = controller.GetComponentsInChildren<MonoBehaviour>().Where(b => isA(b.GetType(), "IIconUIController")).Select(b => b.gameObject.name.Replace("(Clone)", "")).ToList();
+			return names.Count == 0 ? "" : " icon " + string.Join(", ", names);
 		}
 
 		static string position(object controller)

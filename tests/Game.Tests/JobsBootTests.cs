@@ -92,6 +92,7 @@ public class JobsBootTests : IDisposable
 		Assert.Contains("Coins/Amount: 777", screen);
 		Assert.DoesNotContain("Loading Screen", screen);
 		Assert.DoesNotContain("OrdersUIController", screen);
+		Assert.Contains("bl_trader at 7,0 on location 0 icon Orders", screen);
 	}
 
 	[Fact]

@@ -46,7 +46,7 @@ public class JobsExtraTests : IDisposable
 		var craft = (PBuildingCraft)((PBuilding)obj("bl_pond").obj_spec.value).b_spec.value;
 		game.Run("tap Speedup Button", "wait 1", "tap " + pond, "wait 2");
 
-		Assert.Contains("panels: CollectionsIcon, OrdersIcon, Fishing", dialog);
+		Assert.Contains("panels: Fishing", dialog);
 		Assert.Contains("Fishing/Scroll/Baits/Bait(Clone)/counter: 6/1", dialog);
 		Assert.Contains("Fishing/Catch/catchItemsContainer/Catch Item(Clone)/amount: 2", dialog);
 		Assert.Contains("Fishing/Catch/timeText: 1m 0s", dialog);

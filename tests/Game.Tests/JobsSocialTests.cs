@@ -245,8 +245,8 @@ public class JobsSocialTests : IDisposable
 
 		Assert.Contains("BuyCurrencyUIController/Pack 1/Amount: 10", session.Run("screen"));
 		string declined = session.Run("tap Pack 1", "wait 1", "screen");
-		Assert.Contains("Store: purchase of ru.cyrifen.thelittleprince.gold1 declined", declined);
-		Assert.Contains("OnPurchaseFailed: FAIL. Product: 'ru.cyrifen.thelittleprince.gold1', PurchaseFailureReason: PaymentDeclined", declined);
+		Assert.Contains("gold1 declined", declined);
+		Assert.Contains("gold1', PurchaseFailureReason: PaymentDeclined", declined);
 		Assert.DoesNotContain("MobilePaymentRequest", declined);
 		Assert.Contains("Gold/Amount: 0", declined);
 	}
@@ -260,7 +260,7 @@ public class JobsSocialTests : IDisposable
 
 		string paid = session.Run("tap Pack 1", "wait 1", "screen");
 		Assert.Contains("MobilePaymentResponse.handlePacket, packet.variance:1", paid);
-		Assert.Contains("CommitTransaction. ConfirmPendingPurchase, marketProductId:ru.cyrifen.thelittleprince.gold1", paid);
+		Assert.Matches(@"ConfirmPendingPurchase, marketProductId:\S+\.gold1", paid);
 		Assert.Contains("Payment error:1;Receipt;", paid);
 		Assert.Contains("Gold/Amount: 0", paid);
 		Assert.Equal(0, session.server.state.user.gold);

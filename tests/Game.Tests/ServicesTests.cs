@@ -80,7 +80,7 @@ public class ServicesTests : IDisposable
 		LocalizationController localization = services.AddComponent<LocalizationController>();
 		localization.DefaultLanguage = "English";
 		localization.Localizations = new[] {
-			new Localization { Language = "English", ShortName = "en", Json = new TextAsset("{\"notif_title\":\"The Little Prince\"}") }
+			new Localization { Language = "English", ShortName = "en", Json = new TextAsset("{\"notif_title\":\"Your planet\"}") }
 		};
 		configure(services);
 		services.SetActive(true);
@@ -178,7 +178,7 @@ public class ServicesTests : IDisposable
 
 		notifications.ScheduleLocalNotificationForUserAction("17", "The house is built", 600);
 		Assert.Single(CyrifenLocalNotifications.scheduled);
-		Assert.Equal("The Little Prince", CyrifenLocalNotifications.scheduled[0].title);
+		Assert.Equal("Your planet", CyrifenLocalNotifications.scheduled[0].title);
 
 		notifications.TryCancelScheduledNotificationOnUserActionByObjId("17");
 		Assert.Empty(CyrifenLocalNotifications.scheduled);
