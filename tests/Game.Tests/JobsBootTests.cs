@@ -137,6 +137,10 @@ public class JobsBootTests : IDisposable
 		Assert.Equal("a_rose_planted", server.state.user.stage);
 		var rose = (PBuilding)server.state.map.objects.Single(o => o.obj_kind == "bl_rose").obj_spec.value;
 		Assert.NotEqual(0u, rose.b_state.variance);
+
+		output = play("pause", "resume") + waitFor("Persentage: 100%") + play("tap Loading Screen") + waitFor("buble_look_wand");
+		Assert.DoesNotContain("NullReferenceException", output);
+		Assert.Contains("bl_rose/Icon/TutorialSpeechBalloonUIController/Label: buble_look_wand", run("screen"));
 	}
 
 	[Fact]

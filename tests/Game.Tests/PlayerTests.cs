@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
 using System.Text.RegularExpressions;
@@ -25,7 +26,7 @@ public class PlayerTests : IDisposable
 		Func<string, string> run = command => (string)playerType.GetMethod("Run").Invoke(player, new object[] { command });
 		string coins = "Coins/Amount: " + server.state.user.coin;
 		string screen = "";
-		for (int i = 0; i < 20 && !(screen.Contains(coins) && !screen.Contains("Loading Screen")); i++) {
+		for (int i = 0; i < 20 && !(screen.Contains(coins) && !screen.Contains("Loading Screen") && objects().All(line => line.IsMatch(screen))); i++) {
 			run("wait 1");
 			screen = run("screen");
 		}
@@ -33,9 +34,14 @@ public class PlayerTests : IDisposable
 		Assert.Contains(coins, screen);
 		Assert.Contains("Gold/Amount: " + server.state.user.gold, screen);
 		Assert.DoesNotContain("Loading Screen", screen);
-		foreach (PObj obj in server.state.map.objects) {
-			string line = "  " + obj.obj_kind + @"\S* at " + obj.obj_pos.field_0 + "," + obj.obj_pos.field_1 + " on location " + obj.obj_pos.field_2;
-			Assert.Matches(new Regex(line), screen);
-		}
+		foreach (Regex line in objects())
+			Assert.Matches(line, screen);
+	}
+
+	/// <summary>The server's objects as the screen lists them, the garbage grown at the start among them.</summary>
+	Regex[] objects()
+	{
+		lock (server.state)
+			return server.state.map.objects.Select(o => new Regex("  " + o.obj_kind + @"\S* at " + o.obj_pos.field_0 + "," + o.obj_pos.field_1 + " on location " + o.obj_pos.field_2)).ToArray();
 	}
 }

@@ -173,10 +173,10 @@ namespace UnityEngine
 
 		static void DestroyTree(GameObject go)
 		{
-			foreach (Transform child in go.transform.children.ToArray())
-				DestroyTree(child.gameObject);
 			foreach (Component c in go.components.ToArray())
 				DestroyComponent(c);
+			foreach (Transform child in go.transform.children.ToArray())
+				DestroyTree(child.gameObject);
 			go.destroyed = true;
 			objects.Remove(go);
 		}
