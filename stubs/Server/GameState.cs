@@ -612,8 +612,8 @@ namespace GameServer
 					o = map.objects.Find(i => i.obj_spec.variance == PObjSpec.OS_RARE_ITEM && samePos(i.obj_pos, pos));
 					if (o == null)
 						throw new ServerError("no rare item at " + pos.field_0 + "," + pos.field_1);
+					// The game collects a fake rare (the tutorial's rose and wand) from the map only; it never reaches the warehouse.
 					map.objects.Remove(o);
-					give(new List<PCost> { reserve(PReserve.RESERVE_TYPE_R_TRARE_ITEMS, o.obj_kind, 1) });
 					break;
 				}
 				case Action.NEW_DECOR: {

@@ -129,6 +129,7 @@ public class JobsBootTests : IDisposable
 		output = play("tap ra_rose", "wait 2", "screen");
 		Assert.Contains("StoryLabel: rose_plant_me", output);
 		Assert.DoesNotContain(server.state.map.objects, o => o.obj_kind == "ra_rose");
+		Assert.Empty(server.state.user.warehouse);
 		play("click StoryUIController.storyRead", "wait 3", "tap bl_rose", "wait 2");
 		Assert.Equal("a_rose_ruins_tap", server.state.user.stage);
 
