@@ -24,7 +24,7 @@ public class GiftsIncomingView : LoggableBehaviour
 
 	private void OnDisable()
 	{
-		// display only adds rows, so the active ones are released when the view is disabled.
+		// The view and its rows are already inactive here, so this finds none; display releases the rows before it fills them again.
 		pool.releaseActive();
 	}
 
@@ -41,6 +41,7 @@ public class GiftsIncomingView : LoggableBehaviour
 		// players see just the background.
 		noGifts.SetActive(viewModel.connectSocial.isSocialConnected && !hasGifts);
 		if(displayGifts) {
+			pool.releaseActive();
 			var index = 1;
 			foreach(var giftViewModel in viewModel.gifts) {
 				GiftsIncomingGiftView viewGift = pool.get();

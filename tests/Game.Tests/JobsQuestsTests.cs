@@ -170,7 +170,11 @@ public class JobsQuestsTests
 			Assert.DoesNotContain(play.state.user.quests, q => q.qname == "q_rose_wheat");
 			Assert.Equal(550, play.state.user.coin);
 			Assert.Contains("Coins/Amount: 550", screen);
-			Assert.Contains("QuestOwnerUIController/StoryLabel: q_rose_house", screen);
+			Assert.Contains("QuestOwnerUIController/StoryBalloon/StoryLabel: q_rose_house", screen);
+
+			screen = play.Do("click QuestOwnerUIController.hide", "tap bl_fox_den at 4,12 on location 0", "wait 1");
+			Assert.Contains("QuestOwnerUIController/KindLabel: qo_fox", screen);
+			Assert.DoesNotContain("StoryLabel", screen);
 		}
 	}
 

@@ -179,6 +179,8 @@ public class JobsSocialTests : IDisposable
 
 		string mailbox = session.Run("click CheatController.addGift", "wait 1", "pinch 640,360 1.5", "wait 2", "tap bl_mailbox", "wait 2", "screen");
 		Assert.Contains("Gift(Clone)/senderNameText: Fox", mailbox);
+		string reopened = session.Run("click GiftsController.onCloseClick", "wait 0.5", "tap bl_mailbox", "wait 2", "screen");
+		Assert.Single(reopened.Split('\n'), line => line.Contains("Gift(Clone)/senderNameText: Fox"));
 
 		int coins = session.server.state.user.coin;
 		string accepted = session.Run("tap Gift(Clone)/Opener", "wait 0.5", "screen");
