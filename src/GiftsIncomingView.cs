@@ -24,7 +24,8 @@ public class GiftsIncomingView : LoggableBehaviour
 
 	private void OnDisable()
 	{
-		// The view and its rows are already inactive here, so this finds none; display releases the rows before it fills them again.
+		// The view and its rows are already inactive here, so this finds none; display releases the
+		// rows before it fills them again.
 		pool.releaseActive();
 	}
 
