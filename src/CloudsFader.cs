@@ -32,6 +32,11 @@ public class CloudsFader : MonoBehaviour
 		mainCamera = Camera.main;
 	}
 
+	void OnDestroy()
+	{
+		GameEvents.Camera[CameraEventType.Zoomed] -= onCameraMoved;
+	}
+
 	void Start()
 	{
 		refreshCloudsOpacity();
