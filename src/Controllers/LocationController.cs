@@ -110,8 +110,9 @@ namespace Controllers
 					for (int j = 0; j < size.Y; j++) {
 						x = position.X + i;
 						y = position.Y + j;
-						// Cells past the map's upper edge are skipped here. The bounds pass below
-						// then rejects them on bind.
+						// Cells out of grid bounds are rejected here, before any cell is written.
+						if (isCellOutOfBounds(x, y))
+							throw new LocationControllerException("Trying to bind object out of grid bounds");
 						bool hasOccupiedCells = x < binds.GetLength(0) && y < binds.GetLength(1) && isCellOccupied(x, y);
 						if (hasOccupiedCells) {
 							IAbstractObjectController conflictObject = binds[x, y];
