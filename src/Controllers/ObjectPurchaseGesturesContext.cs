@@ -225,10 +225,11 @@ namespace Controllers
 
                     bool suitablePosFound = false;
 
-                    // Offsets accumulate: each call shifts from the previous probe, not from the
-                    // start, so the visited cells are a walk rather than a grid around the centre.
+                    // Each call shifts from the start, so the visited cells form a grid around
+                    // the centre.
                     Action<int, int> checkCoordsFunction = (i, j) =>
                     {
+                        position = initPosition.clone();
                         position.applyOffset(j, i);
                         suitablePosFound = location.couldBindToArea(position, objectSize);
                     };

@@ -203,6 +203,21 @@ public class JobsWorldTests : IDisposable
 	}
 
 	[Fact]
+	public void ATappedBenchGoesAboveTheCentreWhenTheCentreAndTheCellBelowAreTaken()
+	{
+		session.Dispose();
+		session = new Session(state => {
+			state.map.objects.Find(o => o.obj_kind == "bl_mailbox").obj_pos = proto.model.PPos.Create(9, 9, 0);
+			state.map.objects.Find(o => o.obj_kind == "dc_bench").obj_pos = proto.model.PPos.Create(9, 8, 0);
+		});
+		toPlanetView();
+		session.Run("click ShopController.onShopButtonClick", "wait 0.1", "tap shop_decor", "wait 0.1");
+		session.Run("tap " + shopItem("dc_bench"), "wait 0.1", "click ArrangementButtonsUIController.ok", "wait 0.5");
+
+		Assert.StartsWith("9,10@0 ", position(serverObject("dc_bench", 13)));
+	}
+
+	[Fact]
 	public void ASpecialShopItemIsBoughtForGoldIntoTheWarehouse()
 	{
 		toPlanetView();
