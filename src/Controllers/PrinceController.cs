@@ -141,10 +141,9 @@ namespace Controllers
 
         private void flyToCurrentRequester()
         {
-            // targetWorldPosition still holds the previous flight's destination here, so the
-            // equality test compares against that.
+            // The equality test compares the current grid position with the requested one.
             targetPosition = requester.ArrivePosition;
-			if (position.Equals(targetWorldPosition))
+			if (object.Equals(position, targetPosition))
 			{
 				arrived();
 			}
@@ -431,7 +430,12 @@ namespace Controllers
 
         public void FallToPosition(Position position)
         {
+            var previousRequester = Requester;
             FlyToPosition(position, onPrinceArrivedAfterFall);
+            if (Requester == previousRequester)
+            {
+                return;
+            }
             // Dropping the Flight trigger set by the flight request and playing Fall directly
             // turns the trip into a fall.
             animator.ResetTrigger(FlightParam);
