@@ -70,9 +70,9 @@ namespace Controllers {
 			// level with no matching child leaves none shown, but the animator is still updated.
 			Transform roseStage = this.findChildWithTag<Transform>("Rose Stage", stage.ToString(), true);
 			plantAnimator.SetInteger(LevelParam, stage);
-			// A level-up fires Refresh and a plain activation fires Levelup, so the animator
+			// A level-up fires Levelup and a plain activation fires Refresh, so the animator
 			// transitions must follow this mapping.
-			plantAnimator.SetTrigger(levelup ? RefreshParam : LevelupParam);
+			plantAnimator.SetTrigger(levelup ? LevelupParam : RefreshParam);
 			if (roseStage != null) {
 				roseStage.gameObject.SetActive(true);
 			}
