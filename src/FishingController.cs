@@ -182,7 +182,7 @@ public class FishingController : LoggableBehaviour
 	/// </summary>
 	public void onRightScrollClick()
 	{
-		if(view.baitsScroll.horizontalNormalizedPosition > 0.01f )
+		if(view.baitsScroll.horizontalNormalizedPosition < 0.01f )
 			view.baitsScroll.horizontalNormalizedPosition = 0.01f;
 		view.baitsScroll.velocity = new Vector2(-scrollButtonInpulse,0f);
 	}
