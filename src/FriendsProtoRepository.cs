@@ -38,6 +38,7 @@ public class FriendsProtoRepository : IFriendsRepository {
     public void invalidateCache() {
 		cache = null;
 		visitsCount = 0;
+		invalidateVisitableCache();
 	}
 	
 	private void fireOnGotFriends() {
@@ -130,6 +131,7 @@ public class FriendsProtoRepository : IFriendsRepository {
     /// </summary>
     private void socialService_OnFriendsReceived(List<ISocialNetworkFriend> friends) {
         cache = friends.ConvertAll<Friend>(socialFriend => socialFriendToFriend(socialFriend));
+        invalidateVisitableCache();
         if (authorizationController.isAuthorized()) {
             new FriendsRequest(this).run(friends.ConvertAll(socialFriend => socialFriend.prefixedUid));
         } else {
@@ -155,6 +157,7 @@ public class FriendsProtoRepository : IFriendsRepository {
         }
         List<Friend> activeFriends = cache.FindAll(friend => friend.actionsRest < actionsLimit);
 		visitsCount = activeFriends.Count;
+		invalidateVisitableCache();
     }
 	
 	public void resetActions() {
