@@ -38,8 +38,9 @@ public class GiftsSendingProgressView: LoggableBehaviour
 	{
 		base.Start();
 
-		// Created in Start, so assigning viewModel before Start has run finds the pool still null.
-		pool = new GameObjectsPool<GiftsSendingProgressGiftView>(giftPrototype);
+		// Created in Start, or earlier by the viewModel setter if it is assigned before Start has run.
+		if(pool == null)
+			pool = new GameObjectsPool<GiftsSendingProgressGiftView>(giftPrototype);
 	}
 
 	public GiftsSendingProgressViewModel viewModel
@@ -62,6 +63,8 @@ public class GiftsSendingProgressView: LoggableBehaviour
 				}
 				else
 				{
+					if(pool == null)
+						pool = new GameObjectsPool<GiftsSendingProgressGiftView>(giftPrototype);
 					giftView = pool.Get();
 					giftView.transform.SetParent(giftsContainer, false);
 				}
