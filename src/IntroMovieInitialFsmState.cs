@@ -18,11 +18,8 @@ public class IntroMovieInitialFsmState : IntroMovieFixedDurationState {
         fsm.toNextState();
     }
 
-    /// <summary>
-    /// The name is OnExit with a capital O, so this is not the onExit override the other states
-    /// use.
-    /// </summary>
-    private void OnExit() {
+    public override void onExit() {
+        base.onExit();
         CancelInvoke("moveToNextState");
     }
 }
