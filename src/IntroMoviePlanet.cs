@@ -91,6 +91,7 @@ public class IntroMoviePlanet : MonoBehaviour {
 
     public void hideBalloon() {
         // Zero-duration disappear makes the balloon invisible at once.
+        speechBalloon.StopAllCoroutines();
         speechBalloon.disappear();
         if (displayBalloonCoroutine != null) {
             StopCoroutine(displayBalloonCoroutine);
