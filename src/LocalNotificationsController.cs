@@ -71,10 +71,10 @@ public class LocalNotificationsController : Controllers.DependentBehaviour {
 		string title = getTitle();
 		string iconName = "app_icon";
 
-		// The offset grows each pass and adds to the previous date: +0, +1, +1, +1 days, so four
-		// reminders land on four consecutive days.
+		// The offset is zero on the first pass and one day after, added to the previous date:
+		// +0, +1, +1, +1 days, so four reminders land on four consecutive days.
 		for(int i = 0; i < daysToAdd; i++) {
-			notifDateTime = notifDateTime.AddDays(i+startFrom);
+			notifDateTime = notifDateTime.AddDays(startFrom);
 			// Any hour outside 19..21 is moved to exactly 20:00 on the same day. For example
 			// 09:41:30 becomes 20:00:00. A time between 19:00 and 21:59 keeps its own hour.
 			if (notifDateTime.Hour >= (0) && notifDateTime.Hour < (19) || notifDateTime.Hour >= (22)) {

@@ -186,6 +186,18 @@ public class ServicesTests : IDisposable
 	}
 
 	[Fact]
+	public void theDailyRemindersFallOnFourDaysInARow()
+	{
+		LocalNotificationsController notifications = startLocalNotifications();
+		notifications.MessageLocalizationKeys = new[] { "notif_title" };
+
+		notifications.Init();
+
+		List<DateTime> days = CyrifenLocalNotifications.scheduled.ConvertAll(n => n.fireDate.Date);
+		Assert.Equal(Enumerable.Range(0, 4).Select(i => days[0].AddDays(i)), days);
+	}
+
+	[Fact]
 	public void aLaterProductionReplacesTheReminderAndTheEarlierObjectCannotCancelIt()
 	{
 		LocalNotificationsController notifications = startLocalNotifications();
