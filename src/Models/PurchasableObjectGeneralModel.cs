@@ -21,8 +21,8 @@ namespace Models
         }
 
         /// <summary>
-        /// Stays null when no level unlocks are given, which castToLevelUnlockedModel does not
-        /// guard against.
+        /// Stays null when no level unlocks are given, in which case castToLevelUnlockedModel
+        /// returns null.
         /// </summary>
         public List<LevelQuantityLimitModel> LevelQuantityLimits { get; protected set; }
         public IResources Price { get; protected set; }
@@ -39,7 +39,7 @@ namespace Models
             if (!DisplayInShop) {
                 return null;
             }
-            if (haveGoldPrice) {
+            if (haveGoldPrice || LevelQuantityLimits == null) {
                 return null;
             }
             for (int i = 0; i < LevelQuantityLimits.Count; i++)
