@@ -21,6 +21,10 @@ public class SettingsController : Controllers.LoggableBehaviour {
 		socialNetworksManager.OnLoginSuccess += SocialNetworksManager_OnLoginSuccess;
 	}
 
+	public void OnDisable() {
+		socialNetworksManager.OnLoginSuccess -= SocialNetworksManager_OnLoginSuccess;
+	}
+
 	public void onSettingsButtonClick() {
 		view.display(new SettingsViewModel(
 			socialNetworksManager.availableSocialNetworks.ConvertAll(socialNetworkModel => 
