@@ -64,6 +64,8 @@ namespace UIControllers
 				// Dependencies are resolved here because the setter can run before this row's own
 				// Awake-time injection has happened.
 				buildUp.force();
+				if (animator == null)
+					animator = GetComponent<Animator>();
 				// The label, reward and stars are rebuilt only when a different model arrives;
 				// setting the same model again refreshes just the progress.
 				bool fullRefresh = achievementGeneral != value;
