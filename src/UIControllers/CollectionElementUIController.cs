@@ -38,13 +38,14 @@ namespace UIControllers
 			}
 			set
 			{
-				// A null value passes this check when element is null, and element.Kind then
-				// throws.
+				// A null value passes this check, so the sprite is loaded only for a non-null
+				// element.
 				if (element == null || element != value)
 				{
 					buildUp.force();
 					element = value;
-					Icon.overrideSprite = Contour.overrideSprite = SpriteLoader.LoadSprite(element.Kind);
+					if (element != null)
+						Icon.overrideSprite = Contour.overrideSprite = SpriteLoader.LoadSprite(element.Kind);
 				}
 				refreshLabel();
 			}
