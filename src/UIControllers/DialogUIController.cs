@@ -36,6 +36,7 @@ namespace UIControllers
 		}
 		
 		private Canvas _canvas;
+		private bool _pushed;
 		private Canvas canvas
 		{
 			get
@@ -90,6 +91,7 @@ namespace UIControllers
 			yield return null;
 			
 			DialogStack.push(this);
+			_pushed = true;
 			canvasGroup.alpha = 1;
 
 		    Vector3[] canvasCorners = new Vector3[4];
@@ -103,9 +105,9 @@ namespace UIControllers
 
 			if (!canvasRect.intersection(selfRect).Equals(selfRect))
 			{
-				// Scales the dialog so its height matches the canvas. For example, a dialog of
-				// height 1200 on a canvas of 900 gets scale 0.75. Only height is considered.
-				transform.localScale = Vector3.one * (canvasRect.height / selfRect.height);
+				// Scales the dialog down so it fits the canvas. For example, a dialog of
+				// height 1200 on a canvas of 900 gets scale 0.75. It is never enlarged.
+				transform.localScale = Vector3.one * Mathf.Min(1f, canvasRect.height / selfRect.height, canvasRect.width / selfRect.width);
 			}
 
 			Events[DialogEventType.Opened].fire();
@@ -144,12 +146,16 @@ namespace UIControllers
 			if (Displayed)
 			{
 				// Stopping coroutines before popping matters. A hide within the first frame
-				// cancels the coroutine before its push, yet pop still runs.
+				// cancels the coroutine before its push, so pop runs only after a push.
 				StopAllCoroutines();
 				this.gameObject.SetActive(false);
 				GesturesContextManager.removeContext(GesturesContext);
 
-				DialogStack.pop();
+				if (_pushed)
+				{
+					_pushed = false;
+					DialogStack.pop();
+				}
 				
 				Events[DialogEventType.Closed].fire();
 			}
