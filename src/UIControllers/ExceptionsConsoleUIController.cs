@@ -25,6 +25,11 @@ namespace UIControllers
 			gameObject.SetActive(false);
 		}
 		
+		void OnDestroy()
+		{
+			Application.logMessageReceived -= HandleLog;
+		}
+		
 		void HandleLog(string logString, string stackTrace, LogType type)
 		{
 			if (type == LogType.Exception || type == LogType.Error)
