@@ -71,6 +71,13 @@ namespace UIControllers
         }
 
 
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            GameEvents.GlobalQuest[QuestsEventType.Start] -= questStartHandler;
+        }
+
+
         private void questStartHandler(GlobalQuestModel questModel)
         {
             refresh();
