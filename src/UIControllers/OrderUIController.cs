@@ -158,7 +158,7 @@ namespace UIControllers
 		{
 			// Only changes of this order's resource kind update the slot, without reloading the
 			// icon.
-			if (resource.sameTypeAs(model.Resource))
+			if (model != null && resource.sameTypeAs(model.Resource))
 			{
 				refresh(false);
 			}
