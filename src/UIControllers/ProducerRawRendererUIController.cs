@@ -93,6 +93,7 @@ namespace UIControllers
 				// Setting a value resets the cached check and redraws; there is no getter.
 				needed = value;
 				enoughValid = false;
+				available = null;
 				refresh ();
 			}
 		}
