@@ -23,14 +23,19 @@ namespace UIControllers
 			base.Awake ();
 			// Registered in Awake so other code can find it before Start.
 			this.registerInIoCContainer ();
-			// Not removed anywhere shown, so the handler stays bound after the object is
-			// destroyed.
+			// Removed in OnDestroy, so a destroyed icon no longer handles a quest start.
 			GameEvents.GlobalQuest [QuestsEventType.Start] += this.questStartHandler;
 		}
 
 		private void questStartHandler (GlobalQuestModel questModel)
 		{
 			this.display ();
+		}
+
+		protected override void OnDestroy ()
+		{
+			base.OnDestroy ();
+			GameEvents.GlobalQuest [QuestsEventType.Start] -= this.questStartHandler;
 		}
 
 		public void registerInIoCContainer ()
