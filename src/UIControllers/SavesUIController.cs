@@ -81,7 +81,7 @@ namespace UIControllers
 	                Directory.CreateDirectory(savesBasePath);
 	            }
 
-	            File.WriteAllBytes(Path.Combine(savesBasePath, DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss")), input.ToArray());
+	            File.WriteAllBytes(Path.Combine(savesBasePath, DateTime.Now.ToString("dd.MM.yyyy HH-mm-ss")), input.ToArray());
 
 	            refresh();
 	        }
