@@ -131,8 +131,9 @@ namespace UIControllers {
 
         public void GlobalLock() {
             // A local lock is released first so its target does not stay clickable during a global
-            // lock. A repeated GlobalLock would find no parent-ignoring groups left to record.
-            if (this.state == LockerState.Locked) {
+            // lock. An earlier global lock is released too, so its recorded groups are restored
+            // first.
+            if (this.state != LockerState.Unlocked) {
                 Unlock();
             }
             // Records every active group that ignores its parents so that Unlock can restore
