@@ -276,7 +276,7 @@ namespace GameServer
 				GiftRes.Create(GiftRes.RES_SEND_GIFT, null).Write(reply);
 				return reply;
 			}
-			var received = user.gifts.Find(g => g.gift_id == (uint)request.value);
+			var received = user.gifts.Find(g => g.gift_id == Convert.ToUInt32(request.value));
 			if (received == null)
 				throw new ServerError("unknown gift " + request.value);
 			user.gifts.Remove(received);

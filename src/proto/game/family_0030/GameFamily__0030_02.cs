@@ -73,9 +73,9 @@ namespace proto.game.family_0030.packet_0030_01
 					value.value = buf.ReadString();	
 					break;
 				case 0x1:
-					// This branch stores the four bytes as a boxed uint, so code that reads value
-					// back must unbox it as uint, not int.
-					value.value = buf.ReadUInt32();	
+					// This branch stores the four bytes as a boxed Int32, so code that reads value
+					// back must unbox it as int, not uint.
+					value.value = buf.ReadInt32();	
 					break;
 				default:
 					throw new Exception("Packet incorrect");
