@@ -49,8 +49,8 @@ public class PFriendAction : IRequestPacket
 	public uint variance;
 
 	/// <summary>
-	/// Write unboxes this as an int, but Read stores a boxed uint. Code that re-sends a value it
-	/// has read must convert it first.
+	/// Write accepts a boxed int or a boxed uint, and Read stores a boxed uint, so a value that
+	/// has been read can be re-sent as is.
 	/// </summary>
 	public object value;
 
@@ -64,6 +64,11 @@ public class PFriendAction : IRequestPacket
 			value = value,
 		};
 	}
+	private static int PayloadBits(object v)
+	{
+		return v is uint ? unchecked((int)(uint)v) : (int)v;
+	}
+
 	public void Write(BinaryBuffer buf)
 	{
 		buf.writer.Write((byte)variance);
@@ -72,19 +77,19 @@ public class PFriendAction : IRequestPacket
 		case 0:
 			// Every accepted variance writes exactly four bytes, so the payload size does not
 			// depend on the action.
-			buf.writer.Write((int)value);
+			buf.writer.Write(PayloadBits(value));
 			break;
 		case 1:
-			buf.writer.Write((int)value);
+			buf.writer.Write(PayloadBits(value));
 			break;
 		case 2:
-			buf.writer.Write((int)value);
+			buf.writer.Write(PayloadBits(value));
 			break;
 		case 3:
-			buf.writer.Write((int)value);
+			buf.writer.Write(PayloadBits(value));
 			break;
 		case 4:
-			buf.writer.Write((int)value);
+			buf.writer.Write(PayloadBits(value));
 			break;
 		// Tags above 4 throw instead of producing an unreadable packet.
 		default:
