@@ -26,7 +26,7 @@ public class BuyObjectResponse : UserActionResponse {
 			case package_0010_02.NEW_GARBAGE:
 			case package_0010_02.NEW_NEW_DECOR:
 			case package_0010_02.NEW_NEW_RARE:
-			    (objectController as Controllers.IAbstractObjectController).initialize((proto.model.PObj)packet.res.value);
+			    objectController.initialize((proto.model.PObj)packet.res.value);
                 break;
             case package_0010_02.RES_USE_FERTILIZER:
                 proto.model.PResUseFeritilizer response = packet.res.value as proto.model.PResUseFeritilizer;

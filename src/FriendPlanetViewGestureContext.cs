@@ -176,10 +176,10 @@ public class FriendPlanetViewGestureContext : GesturesContext
 	}
 
 	private void flickedHandler(object sender, EventArgs e) {
-		cameraPlanetView.flickedHandler(Flick as FlickGesture);
+		cameraPlanetView.flickedHandler(Flick);
 	}
 
 	private void pressedHandler(object sender, EventArgs e) {
-		cameraPlanetView.pressedHandler(Press as PressGesture);
+		cameraPlanetView.pressedHandler(Press);
 	}
 }

@@ -10,7 +10,7 @@ public class UpgradeBuildingResponse : PrinceProtoBaseResponse<Packet_0010_02> {
 	public IUpgradableObjectController objectToUpgrade { private get; set; }
 
 	protected override void handlePacket(Packet_0010_02 packet) {
-		(objectToUpgrade.Model as IAbstractObjectModel).initialize(packet.res.value as PObj);
+		objectToUpgrade.Model.initialize(packet.res.value as PObj);
 		objectToUpgrade.updrageApproved();
     }
 }

@@ -27,7 +27,7 @@ namespace Controllers {
 			int diff = this.size.X * this.size.Y - size.X * size.Y;
 			if (diff < 0) {
 				for (int i = diff; i < 0; i++) {
-					ArrangementCellController cell = (ArrangementCellController)Instantiate(ArrangementCellPrototype);
+					ArrangementCellController cell = Instantiate(ArrangementCellPrototype);
 					cell.transform.SetParent (transform, false);
 					arrangementCells.Add (cell);
 				}

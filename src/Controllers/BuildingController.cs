@@ -374,8 +374,8 @@ namespace Controllers
                     lockedUIController.viewModel = new LockedObjectUIViewModel(
                         controller.Model.kindToDisplay,
                         levelCondition != null ?
-                            (IConstraintViewModel) new LevelConstraintViewModel(levelCondition.Level.ToString()) :
-                            (IConstraintViewModel) new LevelConstraintViewModel(),
+                            new LevelConstraintViewModel(levelCondition.Level.ToString()) :
+                            new LevelConstraintViewModel(),
                         new TextConstraintViewModel(controller.Model.Kind + "_desc")
                     );
                     controller.pushUI<UIControllers.LockedObjectUIController>(lockedUIController);

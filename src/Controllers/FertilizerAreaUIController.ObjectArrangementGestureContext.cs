@@ -133,7 +133,7 @@ namespace Controllers
 			if (!canvasRect.HasValue) {
 				canvasRect = (fertilizerAreaUIController.GetComponentInParent<Canvas>().transform as RectTransform).getScreenRect();
 			}
-			Rect exceptCancelRect = (fertilizerAreaUIController.RectTransform as RectTransform).getScreenRect().add(Pan.DeltaPosition);
+			Rect exceptCancelRect = fertilizerAreaUIController.RectTransform.getScreenRect().add(Pan.DeltaPosition);
 			// A move that would push the area outside the canvas is dropped whole, not clamped.
 			if (canvasRect.Value.Contains(exceptCancelRect)) {
 				fertilizerAreaUIController.transform.position += (Vector3)Pan.DeltaPosition;

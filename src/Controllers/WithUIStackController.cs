@@ -76,7 +76,7 @@ namespace Controllers
 		public IAbstractObjectUIController peekUI()
 		{
             Log("WithUIStackController peekUI");
-			return UIStack.Count > 0 ? (IAbstractObjectUIController)UIStack.Peek() : null;
+			return UIStack.Count > 0 ? UIStack.Peek() : null;
 		}
 
         public T peekUI<T>() where T : class, IAbstractObjectUIController

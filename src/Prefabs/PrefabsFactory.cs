@@ -49,7 +49,7 @@ namespace Prefabs
                 prefab = Resources.Load<Transform>("Not Added Yet Object");
             }
 
-            var instance = (Transform) Object.Instantiate(prefab);
+            var instance = Object.Instantiate(prefab);
 
             if(!wrap) {
                 // The unwrapped instance is named after the kind as it stands after remapping.
