@@ -1,0 +1,9 @@
+using UIControllers;
+
+namespace UIControllers
+{
+  /// <summary>
+  /// Handlers get the clicked CraftRecipeUIController, so one method can serve all recipes.
+  /// </summary>
+  public delegate void ClickAction (CraftRecipeUIController clicked);
+}
