@@ -22,13 +22,13 @@ public class BuyResourcesRequest : PrinceProtoGameRequest<Packet_0010_01, BuyRes
 			PConversionResources i_resources = PConversionResources.Create(resourceToBuy.ToGold.ToPCost, resourceToBuy.ToPCost);
 			run(
 				new Packet_0010_01(
-					package_0010_01.PAction.Create(11, i_resources)
+					package_0010_01.PAction.Create(package_0010_01.PAction.CONVERSION_RESOURCES, i_resources)
 				)
 			);
 		} else {
 			// The item type is built with 0 and the requested amount.
 			PBuyRareItem i_buyRareItem = PBuyRareItem.Create(resourceToBuy.Kind, 
-			                                                 PBuyRareItemType.Create(0, resourceToBuy.Amount));
+			                                                 PBuyRareItemType.Create(PBuyRareItemType.CNT, resourceToBuy.Amount));
 			uint actionType;
 			if (resourceToBuy is Rare) {
 				actionType = 5;

@@ -9,6 +9,6 @@ public class CheatAddResourceRequest : PrinceProtoGameRequest<Packet_0001_01, Ch
     public void run(IResource resourceToAdd) {
         base.run(
 			new Packet_0001_01(
-				package_0001_01.Create(0, resourceToAdd.ToPCost)));
+				package_0001_01.Create(package_0001_01.ADD_GOODIES, resourceToAdd.ToPCost)));
 	}
 }

@@ -9,6 +9,6 @@ public class CheatResetRequest : PrinceProtoGameRequest<Packet_0001_01, CheatRes
     public void run() {
         base.run(
 			new Packet_0001_01(
-				package_0001_01.Create(1, null)));
+				package_0001_01.Create(package_0001_01.RESET_USER, null)));
 	}
 }

@@ -19,6 +19,6 @@ public class ChopPrinceHouseThornRequest : PrinceProtoGameRequest<Packet_0010_01
         this.princeHouseThornController = princeHouseThornController;
         run(
             new Packet_0010_01(
-                package_0010_01.Create(18, princeHouseThornController.Model.Id)));
+                package_0010_01.Create(package_0010_01.DEC_RESOURCE_GARBAGE, princeHouseThornController.Model.Id)));
     }
 }

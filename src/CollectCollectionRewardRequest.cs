@@ -10,6 +10,6 @@ public class CollectCollectionRewardRequest : PrinceProtoGameRequest<Packet_0010
     public void run(CollectionGeneralModel collectionGeneralModel) {
         run(
             new Packet_0010_01(
-                package_0010_01.Create(25, collectionGeneralModel.Kind)));
+                package_0010_01.Create(package_0010_01.COLLECTION_REWARD, collectionGeneralModel.Kind)));
     }
 }

@@ -9,6 +9,6 @@ public class CollectFakeRareRequest : PrinceProtoGameRequest<Packet_0010_01, Col
     public void run(Controllers.FakeRareController fakeRareController) {
         run(
             new Packet_0010_01(
-                package_0010_01.Create(33, fakeRareController.Model.Position.ToPPos)));
+                package_0010_01.Create(package_0010_01.RARE_ITEM_MAP, fakeRareController.Model.Position.ToPPos)));
     }
 }

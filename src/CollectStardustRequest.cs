@@ -21,17 +21,17 @@ public class CollectStardustRequest : PrinceProtoGameRequest<Packet_0010_01, Col
     private PObjId stardustHolderToPObjId(IAbstractObjectController stardustHolder) {
         PObjId pObjId = null;
         if (stardustHolder is AnimalController) {
-            pObjId = PObjId.Create(1, stardustHolder.Model.Id);
+            pObjId = PObjId.Create(PObjId.O_ID_ANIMAL, stardustHolder.Model.Id);
         } else if (stardustHolder is SeedbedController) {
-            pObjId = PObjId.Create(2, stardustHolder.Model.Id);
+            pObjId = PObjId.Create(PObjId.O_ID_SEEDBED, stardustHolder.Model.Id);
         } else if (stardustHolder is BuildingController || stardustHolder is CrafterController || stardustHolder is PondController) {
-            pObjId = PObjId.Create(0, stardustHolder.Model.Id);
+            pObjId = PObjId.Create(PObjId.O_ID_BUILDING, stardustHolder.Model.Id);
         }
         else if (stardustHolder is DecorController) {
-            pObjId = PObjId.Create(4, stardustHolder.Model.Id);
+            pObjId = PObjId.Create(PObjId.O_ID_DECOR, stardustHolder.Model.Id);
         }
         else if (stardustHolder is GarbageController) {
-            pObjId = PObjId.Create(3, stardustHolder.Model.Id);
+            pObjId = PObjId.Create(PObjId.O_ID_GARBAGE, stardustHolder.Model.Id);
         }
         else throw new CollectStardustRequestException("Cannot create PObjId");
 
@@ -45,7 +45,7 @@ public class CollectStardustRequest : PrinceProtoGameRequest<Packet_0010_01, Col
     public void run(List<IAbstractObjectController> stardustHolders) {
         run(
             new Packet_0010_01(
-                    package_0010_01.Create(35, 
+                    package_0010_01.Create(package_0010_01.COLLECT_STARDUST, 
                         stardustHolders.ConvertAll(stardustHolder => stardustHolderToPObjId(stardustHolder))
                     )
                 )

@@ -21,6 +21,6 @@ public class CompleteOrderRequest : PrinceProtoGameRequest<Packet_0010_01, Repla
         // The order is identified by its resource Kind.
         run(
             new Packet_0010_01(
-                package_0010_01.Create(13, orderToComplete.Resource.Kind)));
+                package_0010_01.Create(package_0010_01.BOARD_ORDER_EXECUTE, orderToComplete.Resource.Kind)));
     }
 }

@@ -20,6 +20,6 @@ public class DiscardOrderRequest : PrinceProtoGameRequest<Packet_0010_01, Replac
         this.orderToDiscard = orderToDiscard;
         run(
             new Packet_0010_01(
-                package_0010_01.Create(23, orderToDiscard.Resource.Kind)));
+                package_0010_01.Create(package_0010_01.BOARD_ORDER_SKIP, orderToDiscard.Resource.Kind)));
     }
 }

@@ -285,11 +285,11 @@ public class FriendsProtoRepository : IFriendsRepository {
             // Maps each action to the server's subject code; unlisted subjects send 0, the same as
             // ChopGarbage.
             switch (friendAction.subject) {
-                case FriendActionSubject.CollectAnimalProduct: subject = 3; break;
-                case FriendActionSubject.CollectBuidingReward: subject = 4; break;
-                case FriendActionSubject.CollectCraftProduct: subject = 2; break;
-                case FriendActionSubject.ChopGarbage: subject = 0; break;
-                case FriendActionSubject.HarvestSeedbed: subject = 1; break;
+                case FriendActionSubject.CollectAnimalProduct: subject = PFriendAction.FR_EATING_REWARD_ANIMAL; break;
+                case FriendActionSubject.CollectBuidingReward: subject = PFriendAction.FR_COMPLETE_CONSTRUCTION_BUILDING; break;
+                case FriendActionSubject.CollectCraftProduct: subject = PFriendAction.FR_CRAFT_TAKE_RESULT; break;
+                case FriendActionSubject.ChopGarbage: subject = PFriendAction.FR_DEC_RESOURCE_GARBAGE; break;
+                case FriendActionSubject.HarvestSeedbed: subject = PFriendAction.FR_HARVEST_SEEDBED; break;
                 default: break;
             }
             run(new Packet_0050_03(friendAction.friend.uid, PFriendAction.Create(subject, friendAction.objectId)));

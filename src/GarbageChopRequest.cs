@@ -19,6 +19,6 @@ public class GarbageChopRequest : PrinceProtoGameRequest<Packet_0010_01, Garbage
         this.garbageController = garbageController;
         run(
             new Packet_0010_01(
-            package_0010_01.Create(18, garbageController.Model.Id)));
+            package_0010_01.Create(package_0010_01.DEC_RESOURCE_GARBAGE, garbageController.Model.Id)));
     }
 }

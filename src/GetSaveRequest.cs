@@ -8,6 +8,6 @@ public class GetSaveRequest : PrinceProtoGameRequest<Packet_0001_01, GetSaveResp
 	public void run() {
 		base.run(
 			new Packet_0001_01(
-				package_0001_01.Create(4, null)));	
+				package_0001_01.Create(package_0001_01.GET_SAVE, null)));	
 	}
 }

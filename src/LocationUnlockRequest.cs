@@ -9,6 +9,6 @@ public class LocationUnlockRequest : PrinceProtoGameRequest<Packet_0010_01, Loca
 	public void run(Controllers.LocationController locationController) {
 		run(
 			new Packet_0010_01(
-				package_0010_01.Create(19, locationController.Model.Index)));	
+				package_0010_01.Create(package_0010_01.UNLOCK_EXPANSION, locationController.Model.Index)));	
 	}
 }

@@ -39,13 +39,13 @@ public class AuthorizationRequest : PrinceProtoAuthRequest<proto.game.family_002
 		// Android sends market 0. iPhone and every other platform send 5.
 		switch(UnityEngine.Application.platform){
 		 case UnityEngine.RuntimePlatform.Android:
-			marketType = PMarketType.Create(0);
+			marketType = PMarketType.Create(PMarketType.GOOGLE);
 			break;
 		 case UnityEngine.RuntimePlatform.IPhonePlayer:
-			marketType = PMarketType.Create(5);
+			marketType = PMarketType.Create(PMarketType.IOS);
 			break;
 		 default:
-			marketType = PMarketType.Create(5);
+			marketType = PMarketType.Create(PMarketType.IOS);
 			break;
 		}
 		

@@ -10,7 +10,7 @@ public class OrderCooldownSpeedupRequest : PrinceProtoGameRequest<Packet_0010_01
     public void run(OrderModel orderModel) {
         run(
             new Packet_0010_01(
-                package_0010_01.Create(24, 
+                package_0010_01.Create(package_0010_01.BOARD_ORDER_COOLDOWN_SPEED_UP, 
                     proto.game.family_0010.packet_0010_01.str_oPCost.Create(orderModel.Resource.Kind, null))));
     }
 }

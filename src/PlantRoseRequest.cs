@@ -9,6 +9,6 @@ public class PlantRoseRequest : PrinceProtoGameRequest<Packet_0010_01, PlantRose
 	public void run(Controllers.RoseController roseController) {
 		run(
 			new Packet_0010_01(
-				package_0010_01.Create(2, roseController.Model.Id)));	
+				package_0010_01.Create(package_0010_01.COMPLETE_CONSTRUCTION_BUILDING, roseController.Model.Id)));	
 	}
 }

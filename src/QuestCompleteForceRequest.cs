@@ -10,7 +10,7 @@ public class QuestCompleteForceRequest : PrinceProtoGameRequest<Packet_0010_01, 
 	public void run(IQuestModelBase quest) {
 		base.run(
 			new Packet_0010_01(
-				package_0010_01.Create(31, quest.Id))
+				package_0010_01.Create(package_0010_01.QUEST_EXECUTE, quest.Id))
 			);
 	}
 }

@@ -10,7 +10,7 @@ public class QuestCompleteRequest : PrinceProtoGameRequest<Packet_0010_01, Quest
     public void run(IQuestModelBase quest) {
         base.run(
             new Packet_0010_01(
-                package_0010_01.Create(30, quest.Id)
+                package_0010_01.Create(package_0010_01.QUEST_REWARD, quest.Id)
             )
         );
     }

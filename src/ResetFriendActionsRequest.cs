@@ -9,6 +9,6 @@ public class ResetFriendActionsRequest : PrinceProtoGameRequest<Packet_0001_01, 
     public void run() {
         run(
             new Packet_0001_01(
-                package_0001_01.Create(7, null)));
+                package_0001_01.Create(package_0001_01.RESET_FRIEND_ACTIONS, null)));
     }
 }

@@ -10,6 +10,6 @@ public class StoryReadRequest : PrinceProtoGameRequest<Packet_0010_01, StoryRead
     public void run(QuestGeneralModel questGeneralModel) {
         run(
             new Packet_0010_01(
-                package_0010_01.Create(32, questGeneralModel.Id)));
+                package_0010_01.Create(package_0010_01.QUEST_STORY, questGeneralModel.Id)));
     }
 }

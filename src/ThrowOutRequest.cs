@@ -9,6 +9,6 @@ public class ThrowOutRequest : PrinceProtoGameRequest<Packet_0010_01, ThrowOutRe
 
     public void run(IResource resource) {
         base.run(
-            new Packet_0010_01(package_0010_01.Create(14, resource.ToPReserve)));
+            new Packet_0010_01(package_0010_01.Create(package_0010_01.SELL_RESERVE, resource.ToPReserve)));
     }
 }

@@ -20,7 +20,7 @@ public class UpgradeBuildingRequest : PrinceProtoGameRequest<Packet_0010_01, Upg
 
         run(
 			new Packet_0010_01(
-				package_0010_01.Create(22, objectToUpgrade.Model.Id)));	
+				package_0010_01.Create(package_0010_01.UPGRADE_BUILDING, objectToUpgrade.Model.Id)));	
 	}
 
 }

@@ -9,7 +9,7 @@ public class UploadSaveRequest : PrinceProtoGameRequest<Packet_0001_01, UploadSa
 	public void run(PSaveT save) {
 		run(
 			new Packet_0001_01(
-				package_0001_01.Create(5, save))
+				package_0001_01.Create(package_0001_01.UPLOAD_SAVE, save))
 		);
 	}
 }

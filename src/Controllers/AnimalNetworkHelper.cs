@@ -1,6 +1,7 @@
 using Lazy;
 using proto.game.family_0010;
 using proto.model;
+using PAction = proto.game.family_0010.packet_0010_01.PAction;
 using UnityEngine;
 
 namespace Controllers
@@ -19,13 +20,13 @@ namespace Controllers
 
 		protected override uint BuyPacketVariance {
 			get {
-				return 3;
+				return PAction.NEW_ANIMAL;
 			}
 		}
 
 		protected override uint ObjKindVariance {
 			get {
-				return 1;
+				return PObjKind.O_KANIMAL;
 			}
 		}
 
@@ -43,19 +44,19 @@ namespace Controllers
 
 		protected override uint StartProductionVariance {
 			get {
-				return 9;
+				return PAction.FEED_ANIMAL;
 			}
 		}
 
 		protected override uint SpeedupProductionVariance {
 			get {
-				return 21;
+				return PAction.ANIMAL_FEEDING_SPEED_UP;
 			}
 		}
 
 		protected override uint CollectProductVariance {
 			get {
-				return 10;
+				return PAction.EATING_REWARD_ANIMAL;
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using Lazy;
 using proto.game.family_0010;
 using proto.model;
+using PAction = proto.game.family_0010.packet_0010_01.PAction;
 using UnityEngine;
 
 namespace Controllers
@@ -18,13 +19,13 @@ namespace Controllers
 
 		protected override uint BuyPacketVariance {
 			get {
-				return 0;
+				return PAction.NEW_BUILDING;
 			}
 		}
 
 		protected override uint ObjKindVariance {
 			get {
-				return 0;
+				return PObjKind.O_KBUILDING;
 			}
 		}
 
@@ -37,19 +38,19 @@ namespace Controllers
 
 		protected override uint StartProductionVariance {
 			get {
-				return 1;
+				return PAction.CONSTRUCTION_BUILDING;
 			}
 		}
 
 		protected override uint SpeedupProductionVariance {
 			get {
-				return 12;
+				return PAction.SPEED_UP_CONSTRUCTION_BUILDING;
 			}
 		}
 
 		protected override uint CollectProductVariance {
 			get {
-				return 2;
+				return PAction.COMPLETE_CONSTRUCTION_BUILDING;
 			}
 		}
 	}

@@ -1,6 +1,7 @@
 using Lazy;
 using proto.game.family_0010;
 using proto.model;
+using PAction = proto.game.family_0010.packet_0010_01.PAction;
 using UnityEngine;
 
 namespace Controllers
@@ -13,19 +14,19 @@ namespace Controllers
 
 		protected override uint StartProductionVariance {
 			get {
-				return 15;
+				return PAction.CRAFT;
 			}
 		}
 
 		protected override uint SpeedupProductionVariance {
 			get {
-				return 17;
+				return PAction.CRAFT_SPEED_UP;
 			}
 		}
 
 		protected override uint CollectProductVariance {
 			get {
-				return 16;
+				return PAction.CRAFT_TAKE_RESULT;
 			}
 		}
 
@@ -45,7 +46,7 @@ namespace Controllers
 
 		protected override uint ObjKindVariance {
 			get {
-				return 0;
+				return PObjKind.O_KBUILDING;
 			}
 		}
 

@@ -20,22 +20,20 @@ namespace Controllers
 
 		protected override uint BuyPacketVariance {
 			get {
-				return 34;
+				return PAction.NEW_DECOR;
 			}
 		}
 
 		protected override uint ObjKindVariance {
 			get {
-				return 4;
+				return PObjKind.O_KDECOR;
 			}
 		}
 
 		public Packet_0010_01 SellPacket {
 			get {
 				// The sell action variant is fixed by the protocol.
-				uint variance = 37;
-				int objId = Model.Id;
-				return new Packet_0010_01( PAction.Create (variance, objId) );
+				return new Packet_0010_01( PAction.Create (PAction.SELL_DECOR, Model.Id) );
 			}
 		}
 

@@ -20,7 +20,7 @@ namespace Controllers
 			get {
 				uint buyVariance = 36;
 				// The spec always carries 0 in its first field, together with the target position.
-				PUseFeritilizer value = PUseFeritilizer.Create (Model.Kind, PUfSpec.Create (0, Model.Position.ToPPos));
+				PUseFeritilizer value = PUseFeritilizer.Create (Model.Kind, PUfSpec.Create (PUfSpec.POS, Model.Position.ToPPos));
 				return new Packet_0010_01( PAction.Create (buyVariance, value) );
 			}
 		}

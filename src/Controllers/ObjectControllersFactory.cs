@@ -121,23 +121,23 @@ namespace Controllers {
 				}
 				catch (KeyNotFoundException ex) {
 					Logger.LogException(ex);
-					switch ((int)source.obj_spec.variance) {
-						case 1:
+					switch (source.obj_spec.variance) {
+						case proto.model.PObjSpec.OS_ANIMAL:
 							controller = created.gameObject.AddComponent<AnimalController>();
 							break;
-						case 3:
+						case proto.model.PObjSpec.OS_GARBAGE:
 							controller = created.gameObject.AddComponent<GarbageController>();
 							break;
-						case 0:
+						case proto.model.PObjSpec.OS_BUILDING:
 							controller = created.gameObject.AddComponent<BuildingController>();
 							break;
-						case 2:
+						case proto.model.PObjSpec.OS_SEEDBED:
 							controller = created.gameObject.AddComponent<SeedbedController>();
 							break;
-						case 5:
+						case proto.model.PObjSpec.OS_DECOR:
 							controller = created.gameObject.AddComponent<DecorController>();
 							break;
-						case 4:
+						case proto.model.PObjSpec.OS_RARE_ITEM:
 							controller = created.gameObject.AddComponent<FakeRareController>();
 							break;
 					}

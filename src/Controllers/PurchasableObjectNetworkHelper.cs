@@ -41,7 +41,7 @@ namespace Controllers
 		public Packet_0010_01 MovePacket {
 			get {
 				// ObjKindVariance tells the server which object table the id belongs to.
-				return new Packet_0010_01( PAction.Create (4, PMove.Create (PObjKind.Create (ObjKindVariance), Model.Id, Model.Position.ToPPos)) );
+				return new Packet_0010_01( PAction.Create (PAction.MOVE, PMove.Create (PObjKind.Create (ObjKindVariance), Model.Id, Model.Position.ToPPos)) );
 			}
 		}
 

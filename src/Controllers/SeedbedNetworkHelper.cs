@@ -1,6 +1,7 @@
 using Lazy;
 using proto.game.family_0010;
 using proto.model;
+using PAction = proto.game.family_0010.packet_0010_01.PAction;
 using UnityEngine;
 
 namespace Controllers
@@ -15,13 +16,13 @@ namespace Controllers
 
 		protected override uint BuyPacketVariance {
 			get {
-				return 6;
+				return PAction.NEW_SEEDBED;
 			}
 		}
 
 		protected override uint ObjKindVariance {
 			get {
-				return 2;
+				return PObjKind.O_KSEEDBED;
 			}
 		}
 
@@ -32,19 +33,19 @@ namespace Controllers
 
 		protected override uint StartProductionVariance {
 			get {
-				return 7;
+				return PAction.PLANTED_IN_SEEDBED;
 			}
 		}
 
 		protected override uint SpeedupProductionVariance {
 			get {
-				return 20;
+				return PAction.GROWN_PLANT_SPEED_UP;
 			}
 		}
 
 		protected override uint CollectProductVariance {
 			get {
-				return 8;
+				return PAction.HARVEST_SEEDBED;
 			}
 		}
 

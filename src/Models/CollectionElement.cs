@@ -41,7 +41,7 @@ namespace Models {
 
 		public override PCost ToPCost {
 			get {
-				return PCost.Create(5, str_i.Create(Kind, Amount));
+				return PCost.Create(PCost.COLLECTION_ELEMENT, str_i.Create(Kind, Amount));
 			}
 		}
 

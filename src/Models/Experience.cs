@@ -12,7 +12,7 @@ namespace Models {
 		/// Only this constructor checks the variance. The create(PCost) factory accepts any PCost.
 		/// </summary>
 		public Experience(PCost source) {
-			if (source.variance != 4) {
+			if (source.variance != PCost.EXP) {
 				throw new ResourceException("Wrong PCost variance");
 			}
 			amount = (int)source.value;
@@ -38,7 +38,7 @@ namespace Models {
 
 		public override PCost ToPCost {
 			get {
-				return PCost.Create(4, Amount);
+				return PCost.Create(PCost.EXP, Amount);
 			}
 		}
 

@@ -24,10 +24,10 @@ public class QuestTargetModel : AbstractModel {
 	/// </summary>
 	public void initialize(proto.model.PQuestTarget source) {
 		switch (source.variance) {
-		case 0:
+		case proto.model.PQuestTarget.QTOPEN:
 			Count = (int)source.value;
 			break;
-		case 1:
+		case proto.model.PQuestTarget.QTDONE:
 			Count = NeededCount;
 			break;
 		}

@@ -20,17 +20,17 @@ namespace Models {
 		/// </summary>
 		public static IResource ResourceOfPCost(PCost source) {
 			switch (source.variance) {
-			case 0:
+			case PCost.COIN:
 				return Coins.create(source);
-			case 1:
+			case PCost.GOLD:
 				return Gold.create(source);
-			case 2:
+			case PCost.STARDUST:
 				return Stardust.create(source);
-			case 4:
+			case PCost.EXP:
 				return Experience.create(source);
-			case 3:
+			case PCost.RESERVES:
 				return ResourceOfPReserve(source.value as PReserve);
-			case 5:
+			case PCost.COLLECTION_ELEMENT:
 				return CollectionElement.create(source);
 			default:
 				throw new ResourcesFactoryExpcetion("Something wrong when making resource from pcost");

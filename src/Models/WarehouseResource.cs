@@ -70,7 +70,7 @@ namespace Models {
 
 		public override PCost ToPCost {
 			get {
-				return PCost.Create(3, ToPReserve);
+				return PCost.Create(PCost.RESERVES, ToPReserve);
 			}
 		}
 
