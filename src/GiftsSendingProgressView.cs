@@ -34,13 +34,12 @@ public class GiftsSendingProgressView: LoggableBehaviour
 		{ return _localizationController.Force; }
 	}
 
-	protected override void Start()
+	protected override void Awake()
 	{
-		base.Start();
+		base.Awake();
 
-		// Created in Start, or earlier by the viewModel setter if it is assigned before Start has run.
-		if(pool == null)
-			pool = new GameObjectsPool<GiftsSendingProgressGiftView>(giftPrototype);
+		// Created in Awake, so the pool is there when viewModel is assigned before Start has run.
+		pool = new GameObjectsPool<GiftsSendingProgressGiftView>(giftPrototype);
 	}
 
 	public GiftsSendingProgressViewModel viewModel
@@ -63,8 +62,6 @@ public class GiftsSendingProgressView: LoggableBehaviour
 				}
 				else
 				{
-					if(pool == null)
-						pool = new GameObjectsPool<GiftsSendingProgressGiftView>(giftPrototype);
 					giftView = pool.Get();
 					giftView.transform.SetParent(giftsContainer, false);
 				}
