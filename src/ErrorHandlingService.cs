@@ -125,10 +125,10 @@ public class ErrorHandlingService : Controllers.LoggableBehaviour, IProtoErrorHa
 		// While the loading screen is shown, the error is displayed on it instead of in the
 		// dialog.
 		if(loadingScreenUIController.Displayed){
-			// The lambda is rebuilt for each error, so the -= below only removes this new instance
-			// and does not detach a handler left by an earlier error.
-			loadingScreenOnTappedHandler = ()=>{loadingScreen_onTapped(error);};
+			// The handler left by an earlier, undismissed error is removed before the lambda is
+			// rebuilt for this one, so a tap runs only the newest error's action.
 			loadingScreenUIController.Events[LoadingScreenEventType.Tapped] -= loadingScreenOnTappedHandler;
+			loadingScreenOnTappedHandler = ()=>{loadingScreen_onTapped(error);};
 			loadingScreenUIController.Events[LoadingScreenEventType.Tapped] += loadingScreenOnTappedHandler;
 
 			// Store and new-client errors show their message as is; other errors show
@@ -143,8 +143,8 @@ public class ErrorHandlingService : Controllers.LoggableBehaviour, IProtoErrorHa
 			}
 			loadingScreenUIController.error(message);
 		}else{
-			errorUIControllerOnClosedHandler = ()=>{errorUIController_onClosed(error);};
 			errorUIController.Events[DialogEventType.OnClosed] -= errorUIControllerOnClosedHandler;
+			errorUIControllerOnClosedHandler = ()=>{errorUIController_onClosed(error);};
 			errorUIController.Events[DialogEventType.OnClosed] += errorUIControllerOnClosedHandler;
 			errorUIController.display(error.message);
 		}

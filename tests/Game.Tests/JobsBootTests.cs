@@ -162,12 +162,12 @@ public class JobsBootTests : IDisposable
 		boot();
 		lock (server.state)
 			server.state.user.gifts.Clear();
-		string output = play("click GiftsController.onAcceptGift 900", "wait 1", "screen");
+		string output = play("click GiftsController.onAcceptGift 900", "click GiftsController.onAcceptGift 900", "wait 1", "screen");
 		Assert.Contains("ErrorUIController", output);
 		Assert.Contains("unknown gift 900", output);
 
-		output = run("click ErrorUIController.hide") + waitFor("Coins/Amount", "Loading Screen");
-		Assert.Contains("GameDataRequest", output);
+		output = run("click ErrorUIController.hide") + waitFor("Coins/Amount", "Loading Screen") + play("wait 2");
+		Assert.Single(Regex.Matches(output, "GameDataRequest"));
 		Assert.DoesNotContain("ErrorUIController", run("screen"));
 	}
 
