@@ -104,10 +104,10 @@ public class AuthorizationController : LoggableBehaviour
     public void initiateAccountConflictResolving(AuthorizationAccountSummary authConflictingAccount)
     {
     	UserModel userModel = UserController.Model;
-    	// Needs 1 <= Level < the number of level entries. For example, level 3 reads entries 2 and
-    	// 3 as the current and next thresholds.
+    	// Level 3 reads entries 2 and 3 as the current and next thresholds; the top level, with no
+    	// next entry, reads its own threshold as both.
     	LevelModel level    = modelsDirectory.Levels[userModel.Level - 1];
-		LevelModel nextLevel= modelsDirectory.Levels[userModel.Level];
+		LevelModel nextLevel= modelsDirectory.Levels.Count > userModel.Level ? modelsDirectory.Levels[userModel.Level] : level;
 		// The current account carries no network id, and the conflicting one is tagged with the
 		// active network's id.
 		ConflictAccountSummary currentAccount = new ConflictAccountSummary(userModel.Id, null, userModel.Level, userModel.Experience, 
@@ -115,7 +115,7 @@ public class AuthorizationController : LoggableBehaviour
 		                                                                   userModel.Coins.Amount, userModel.Gold.Amount, userModel.LastVisitTime);
 		
 		level     = modelsDirectory.Levels[authConflictingAccount.level - 1];
-		nextLevel = modelsDirectory.Levels[authConflictingAccount.level];
+		nextLevel = modelsDirectory.Levels.Count > authConflictingAccount.level ? modelsDirectory.Levels[authConflictingAccount.level] : level;
 		ConflictAccountSummary conflictingAccount = new ConflictAccountSummary(authConflictingAccount.uid, 
 		                                                                       socialNetworksManager.activeSocialNetwork.id, 
 		                                                                       authConflictingAccount.level, 

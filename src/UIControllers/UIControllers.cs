@@ -97,14 +97,14 @@ namespace UIControllers {
             UserModel userModel = UserController.Force.Model;
             LevelLabel.text = userModel.Level.ToString();
             // Levels is indexed from zero while Level starts at one, so Level - 1 is the current
-            // level's threshold and Level the next one; at the top level the next index is past
-            // the end.
+            // level's threshold and Level the next one; the top level has no next one and shows
+            // its own threshold with a full bar.
             LevelModel lastLevelModel = Directory.Force.Levels[UserController.Force.Model.Level - 1];
-            LevelModel nextLevelModel = Directory.Force.Levels[UserController.Force.Model.Level];
+            LevelModel nextLevelModel = Directory.Force.Levels.Count > userModel.Level ? Directory.Force.Levels[userModel.Level] : lastLevelModel;
             ExperienceLabel.text = string.Format("{0}/{1}", userModel.Experience, nextLevelModel.Experience);
             // Progress inside the current level, e.g. thresholds 100 and 300 with 200 experience
             // gives (200-100)/(300-100) = 0.5.
-            ExpericenProgressbar.Percentage = (float)(userModel.Experience - lastLevelModel.Experience) / (nextLevelModel.Experience - lastLevelModel.Experience);
+            ExpericenProgressbar.Percentage = nextLevelModel == lastLevelModel ? 1 : (float)(userModel.Experience - lastLevelModel.Experience) / (nextLevelModel.Experience - lastLevelModel.Experience);
         }
 
         #region ResourceHeapIncomeDestinationUIController implementation

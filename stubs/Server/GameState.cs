@@ -1127,14 +1127,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Levels up while the experience reaches the next level; the level after it must exist too, as the client reads it.
+		/// Levels up while the experience reaches the next level.
 		/// </summary>
 		void experience(int n)
 		{
 			user.ubase.exp += n;
 			PPromotionInfo next;
-			while ((next = dict.promotions_info.Find(p => p.pr_level == user.ubase.level + 1)) != null && user.ubase.exp >= next.pr_experience
-				&& dict.promotions_info.Exists(p => p.pr_level == user.ubase.level + 2)) {
+			while ((next = dict.promotions_info.Find(p => p.pr_level == user.ubase.level + 1)) != null && user.ubase.exp >= next.pr_experience) {
 				user.ubase.level++;
 				events.Add(PUserEvent.Create(PUserEvent.LEVEL, user.ubase.level));
 				give(next.pr_bonus);

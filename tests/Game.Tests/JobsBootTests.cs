@@ -172,6 +172,16 @@ public class JobsBootTests : IDisposable
 	}
 
 	[Fact]
+	public void APlayerAtTheTopLevelLoadsIntoTheWorld()
+	{
+		server.state.user.ubase.level = 6;
+		server.state.user.ubase.exp = 1000;
+		string screen = boot();
+		Assert.DoesNotContain("Loading Screen", screen.Substring(screen.LastIndexOf("scenes:")));
+		Assert.Contains("ExperienceProgressUIController/ExperienceLabel: 1000/1000", screen);
+	}
+
+	[Fact]
 	public void AnOutdatedClientIsToldOnTheLoadingScreenAndSentToTheStore()
 	{
 		server.state.minClientVersion = 1;
