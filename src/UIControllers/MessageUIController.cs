@@ -26,8 +26,8 @@ struct PendingMessage
 }
 
 /// <summary>
-/// Dialog that shows a header and message, or stacks them while pending is on and shows them once
-/// pending is turned off.
+/// Dialog that shows a header and message, or stacks them while pending is on or a message is
+/// shown, and shows them one at a time once pending is off.
 /// </summary>
 public class MessageUIController : DialogUIController
 {
@@ -47,8 +47,9 @@ public class MessageUIController : DialogUIController
 
 	public void display(string header, string message)
 	{
-		// While pending, nothing is shown; the stack is created on first use.
-		if (ShouldPendMessages) {
+		// While pending or showing a message, nothing more is shown; the stack is created on first
+		// use.
+		if (ShouldPendMessages || Displayed) {
 			if (pendingMessages == null) {
 				pendingMessages = new Stack<PendingMessage>();
 			}
@@ -60,6 +61,15 @@ public class MessageUIController : DialogUIController
 		}
 	}
 
+	/// <summary>
+	/// Closing the dialog shows the next stacked message, unless pending is on.
+	/// </summary>
+	public override void hide()
+	{
+		base.hide();
+		ShouldPendMessages = shouldPendMessages;
+	}
+
 	private Stack<PendingMessage> pendingMessages;
 
 	public Text HeaderText;
@@ -69,13 +79,13 @@ public class MessageUIController : DialogUIController
 		get {
 			return shouldPendMessages;
 		}
-		// Turning pending off drains the stack newest first, so the last queued message is
-		// displayed first and each later one overwrites the texts; only the oldest stays visible.
+		// Turning pending off shows the newest stacked message; the others follow, newest first,
+		// as the dialog is closed.
 		set {
 			shouldPendMessages = value;
 			// Setting false with nothing queued, or setting true, only changes the flag.
 			if ( ! value && pendingMessages != null) {
-				while (pendingMessages.Count > 0) {
+				if (pendingMessages.Count > 0) {
 					var item = pendingMessages.Pop();
 					display(item.Header, item.Message);
 				}

@@ -185,6 +185,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void MessagesHeldUntilTheFirstViewAreShownOneAfterAnother()
+		{
+			var messages = add<MessageUIController>(canvas, "Message Dialog");
+			scene.SetActive(true);
+			messages.display("message", "first");
+			messages.display("message", "second");
+
+			messages.ShouldPendMessages = false;
+			Assert.Equal("second", messages.MessageText.text);
+			messages.hide();
+			Assert.True(messages.Displayed);
+			Assert.Equal("first", messages.MessageText.text);
+			messages.hide();
+			Assert.False(messages.Displayed);
+		}
+
+		[Fact]
 		public void ShopSellsWhatTheLevelAllowsAndLocksTheRest()
 		{
 			var camera = add<Camera>(scene.transform, "Main Camera");
