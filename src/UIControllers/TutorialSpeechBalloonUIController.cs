@@ -12,8 +12,8 @@ namespace UIControllers
         {
 			base.Awake ();
             IoC.IoCContainer.RegisterInstance<TutorialSpeechBalloonUIController>(this);
-            hide();
             parent = transform.parent;
+            hide();
         }
 
         public override void hide()
