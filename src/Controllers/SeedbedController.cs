@@ -48,7 +48,7 @@ namespace Controllers {
 
 		protected override void Start() {
 			base.Start();
-			// A seedbed in Void state starts with no plant. Any other state rebuilds the plant
+			// A seedbed out of crops starts with no plant. Any other state rebuilds the plant
 			// prefab on load.
 			Plant = Model.State == SeedbedState.OutOfCrops ? null : PrefabsFactory.createSeebedPlant(this);
 			refreshParticles();
@@ -193,7 +193,8 @@ namespace Controllers {
 			}
 
 			/// <summary>
-			/// Void seedbeds push no UI when focused.
+			/// An empty seedbed pushes its preproduction panel when focused, a growing one its speedup
+			/// panel and a ripe one its product panel.
 			/// </summary>
 			public override void OnFocused() {
 				switch (controller.Model.State) {
