@@ -56,6 +56,9 @@ namespace GameServer
 					context.Response.ContentType = "application/octet-stream";
 					context.Response.OutputStream.Write(reply, 0, reply.Length);
 				} catch (Exception e) {
+					// A request cut off by Dispose has no response left to answer.
+					if (!listener.IsListening)
+						return;
 					Console.WriteLine("server: " + e);
 					context.Response.StatusCode = 500;
 				}
